@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using Common;
-using Common.Lists;
 using Common.Data;
 using Network.SMTP;
 using Network.POP3;
@@ -1036,7 +1035,7 @@ namespace Responder
                     message.FEAXLoop = message.From;
                 }
 
-                AutoresponderActionForwardOptions options = autoresponder.OptInResponseActions.ForwardedMessageOptions;
+                ForwardedMessageOptions options = autoresponder.OptInResponseActions.ForwardedMessageOptions;
                 Tools2.ConfigureForwardMessage(message, options);
                 
                 SendMessage(message, messageID, sourceEmail, autoresponder, null);

@@ -10,10 +10,7 @@ using AxSHDocVw;
 
 using Common;
 using ContactLists;
-using Contacts;
 using WABHelper;
-using Sending;
-using Outlook;
 
 namespace Responder
 {
@@ -136,7 +133,7 @@ namespace Responder
         {
             StaticLists.MainForm = this;
             StaticCommon.MainForm = this;
-            Registration.CanSave = true;
+            Contacts.Registration.CanSave = m.Registration.Registered;
 
             // An empty result means no saved layout exists yet, so default columns are added. A
             // saved layout is used exactly as it was stored.

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data.SqlClient;
 using System.Security.Permissions;
-using Outlook = Microsoft.Office.Interop.Outlook;
 
 using Common;
-using Lists;
 using Timer = System.Windows.Forms.Timer;
 using Network;
 #endregion

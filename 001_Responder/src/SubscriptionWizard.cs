@@ -244,7 +244,7 @@ namespace Responder
 					this.labelStep.Text = global::Common.DatabasesBox.WizardStepName;
 					this.labelDescription.Text = global::Common.DatabasesBox.WizardStepDescription;
 					this.buttonPrev.Enabled = false;
-					this.databasesBox.Open(global::Responder.Autoresponder.Databases);
+					this.databasesBox.Open(global::Responder.m.Databases);
 					break;
 				case global::Common.WizardBase.ActionType.Next:
 					if (this.databasesBox.listView.SelectedIndices.Count >= 1) {
@@ -252,7 +252,7 @@ namespace Responder
 						if (selectedIndex >= 0) {
 							text = this.databasesBox.listView.Items[selectedIndex].Text;
 							// The list item text is used as the key into the registered databases.
-							this.database = global::Responder.Autoresponder.Databases[text];
+							this.database = global::Responder.m.Databases[text];
 							base.Go("Table");
 						}
 					}

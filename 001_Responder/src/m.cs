@@ -154,7 +154,7 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
 
 				Sender.smtpSettings = Settings.SMTPSettings;
 
-				Registration = new Registration("vendor-site.example", "ea", "autoresponder", HKEY);
+				Registration = new Common.Registration("vendor-site.example", "ea", "autoresponder", HKEY);
 				
 				// This sets EmailsPerSessionLimit and EditionName from the registration state, and
 				// it must run before any sending begins.

@@ -7,7 +7,6 @@ using System.Data;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 
-using DBCommon;
 using StaticLists = ContactLists.StaticLists;
 
 #endregion

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Threading;
 using DataConversion;
 
-using Global;
 using Common;
 using Interfaces;
 

@@ -1,7 +1,6 @@
 using DevExpress.XtraBars;
 using System.Windows.Forms;
 using Common;
-using ContactLists.dsTableAdapters;
 
 namespace ContactLists
 {
@@ -20,7 +19,7 @@ namespace ContactLists
         #endregion
 
         #region MainLists
-        public static Import.ImportAddresses.AddressLists OutlookContacts;
+        public static global::Import.ImportAddresses.AddressLists OutlookContacts;
 
         public static Form MainForm;
 

@@ -61,7 +61,7 @@ namespace ContactLists.Extract
 			this.xtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
 			this.comboBoxStatus = new System.Windows.Forms.ComboBox();
 			this.label1 = new System.Windows.Forms.Label();
-			this.fromToBox = new ContactLists.Extract.FromToBox();
+			this.fromToBox = new ContactLists.FromToBox();
 			this.xtraTabPage2 = new DevExpress.XtraTab.XtraTabPage();
 			this.labelContactsInfo = new System.Windows.Forms.Label();
 			this.progressBox = new ProgressBox();

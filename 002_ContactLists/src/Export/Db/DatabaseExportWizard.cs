@@ -84,7 +84,7 @@ namespace ContactLists.Export.Db
 			this.xtraTabPage3 = new DevExpress.XtraTab.XtraTabPage();
 			this.mappingBox = new Common.MappingBox();
 			this.xtraTabPage4 = new DevExpress.XtraTab.XtraTabPage();
-			this.progressBox = new ContactLists.Export.Db.ProgressBox();
+			this.progressBox = new ContactLists.ProgressBox();
 			this.panel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.xtraTabControl)).BeginInit();
 			this.xtraTabControl.SuspendLayout();

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Printing;	
-using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DataConversion;
 

@@ -81,7 +81,7 @@ namespace ContactLists.Export.Text
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ExportExcel2Wizard));
 			this.xtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
-			this.selectFieldsBox = new ContactLists.Export.Text.SelectFieldsBox();
+			this.selectFieldsBox = new ContactLists.SelectFieldsBox();
 			this.xtraTabPage2 = new DevExpress.XtraTab.XtraTabPage();
 			this.groupBoxStatus = new System.Windows.Forms.GroupBox();
 			this.checkBoxGood = new System.Windows.Forms.CheckBox();
@@ -89,7 +89,7 @@ namespace ContactLists.Export.Text
 			this.checkBoxBad = new System.Windows.Forms.CheckBox();
 			this.xtraTabPage3 = new DevExpress.XtraTab.XtraTabPage();
 			this.buttonView = new DevExpress.XtraEditors.SimpleButton();
-			this.progressBox = new ContactLists.Export.Text.ProgressBox();
+			this.progressBox = new ContactLists.ProgressBox();
 			this.panel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.xtraTabControl)).BeginInit();
 			this.xtraTabControl.SuspendLayout();

@@ -8,7 +8,6 @@ using ContactLists.Properties;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DataConversion;
 
 namespace ContactLists.Export.Text

@@ -191,8 +191,8 @@ namespace ContactLists.Import.WAB
 					switch( actionType)
 					{
 						case ActionType.Init:
-							labelStep.Text = ContactLists.Import.WAB.ToBox.WizardStepName;
-							labelDescription.Text = ContactLists.Import.WAB.ToBox.WizardStepDescription;
+							labelStep.Text = ContactLists.ToBox.WizardStepName;
+							labelDescription.Text = ContactLists.ToBox.WizardStepDescription;
 							buttonPrev.Enabled=true;
 							toBox.Open(ListsManager.Lists, ListManager.SelectedListName);
 							break;

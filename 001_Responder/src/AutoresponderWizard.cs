@@ -1,0 +1,10 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+using System;
+
+namespace Responder
+{
+    public partial class AutoresponderWizard : Form { }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CDO
+{
+    public interface BodyParts : System.Collections.IEnumerable
+    {
+        void DeleteAll();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CDO
+{
+    public partial class MessageClass : Message
+    {
+    }
+}

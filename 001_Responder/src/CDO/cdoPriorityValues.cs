@@ -1,0 +1,7 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CDO
+{
+    public enum cdoPriorityValues { cdoLow=-1, cdoNormal=0, cdoHigh=1 }
+}

@@ -1,0 +1,15 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+using System;
+
+namespace Responder
+{
+    public partial class Condition
+    {
+        public ConditionType Type;
+        public string field;
+        public string word;
+    }
+}

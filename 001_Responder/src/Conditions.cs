@@ -1,0 +1,13 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+using System;
+
+namespace Responder
+{
+    public partial class Conditions
+    {
+        public bool CheckUp(Email email) { throw new NotImplementedException(); }
+    }
+}

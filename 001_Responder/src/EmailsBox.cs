@@ -1,0 +1,13 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+using System;
+
+namespace Responder
+{
+    public partial class EmailsBox : UserControl
+    {
+        public ProcessedEmailBox processedEmailBox;
+    }
+}

@@ -1,0 +1,8 @@
+using System.Collections;
+using System.Text;
+using System;
+
+namespace Network.SMTP
+{
+    public delegate void SMTPTaskEvent(SMTPTask smtpTask);
+}

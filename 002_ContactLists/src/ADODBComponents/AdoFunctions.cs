@@ -1,0 +1,9 @@
+using System;
+
+namespace ADODBComponents
+{
+    public partial class AdoFunctions
+    {
+        public static Type ConvertADOTypeToSystem(ADODB.DataTypeEnum type) { throw new NotImplementedException(); }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class DBConnectionsManager
+    {
+        public void Open(Database database) { throw new NotImplementedException(); }
+    }
+}

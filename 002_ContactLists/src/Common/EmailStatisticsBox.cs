@@ -1,0 +1,16 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class EmailStatisticsBox : UserControl
+    {
+        public bool SetCheckBoxes { get; set; }
+        public void Open(int[] statesCount, int cleanCount) { throw new NotImplementedException(); }
+    }
+}

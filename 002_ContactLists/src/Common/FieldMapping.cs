@@ -1,0 +1,17 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class FieldMapping
+    {
+        public FieldMapping(string name, string tableField) { }
+        public string Name;
+        public string TableField;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class LogItemDlg : Form { }
+}

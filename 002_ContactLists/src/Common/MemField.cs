@@ -1,0 +1,18 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class MemField
+    {
+        public MemField(string name, object value) { }
+        public object Value;
+        public string Name;
+        public Type Type;
+    }
+}

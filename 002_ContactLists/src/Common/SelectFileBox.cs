@@ -1,0 +1,16 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class SelectFileBox : UserControl
+    {
+        public string FileName { get; set; }
+        public string Filter { get; set; }
+    }
+}

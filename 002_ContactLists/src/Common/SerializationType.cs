@@ -1,0 +1,13 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    // ---- enums ----
+    public enum SerializationType { Binary }
+}

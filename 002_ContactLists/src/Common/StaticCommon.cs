@@ -1,0 +1,16 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class StaticCommon
+    {
+        public static Form MainForm;
+        public static SendingResults SendingResults;
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System;
+
+namespace Common
+{
+    public partial class WebReports
+    {
+        public static void SendWebBugReport() { throw new NotImplementedException(); }
+        public static void StartSendReports(string hkey, Registration registration) { throw new NotImplementedException(); }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using System.Collections;
+using System;
+
+namespace DataConversion
+{
+    public delegate void ErrorHandler(object sender, ErrorArgs args);
+}

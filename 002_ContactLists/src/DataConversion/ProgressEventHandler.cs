@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using System.Collections;
+using System;
+
+namespace DataConversion
+{
+    public delegate void ProgressEventHandler(object sender, ProgressEventArgs args);
+}

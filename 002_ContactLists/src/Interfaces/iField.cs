@@ -1,0 +1,9 @@
+using System;
+
+namespace Interfaces
+{
+    public interface iField
+    {
+        object Value { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Interfaces
+{
+    public interface iFields
+    {
+        iField this[string name] { get; }
+    }
+}

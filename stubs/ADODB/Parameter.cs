@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ADODB
+{
+    public interface Parameter
+    {
+        object Value { get; set; }
+    }
+}

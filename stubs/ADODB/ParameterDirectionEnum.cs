@@ -1,0 +1,7 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ADODB
+{
+    public enum ParameterDirectionEnum { adParamInput=1 }
+}

@@ -1,0 +1,7 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ADODB
+{
+    public enum SearchDirectionEnum { adSearchForward=1 }
+}

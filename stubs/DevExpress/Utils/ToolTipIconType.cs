@@ -1,0 +1,9 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System;
+
+namespace DevExpress.Utils
+{
+    public enum ToolTipIconType { }
+}

@@ -1,0 +1,13 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+
+namespace DevExpress.XtraBars
+{
+    public partial class BarButtonItemLink : BarItemLink
+    {
+        public void ShowPopup() { throw new NotImplementedException(); }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+
+namespace DevExpress.XtraBars
+{
+    public partial class BarManagerItemsCollection { public void AddRange(BarItem[] items) { } }
+}

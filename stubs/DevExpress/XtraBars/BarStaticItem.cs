@@ -1,0 +1,13 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+
+namespace DevExpress.XtraBars
+{
+    public partial class BarStaticItem : BarItem
+    {
+        public StringAlignment TextAlignment { get; set; }
+    }
+}

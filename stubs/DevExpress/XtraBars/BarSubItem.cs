@@ -1,0 +1,15 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+
+namespace DevExpress.XtraBars
+{
+    public partial class BarSubItem : BarItem
+    {
+        public BarItemLinkCollection ItemLinks { get; }
+        public LinksInfo LinksPersistInfo { get; }
+        public event EventHandler Popup;
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+
+namespace DevExpress.XtraBars
+{
+    public partial class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item) { }
+        public LinkPersistInfo(BarItem item, bool beginGroup) { }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public partial class RepositoryItem : System.ComponentModel.Component
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System;
+
+namespace DevExpress.XtraTab
+{
+    public partial class XtraTabPage : Panel
+    {
+        public Image Image { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Excel
+{
+    public interface Workbook : _Workbook
+    {
+    }
+}

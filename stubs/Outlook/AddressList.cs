@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Outlook
+{
+    public interface AddressList
+    {
+        AddressEntries AddressEntries { get; }
+        string Name { get; }
+    }
+}

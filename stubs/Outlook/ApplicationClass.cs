@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Outlook
+{
+    public class ApplicationClass : Application
+    {
+        public virtual NameSpace Session { get; }
+        public virtual void Quit() { throw new NotImplementedException(); }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Outlook
+{
+    public interface NameSpace : _NameSpace
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Outlook
+{
+    public interface _Application
+    {
+        NameSpace Session { get; }
+        void Quit();
+    }
+}

@@ -1,0 +1,7 @@
+using System.Data;
+using System;
+
+namespace Responder.TrackingService
+{
+    public partial class MessageStatistics { }
+}
