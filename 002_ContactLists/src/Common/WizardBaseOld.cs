@@ -1,27 +1,166 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace Common
 {
-    public partial class WizardBaseOld : Form
-    {
-        public enum ActionType { None, First, Next, Prev, Show }
-        public static string FinishText;
-        protected Button buttonNext;
-        protected Button buttonPrev;
-        protected Button buttonCancel;
-        protected Label labelStep;
-        protected Label labelDescription;
-        protected Panel panel;
-        protected Panel panelButtons;
-        protected TabControl tabControl;
-        protected TabsHelperOld tabsHelper;
-        protected virtual void Do(ActionType actionType) { throw new NotImplementedException(); }
-        protected void Go(string tabName) { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// The older wizard base, over a WinForms TabControl; it works as WizardBase does.
+	/// </summary>
+	public class WizardBaseOld : Form
+	{
+		/// <summary>
+		/// The steps Do is called with: a page was entered (None, Show), Next was pressed, Back was
+		/// pressed (Prev, First).
+		/// </summary>
+		public enum ActionType { None, Next, Prev, Show = None, First = Prev }
+
+		public const string FinishText = "Finish";
+
+		protected Button buttonNext;
+		protected Button buttonPrev;
+		protected Button buttonCancel;
+		protected Label labelStep;
+		protected Label labelDescription;
+		protected Panel panel;
+		protected Panel panelButtons;
+		protected TabControl tabControl;
+		protected TabsHelperOld tabsHelper;
+		private Panel panelHeader;
+
+		public WizardBaseOld()
+		{
+			InitializeComponent();
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.panelHeader = new System.Windows.Forms.Panel();
+			this.labelStep = new System.Windows.Forms.Label();
+			this.labelDescription = new System.Windows.Forms.Label();
+			this.panel = new System.Windows.Forms.Panel();
+			this.tabControl = new System.Windows.Forms.TabControl();
+			this.panelButtons = new System.Windows.Forms.Panel();
+			this.buttonPrev = new System.Windows.Forms.Button();
+			this.buttonNext = new System.Windows.Forms.Button();
+			this.buttonCancel = new System.Windows.Forms.Button();
+			this.panelHeader.SuspendLayout();
+			this.panel.SuspendLayout();
+			this.panelButtons.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// panelHeader
+			// 
+			this.panelHeader.BackColor = System.Drawing.Color.White;
+			this.panelHeader.Controls.Add(this.labelStep);
+			this.panelHeader.Controls.Add(this.labelDescription);
+			this.panelHeader.Dock = System.Windows.Forms.DockStyle.Top;
+			this.panelHeader.Name = "panelHeader";
+			this.panelHeader.Size = new System.Drawing.Size(430, 54);
+			// 
+			// labelStep
+			// 
+			this.labelStep.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+			this.labelStep.Location = new System.Drawing.Point(12, 8);
+			this.labelStep.Name = "labelStep";
+			this.labelStep.Size = new System.Drawing.Size(342, 14);
+			// 
+			// labelDescription
+			// 
+			this.labelDescription.Location = new System.Drawing.Point(25, 22);
+			this.labelDescription.Name = "labelDescription";
+			this.labelDescription.Size = new System.Drawing.Size(335, 28);
+			// 
+			// panel
+			// 
+			this.panel.Controls.Add(this.tabControl);
+			this.panel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panel.Name = "panel";
+			// 
+			// tabControl
+			// 
+			this.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tabControl.Name = "tabControl";
+			// 
+			// panelButtons
+			// 
+			this.panelButtons.Controls.Add(this.buttonPrev);
+			this.panelButtons.Controls.Add(this.buttonNext);
+			this.panelButtons.Controls.Add(this.buttonCancel);
+			this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.panelButtons.Name = "panelButtons";
+			this.panelButtons.Size = new System.Drawing.Size(430, 44);
+			// 
+			// buttonPrev
+			// 
+			this.buttonPrev.Location = new System.Drawing.Point(182, 13);
+			this.buttonPrev.Name = "buttonPrev";
+			this.buttonPrev.Size = new System.Drawing.Size(75, 23);
+			this.buttonPrev.Text = "< Back";
+			this.buttonPrev.Click += new System.EventHandler(this.buttonPrev_Click);
+			// 
+			// buttonNext
+			// 
+			this.buttonNext.Location = new System.Drawing.Point(258, 13);
+			this.buttonNext.Name = "buttonNext";
+			this.buttonNext.Size = new System.Drawing.Size(75, 23);
+			this.buttonNext.Text = "Next >";
+			this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
+			// 
+			// buttonCancel
+			// 
+			this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.buttonCancel.Location = new System.Drawing.Point(344, 13);
+			this.buttonCancel.Name = "buttonCancel";
+			this.buttonCancel.Size = new System.Drawing.Size(75, 23);
+			this.buttonCancel.Text = "Cancel";
+			// 
+			// WizardBaseOld
+			// 
+			this.CancelButton = this.buttonCancel;
+			this.ClientSize = new System.Drawing.Size(430, 347);
+			this.Controls.Add(this.panel);
+			this.Controls.Add(this.panelHeader);
+			this.Controls.Add(this.panelButtons);
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "WizardBaseOld";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.panelHeader.ResumeLayout(false);
+			this.panel.ResumeLayout(false);
+			this.panelButtons.ResumeLayout(false);
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		/// <summary>
+		/// Handles a step of the current page (tabsHelper.curTabName); the wizards override it.
+		/// </summary>
+		protected virtual void Do(ActionType actionType)
+		{
+		}
+
+		/// <summary>
+		/// Shows the page named tabName and lets the wizard fill it in (ActionType.None).
+		/// </summary>
+		protected void Go(string tabName)
+		{
+			tabsHelper.Go(tabName);
+			Do(ActionType.None);
+		}
+
+		private void buttonNext_Click(object sender, EventArgs e)
+		{
+			Do(ActionType.Next);
+		}
+
+		private void buttonPrev_Click(object sender, EventArgs e)
+		{
+			Do(ActionType.Prev);
+		}
+	}
 }
