@@ -1,16 +1,31 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Common
 {
-    public partial class BinarySerializer
-    {
-        public static void Serialize(string fileName, object obj) { throw new NotImplementedException(); }
-        public static object Deserialize(string fileName) { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// Saves an object graph to a file and loads it back (BinaryFormatter).
+	/// </summary>
+	public class BinarySerializer
+	{
+		public static void Serialize(string fileName, object obj)
+		{
+			using (FileStream stream = new FileStream(fileName, FileMode.Create))
+			{
+				new BinaryFormatter().Serialize(stream, obj);
+			}
+		}
+
+		/// <summary>
+		/// Returns null when the file does not exist yet.
+		/// </summary>
+		public static object Deserialize(string fileName)
+		{
+			if (!File.Exists(fileName)) return null;
+			using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+			{
+				return new BinaryFormatter().Deserialize(stream);
+			}
+		}
+	}
 }

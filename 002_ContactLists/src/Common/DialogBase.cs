@@ -1,13 +1,34 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using System;
 
 namespace Common
 {
-    // ---- dialogs / forms ----
-    public partial class DialogBase : Form { }
+	/// <summary>
+	/// Base of the program's dialogs: a fixed frame centred on its owner, without minimize and
+	/// maximize boxes and without a taskbar button.
+	/// </summary>
+	public class DialogBase : Form
+	{
+		public DialogBase()
+		{
+			InitializeComponent();
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.SuspendLayout();
+			// 
+			// DialogBase
+			// 
+			this.Font = new System.Drawing.Font("Tahoma", 8.25F);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "DialogBase";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ResumeLayout(false);
+		}
+		#endregion
+	}
 }

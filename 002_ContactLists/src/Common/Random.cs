@@ -1,15 +1,15 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
 
 namespace Common
 {
-    public partial class Random
-    {
-        public static string GetRandomString() { throw new NotImplementedException(); }
-    }
+	public class Random
+	{
+		/// <summary>
+		/// A new unique string of 32 hexadecimal digits.
+		/// </summary>
+		public static string GetRandomString()
+		{
+			return Guid.NewGuid().ToString("N");
+		}
+	}
 }

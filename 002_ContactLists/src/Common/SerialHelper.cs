@@ -1,16 +1,32 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
+using System.Reflection;
+using System.Runtime.Serialization;
 
 namespace Common
 {
-    public partial class SerialHelper
-    {
-        public static void SetObjectData(object obj, System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { throw new NotImplementedException(); }
-        public static void GetObjectData(object obj, System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// ISerializable by reflection: every instance field not marked NonSerialized is stored under
+	/// its name. On loading, a field the stream does not hold (a file saved by an older version)
+	/// keeps the value the constructor gave it.
+	/// </summary>
+	public class SerialHelper
+	{
+		private const BindingFlags Fields = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public;
+
+		public static void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+		{
+			foreach (FieldInfo fi in obj.GetType().GetFields(Fields))
+			{
+				if (!fi.IsNotSerialized) info.AddValue(fi.Name, fi.GetValue(obj));
+			}
+		}
+
+		public static void SetObjectData(object obj, SerializationInfo info, StreamingContext context)
+		{
+			foreach (SerializationEntry entry in info)
+			{
+				FieldInfo fi = obj.GetType().GetField(entry.Name, Fields);
+				if (fi != null && !fi.IsNotSerialized) fi.SetValue(obj, info.GetValue(entry.Name, fi.FieldType));
+			}
+		}
+	}
 }

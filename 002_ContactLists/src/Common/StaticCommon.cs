@@ -1,16 +1,13 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using System;
 
 namespace Common
 {
-    public partial class StaticCommon
-    {
-        public static Form MainForm;
-        public static SendingResults SendingResults;
-    }
+	/// <summary>
+	/// What the host program hands to the Common code: its main window and the sending results.
+	/// </summary>
+	public class StaticCommon
+	{
+		public static Form MainForm;
+		public static SendingResults SendingResults;
+	}
 }

@@ -1,16 +1,17 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
+using System.IO;
 
 namespace Common
 {
-    public partial class TextFile
-    {
-        public static void SaveToFile(string fileName, string text) { throw new NotImplementedException(); }
-        public static string ReadFromFile(string fileName) { throw new NotImplementedException(); }
-    }
+	public class TextFile
+	{
+		public static void SaveToFile(string fileName, string text)
+		{
+			File.WriteAllText(fileName, text);
+		}
+
+		public static string ReadFromFile(string fileName)
+		{
+			return File.ReadAllText(fileName);
+		}
+	}
 }

@@ -1,21 +1,70 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.Win32;
 
 namespace Common
 {
-    public partial class Tools
-    {
-        public static void Close(object comObject) { throw new NotImplementedException(); }
-        public static void GarbageCollect() { throw new NotImplementedException(); }
-        public static void ShellExecute(string command) { throw new NotImplementedException(); }
-        public static string GetOSVersion() { throw new NotImplementedException(); }
-        public static string GetIEVersion() { throw new NotImplementedException(); }
-        public static string GetMDACVersion() { throw new NotImplementedException(); }
-        public static string GetMicrosoftJetVersion() { throw new NotImplementedException(); }
-    }
+	public class Tools
+	{
+		/// <summary>
+		/// Closes an ADO recordset or connection that is open.
+		/// </summary>
+		public static void Close(object comObject)
+		{
+			if (comObject is ADODB.Recordset)
+			{
+				ADODB.Recordset rs = (ADODB.Recordset) comObject;
+				if (rs.State == (int) ADODB.ObjectStateEnum.adStateOpen) rs.Close();
+			}
+			else if (comObject is ADODB.Connection)
+			{
+				ADODB.Connection cn = (ADODB.Connection) comObject;
+				if (cn.State == (int) ADODB.ObjectStateEnum.adStateOpen) cn.Close();
+			}
+		}
+
+		public static void GarbageCollect()
+		{
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+		}
+
+		/// <summary>
+		/// Opens a document, folder, web page or mailto: link with the program the system has for it.
+		/// </summary>
+		public static void ShellExecute(string command)
+		{
+			Process.Start(command);
+		}
+
+		public static string GetOSVersion()
+		{
+			return Environment.OSVersion.ToString();
+		}
+
+		public static string GetIEVersion()
+		{
+			return GetLocalMachineValue(@"SOFTWARE\Microsoft\Internet Explorer", "Version");
+		}
+
+		public static string GetMDACVersion()
+		{
+			return GetLocalMachineValue(@"SOFTWARE\Microsoft\DataAccess", "FullInstallVer");
+		}
+
+		public static string GetMicrosoftJetVersion()
+		{
+			string fileName = Path.Combine(Environment.SystemDirectory, "msjet40.dll");
+			return File.Exists(fileName) ? FileVersionInfo.GetVersionInfo(fileName).FileVersion : "";
+		}
+
+		private static string GetLocalMachineValue(string keyName, string valueName)
+		{
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyName))
+			{
+				return key == null ? "" : Convert.ToString(key.GetValue(valueName, ""));
+			}
+		}
+	}
 }

@@ -1,15 +1,13 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
-
 namespace Common
 {
-    public partial class sql
-    {
-        public static string str(string value) { throw new NotImplementedException(); }
-    }
+	public class sql
+	{
+		/// <summary>
+		/// The text of an SQL string literal: quotes doubled.
+		/// </summary>
+		public static string str(string value)
+		{
+			return value.Replace("'", "''");
+		}
+	}
 }

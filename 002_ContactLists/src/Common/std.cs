@@ -1,16 +1,11 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
-
 namespace Common
 {
-    public partial class std
-    {
-        public static string AreYouSure;
-        public static string TextFilesFilterExt;
-    }
+	/// <summary>
+	/// Standard texts.
+	/// </summary>
+	public class std
+	{
+		public const string AreYouSure = "Are you sure?";
+		public const string TextFilesFilterExt = "Text files (*.txt;*.csv)|*.txt;*.csv|All files (*.*)|*.*";
+	}
 }

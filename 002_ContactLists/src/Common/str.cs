@@ -1,15 +1,15 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
 
 namespace Common
 {
-    public partial class str
-    {
-        public static bool con(string text, string part) { throw new NotImplementedException(); }
-    }
+	public class str
+	{
+		/// <summary>
+		/// Whether text contains part, ignoring case.
+		/// </summary>
+		public static bool con(string text, string part)
+		{
+			return text.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
+		}
+	}
 }

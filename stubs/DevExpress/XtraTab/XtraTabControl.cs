@@ -4,7 +4,7 @@ using System;
 
 namespace DevExpress.XtraTab
 {
-    public partial class XtraTabControl : Control
+    public partial class XtraTabControl : TabControl
     {
         public object Images { get; set; }
         public XtraTabPage SelectedTabPage { get; set; }

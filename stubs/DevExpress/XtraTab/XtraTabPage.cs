@@ -4,7 +4,7 @@ using System;
 
 namespace DevExpress.XtraTab
 {
-    public partial class XtraTabPage : Panel
+    public partial class XtraTabPage : TabPage
     {
         public Image Image { get; set; }
     }
