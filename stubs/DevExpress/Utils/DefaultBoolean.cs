@@ -5,5 +5,5 @@ using System;
 
 namespace DevExpress.Utils
 {
-    public enum DefaultBoolean { True, False }
+    public enum DefaultBoolean { True, False, Default }
 }

@@ -5,5 +5,5 @@ using System;
 
 namespace DevExpress.Utils
 {
-    public enum ToolTipIconType { }
+    public enum ToolTipIconType { None }
 }

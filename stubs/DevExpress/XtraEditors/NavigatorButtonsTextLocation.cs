@@ -5,5 +5,5 @@ using System;
 
 namespace DevExpress.XtraEditors
 {
-    public enum NavigatorButtonsTextLocation { }
+    public enum NavigatorButtonsTextLocation { Center }
 }

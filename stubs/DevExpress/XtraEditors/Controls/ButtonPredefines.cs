@@ -4,5 +4,5 @@ using System;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { }
+    public enum ButtonPredefines { Combo }
 }
