@@ -94,6 +94,7 @@ namespace Common
 			// 
 			// buttonPrev
 			// 
+			this.buttonPrev.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.buttonPrev.Location = new System.Drawing.Point(182, 13);
 			this.buttonPrev.Name = "buttonPrev";
 			this.buttonPrev.Size = new System.Drawing.Size(75, 23);
@@ -102,6 +103,7 @@ namespace Common
 			// 
 			// buttonNext
 			// 
+			this.buttonNext.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.buttonNext.Location = new System.Drawing.Point(258, 13);
 			this.buttonNext.Name = "buttonNext";
 			this.buttonNext.Size = new System.Drawing.Size(75, 23);
@@ -111,6 +113,7 @@ namespace Common
 			// buttonCancel
 			// 
 			this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.buttonCancel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.buttonCancel.Location = new System.Drawing.Point(344, 13);
 			this.buttonCancel.Name = "buttonCancel";
 			this.buttonCancel.Size = new System.Drawing.Size(75, 23);
