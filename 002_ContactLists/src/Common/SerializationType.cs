@@ -1,13 +1,4 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
-
 namespace Common
 {
-    // ---- enums ----
-    public enum SerializationType { Binary }
+	public enum SerializationType { Binary }
 }
