@@ -1,10 +1,23 @@
 using System;
-using System.Runtime.InteropServices;
+using System.Collections;
 
 namespace CDO
 {
-    public interface BodyParts : System.Collections.IEnumerable
-    {
-        void DeleteAll();
-    }
+	/// <summary>
+	/// The attachments of a message.
+	/// </summary>
+	public class BodyParts : ArrayList
+	{
+		private Message message;
+
+		internal BodyParts(Message message)
+		{
+			this.message = message;
+		}
+
+		public void DeleteAll()
+		{
+			message.DeleteAllAttachments();
+		}
+	}
 }

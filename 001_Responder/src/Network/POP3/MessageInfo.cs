@@ -1,12 +1,15 @@
-using System.Collections;
-using System.Text;
 using System;
 
 namespace Network.POP3
 {
-    public partial class MessageInfo
-    {
-        public int ID;
-        public string SUID;
-    }
+	/// <summary>
+	/// A message in the mailbox: its number in this session, its unique id (UIDL), which stays
+	/// the same across sessions, and its size in bytes.
+	/// </summary>
+	public class MessageInfo
+	{
+		public int ID;
+		public string SUID;
+		public int Size;
+	}
 }

@@ -1,11 +1,12 @@
-using System.Collections;
-using System.Text;
 using System;
 
 namespace Network.POP3
 {
-    public partial class POP3Reply
-    {
-        public string Message;
-    }
+	/// <summary>
+	/// The text of the server's last reply line, or the reason why signing in failed.
+	/// </summary>
+	public class POP3Reply
+	{
+		public string Message;
+	}
 }
