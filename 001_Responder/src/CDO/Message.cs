@@ -26,7 +26,7 @@ namespace CDO
 		private static Regex regexSource = new Regex(@"((?:src|background)\s*=\s*[""']?)([^""'\s>]+)", RegexOptions.IgnoreCase);
 		private static Regex regexScheme = new Regex(@"^[a-zA-Z][a-zA-Z0-9+.\-]*:");
 
-		private MimeMessage mime = new MimeMessage();
+		private MimeMessage mime = NewMime();
 		private string textBody = "";
 		private string htmlBody = "";
 		private string charset = "utf-8";
@@ -38,6 +38,19 @@ namespace CDO
 		public Message()
 		{
 			attachments = new BodyParts(this);
+		}
+
+		/// <summary>
+		/// A message with only a Date header. It has no Message-Id, so the mails sent from one
+		/// stored message don't share one: the servers give each mail its own.
+		/// </summary>
+		private static MimeMessage NewMime()
+		{
+			MimeMessage message = new MimeMessage();
+			message.Headers.Remove(HeaderId.MessageId);
+			message.Headers.Remove(HeaderId.From);
+			message.Headers.Remove(HeaderId.Subject);
+			return message;
 		}
 
 		/// <summary>
@@ -316,7 +329,7 @@ namespace CDO
 			set
 			{
 				if (value == null || value.Length == 0)
-					mime = new MimeMessage();
+					mime = NewMime();
 				else
 					mime = MimeMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(value)));
 
