@@ -103,6 +103,7 @@ namespace Responder
 		public static DBSerializer DBSerializer;
 
         static Mutex mutex;     
+        static FileStream runningLock;
 
 		public static void SendBugReport()
 		{
@@ -141,6 +142,17 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
                 // field keeps the mutex alive for the life of the process. A second copy shows a
                 // warning and returns before Stop, so it never saves over the first copy's files.
                 mutex = new System.Threading.Mutex(true, "Live Email Autoresponder", out isNewMutex);
+                // Mono keeps a named mutex inside its process, so a lock on a file in the data
+                // folder marks the running copy as well.
+                runningLock = new FileStream(Folders.Data + "\\running.lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                try
+                {
+                    runningLock.Lock(0, 1);
+                }
+                catch (IOException)
+                {
+                    isNewMutex = false;
+                }
 
                 if (!isNewMutex)
                 {
@@ -282,7 +294,7 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
             }
      
             StaticCommon.SendingResults = SendingResults;
-            ContactLists.StaticLists.DatabaseManager = DatabaseConnectionsManager;
+            ContactLists.StaticLists.DatabaseManager = DbCnManager;
             ContactLists.StaticLists.SendingResults = SendingResults;
 			ContactLists.StaticLists.Databases = Databases;
         }

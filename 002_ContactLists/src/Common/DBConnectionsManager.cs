@@ -1,15 +1,27 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
 
 namespace Common
 {
-    public partial class DBConnectionsManager
-    {
-        public void Open(Database database) { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// Opens the connections of the outside databases.
+	/// </summary>
+	public class DBConnectionsManager
+	{
+		/// <summary>
+		/// A database that fails to open is reported and keeps no connection.
+		/// </summary>
+		public void Open(Database database)
+		{
+			try
+			{
+				ADODB.Connection cn = new ADODB.ConnectionClass();
+				cn.Open(database.cnstring, "", "", -1);
+				database.cn = cn;
+			}
+			catch (Exception e)
+			{
+				ExMgr.Error("Can not open database " + database.DatabaseName + ".", e);
+			}
+		}
+	}
 }

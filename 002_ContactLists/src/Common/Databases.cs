@@ -1,18 +1,54 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
+using System.Collections;
 
 namespace Common
 {
-    public partial class Databases
-    {
-        public static Databases Deserialize(string fileName) { throw new NotImplementedException(); }
-        public int Count { get; }
-        public Database this[int index] { get { throw new NotImplementedException(); } }
-        public Database this[string name] { get { throw new NotImplementedException(); } }
-    }
+	/// <summary>
+	/// The outside databases the contact lists can be exported to.
+	/// </summary>
+	[Serializable]
+	public class Databases : ArrayList
+	{
+		public new Database this[int index]
+		{
+			get { return (Database)base[index]; }
+		}
+
+		public Database this[string name]
+		{
+			get
+			{
+				for (int i = 0; i < Count; i++)
+				{
+					if (this[i].DatabaseName == name)
+					{
+						return this[i];
+					}
+				}
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// A missing or unreadable file gives an empty set; the error is reported.
+		/// </summary>
+		public static Databases Deserialize(string fileName)
+		{
+			Databases result = null;
+			try
+			{
+				result = (Databases)BinarySerializer.Deserialize(fileName);
+			}
+			catch (Exception e)
+			{
+				ExMgr.Error(e);
+			}
+
+			if (result == null)
+			{
+				result = new Databases();
+			}
+			return result;
+		}
+	}
 }

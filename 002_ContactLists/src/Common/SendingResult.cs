@@ -1,16 +1,17 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
-
 namespace Common
 {
-    public partial class SendingResult
-    {
-        public string Name;
-        public int Code;
-    }
+	/// <summary>
+	/// One status a contact's sending can end in: the code stored in StatusCode, and its name.
+	/// </summary>
+	public class SendingResult
+	{
+		public string Name;
+		public int Code;
+
+		public SendingResult(int code, string name)
+		{
+			Code = code;
+			Name = name;
+		}
+	}
 }

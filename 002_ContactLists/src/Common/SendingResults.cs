@@ -1,16 +1,24 @@
 using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
 
 namespace Common
 {
-    public partial class SendingResults
-    {
-        public int Count { get; }
-        public SendingResult this[int index] { get { throw new NotImplementedException(); } }
-    }
+	/// <summary>
+	/// The statuses of a contact's sending, indexed by their code: a list's statistics count its
+	/// contacts per code, and Extract takes the contacts of one status.
+	/// </summary>
+	public class SendingResults : ArrayList
+	{
+		public SendingResults()
+		{
+			Add(new SendingResult(0, "Unverified"));
+			Add(new SendingResult(1, "Good"));
+			Add(new SendingResult(2, "Unknown"));
+			Add(new SendingResult(3, "Bad"));
+		}
+
+		public new SendingResult this[int index]
+		{
+			get { return (SendingResult)base[index]; }
+		}
+	}
 }

@@ -8,5 +8,5 @@ using System;
 
 namespace Common
 {
-    public delegate void delegateSendWebBugReport();
+    public delegate void delegateSendWebBugReport(Exception e);
 }
