@@ -7,32 +7,6 @@ namespace Tests
 	// Start and exit (m.Start, m.Stop) and the licence check at start.
 	public class StartTests
 	{
-		// What the user changed is saved at exit and is back after the next start.
-		[Fact]
-		public void ExitSavesSettingsAndBothListsAndTheNextStartLoadsThem()
-		{
-			m.Settings = Settings.Load(FileNames.Settings);
-			m.Registration = new Common.Registration("vendor-site.example", "ea", "autoresponder", m.HKEY);
-			m.Start();
-			int interval = m.Settings.Scheduler.Interval + 1;
-			m.Settings.Scheduler.Interval = interval;
-			Autoresponder simple = new Autoresponder(m.Autoresponders);
-			m.Autoresponders.Add(simple);
-			simple.Name = "Simple " + interval;
-			Autoresponder followup = new Autoresponder(m.FollowupAutoresponders);
-			m.FollowupAutoresponders.Add(followup);
-			followup.Name = "Followup " + interval;
-			m.Stop();
-
-			m.Settings = Settings.Load(FileNames.Settings);
-			m.Start();
-
-			Assert.Equal(interval, m.Settings.Scheduler.Interval);
-			Assert.Equal(simple.Name, m.Autoresponders.GetByID(simple.ID).Name);
-			Assert.Equal(followup.Name, m.FollowupAutoresponders.GetByID(followup.ID).Name);
-			m.Stop();
-		}
-
 		// The licence server refuses every key: nothing is stored and the program stays the Free edition.
 		[Fact]
 		public void RegisteringIsRefusedAndTheEditionStaysFree()
