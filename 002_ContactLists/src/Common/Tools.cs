@@ -32,10 +32,18 @@ namespace Common
 
 		/// <summary>
 		/// Opens a document, folder, web page or mailto: link with the program the system has for it.
+		/// Mono on Linux does not find that program for an address itself: there it is xdg-open.
 		/// </summary>
 		public static void ShellExecute(string command)
 		{
-			Process.Start(command);
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				Process.Start("xdg-open", "\"" + command + "\"");
+			}
+			else
+			{
+				Process.Start(command);
+			}
 		}
 
 		public static string GetOSVersion()
