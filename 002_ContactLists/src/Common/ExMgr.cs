@@ -55,7 +55,7 @@ namespace Common
 			try
 			{
 				if (handlerWriteToLog != null) handlerWriteToLog(source, message, e.ToString());
-				if (handlerSendReport != null) handlerSendReport();
+				if (handlerSendReport != null) handlerSendReport(e);
 			}
 			catch
 			{

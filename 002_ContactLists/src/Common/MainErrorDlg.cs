@@ -13,6 +13,7 @@ namespace Common
 		public delegateSendWebBugReport handlerSendWebBugReport;
 
 		private Button buttonSendWeb;
+		private Exception exception;
 
 		public MainErrorDlg()
 		{
@@ -45,6 +46,7 @@ namespace Common
 
 		public void Open(Exception e)
 		{
+			exception = e;
 			Open(e.Message, e);
 		}
 
@@ -57,7 +59,7 @@ namespace Common
 		{
 			try
 			{
-				handlerSendWebBugReport();
+				handlerSendWebBugReport(exception);
 				Dialogs.Information("The bug report has been sent. Thank you.");
 			}
 			catch (Exception ex)

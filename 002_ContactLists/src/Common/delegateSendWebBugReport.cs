@@ -1,4 +1,6 @@
+using System;
+
 namespace Common
 {
-	public delegate void delegateSendWebBugReport();
+	public delegate void delegateSendWebBugReport(Exception e);
 }
