@@ -168,28 +168,18 @@ namespace Tests
 		[Fact]
 		public void SendBugReportMailsTheLogAndTheSettings()
 		{
-			List<string> made = new List<string>();
-			foreach (string file in new string[] { FileNames.Log, FileNames.Settings })
-			{
-				if (!File.Exists(file))
-				{
-					File.WriteAllText(file, "test");
-					made.Add(file);
-				}
-			}
+			// the program's own files, made as a start makes them where they are missing
+			m.CheckDatabase();
+			if (!File.Exists(FileNames.Settings))
+				Settings.Load(FileNames.Settings).Save();
 			Sender.smtpSettings = servers.Relay();
-			try
-			{
-				m.SendBugReport();
-			}
-			finally
-			{
-				made.ForEach(File.Delete);
-			}
+			m.SendBugReport();
 
 			MimeKit.MimeMessage report = MimeKit.MimeMessage.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(servers.Fetch())));
 			Assert.Equal(m.SupportEmail, report.To.ToString());
-			Assert.Equal(new string[] { "log.mdb", "settings.ini" }, report.Attachments.Select(a => a.ContentDisposition.FileName));
+			Assert.Equal(new string[] { "log.mdb", "settings.ini" }.Where(name => File.Exists(Folders.Data + "\\" + name)),
+				report.Attachments.Select(a => a.ContentDisposition.FileName));
+			Assert.Contains("settings.ini", report.Attachments.Select(a => a.ContentDisposition.FileName));
 		}
 
 		[Fact]

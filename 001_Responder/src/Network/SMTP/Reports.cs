@@ -16,8 +16,8 @@ namespace Network.SMTP
 		}
 
 		/// <summary>
-		/// The files are copied into tempFolder first, because the program keeps the log database
-		/// open; a file that does not exist is left out. Throws when the server does not take the
+		/// Each file is attached from a copy in tempFolder, because the program keeps the log
+		/// database open; a file that does not exist is left out. Throws when the server does not take the
 		/// report.
 		/// </summary>
 		public static void SendBugReport(string tempFolder, string logFile, string settingsFile, string errorFile)
@@ -34,9 +34,14 @@ namespace Network.SMTP
 				if (file == null || !File.Exists(file))
 					continue;
 				string copy = tempFolder + "\\" + file.Substring(file.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
-				if (copy != file)
-					File.Copy(file, copy, true);
+				if (copy == file)
+				{
+					message.AddAttachment(file);
+					continue;
+				}
+				File.Copy(file, copy, true);
 				message.AddAttachment(copy);
+				File.Delete(copy);
 			}
 
 			SMTPTask task = new SMTPTask();
