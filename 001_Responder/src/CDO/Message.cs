@@ -41,8 +41,8 @@ namespace CDO
 		}
 
 		/// <summary>
-		/// A message with only a Date header. It has no Message-Id, so the mails sent from one
-		/// stored message don't share one: the servers give each mail its own.
+		/// A message with only a Date header. It has no Message-Id: one stored message is sent
+		/// many times, and its mails must not share one.
 		/// </summary>
 		private static MimeMessage NewMime()
 		{
@@ -351,6 +351,7 @@ namespace CDO
 					{
 						if (!charsetFound && text.ContentType.Charset != null)
 							charset = text.ContentType.Charset;
+						// the first body's charset is the message's
 						charsetFound = true;
 					}
 					else

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 
 namespace Network.SMTP
 {
@@ -17,8 +16,8 @@ namespace Network.SMTP
 
 		/// <summary>
 		/// Each file is attached from a copy in tempFolder, because the program keeps the log
-		/// database open; a file that does not exist is left out. Throws when the server does not take the
-		/// report.
+		/// database open; a file that does not exist is left out. A report that the server does
+		/// not take is told in an error message.
 		/// </summary>
 		public static void SendBugReport(string tempFolder, string logFile, string settingsFile, string errorFile)
 		{
@@ -26,7 +25,7 @@ namespace Network.SMTP
 			CDO.Message message = new CDO.Message();
 			message.From = support;
 			message.To = support;
-			message.Subject = "Bug report: " + Application.ProductName + " " + Application.ProductVersion;
+			message.Subject = "Bug report: " + Responder.m.EditionName;
 			message.TextBody = "The log and the settings of the program are attached.\r\n";
 
 			foreach (string file in new string[] { logFile, settingsFile, errorFile })
@@ -51,7 +50,7 @@ namespace Network.SMTP
 			task.Message = message.Data;
 			Sender.Send(Sender.smtpSettings, task);
 			if (task.Reply.Code != "250")
-				throw new Exception(string.Format("The bug report was not sent: {0} {1}", task.Reply.Code, task.Reply.Message));
+				Common.Dialogs.Error(string.Format("The bug report was not sent: {0} {1}", task.Reply.Code, task.Reply.Message));
 		}
 	}
 }
