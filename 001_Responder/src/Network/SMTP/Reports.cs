@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 
 namespace Network.SMTP
 {
@@ -16,9 +15,9 @@ namespace Network.SMTP
 		}
 
 		/// <summary>
-		/// The files are copied into tempFolder first, because the program keeps the log database
-		/// open; a file that does not exist is left out. Throws when the server does not take the
-		/// report.
+		/// Each file is attached from a copy in tempFolder, because the program keeps the log
+		/// database open; a file that does not exist is left out. A report that the server does
+		/// not take is told in an error message.
 		/// </summary>
 		public static void SendBugReport(string tempFolder, string logFile, string settingsFile, string errorFile)
 		{
@@ -26,7 +25,7 @@ namespace Network.SMTP
 			CDO.Message message = new CDO.Message();
 			message.From = support;
 			message.To = support;
-			message.Subject = "Bug report: " + Application.ProductName + " " + Application.ProductVersion;
+			message.Subject = "Bug report: " + Responder.m.EditionName;
 			message.TextBody = "The log and the settings of the program are attached.\r\n";
 
 			foreach (string file in new string[] { logFile, settingsFile, errorFile })
@@ -34,9 +33,14 @@ namespace Network.SMTP
 				if (file == null || !File.Exists(file))
 					continue;
 				string copy = tempFolder + "\\" + file.Substring(file.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
-				if (copy != file)
-					File.Copy(file, copy, true);
+				if (copy == file)
+				{
+					message.AddAttachment(file);
+					continue;
+				}
+				File.Copy(file, copy, true);
 				message.AddAttachment(copy);
+				File.Delete(copy);
 			}
 
 			SMTPTask task = new SMTPTask();
@@ -46,7 +50,7 @@ namespace Network.SMTP
 			task.Message = message.Data;
 			Sender.Send(Sender.smtpSettings, task);
 			if (task.Reply.Code != "250")
-				throw new Exception(string.Format("The bug report was not sent: {0} {1}", task.Reply.Code, task.Reply.Message));
+				Common.Dialogs.Error(string.Format("The bug report was not sent: {0} {1}", task.Reply.Code, task.Reply.Message));
 		}
 	}
 }
