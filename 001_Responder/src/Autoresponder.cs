@@ -88,6 +88,7 @@ namespace Responder
 		public Autoresponder(Autoresponders autoresponders)
 		{
 			Autoresponders = autoresponders;
+			Type = autoresponders == m.FollowupAutoresponders ? AutoresponderType.Followup : AutoresponderType.Simple;
 			// Pre-increments the shared counter, so each new rule takes the next unused tracking
 			// ID.
 			TrackID = ++m.TrackProxy.LastCampaingID;

@@ -1,15 +1,16 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
 using System;
 
 namespace Responder
 {
-    public partial class Condition
-    {
-        public ConditionType Type;
-        public string field;
-        public string word;
-    }
+	/// <summary>
+	/// One rule of an autoresponder's opt-in or opt-out conditions: the mail field (From, To,
+	/// Subject or Body) and the word it must hold.
+	/// </summary>
+	[Serializable]
+	public class Condition
+	{
+		public ConditionType Type;
+		public string field;
+		public string word;
+	}
 }

@@ -397,8 +397,8 @@ namespace Responder
             // loading for this autoresponder.
             if (autoresponder.Accounts.Count == 0)
             {
-                Dialogs.Warning("There is no emails accounts.");
-                if (m.ImportAccountsWizard.Open(autoresponder.Accounts) != DialogResult.OK)
+                Dialogs.ThreadSafeWarning(ProgressDlg, "There is no emails accounts.");
+                if ((DialogResult)ProgressDlg.Invoke(new Func<Accounts, DialogResult>(m.ImportAccountsWizard.Open), autoresponder.Accounts) != DialogResult.OK)
                     return;
             }
 
@@ -643,6 +643,7 @@ namespace Responder
                         // series: a stored FollowUp of 1 makes ProcessContacts send Messages[1]
                         // next, because Messages[0] is the immediate reply below.
                         contact = autoresponder.Contacts.GetContactByEmail(contact.Email);
+                        contact.Active = true;
                         contact.FollowUp = 1;
                         contact.LastSent = DateTime.Now;
                         autoresponder.Contacts.Update(contact);
@@ -770,7 +771,8 @@ namespace Responder
                             #region // send
                             if (TargetDate <= DateTime.Now)
                             {
-                                 CDO.Message message = autoresponderMessage.Message;
+                                CDO.Message message = new CDO.Message();
+                                message.Data = autoresponderMessage.Message.Data;
                                 message.To = contact.Email;
 
                                 #region // fields replacement
@@ -800,12 +802,12 @@ namespace Responder
                             }
                             #endregion
                         }
-                        adoDynamicTable.MoveNext();
                     }
                     catch (Exception ex)
                     {
                         ExMgr.Alert(ex);
                     }
+                    adoDynamicTable.MoveNext();
                 }
                 adoDynamicTable.Close();
                 WriteToLog(string.Format("{0} messages\r\n", autoresponder.FolowupSentCount));
@@ -869,11 +871,14 @@ namespace Responder
         /// </summary>
         private void OnSent(SMTPTask smtpTask)
         {
+            // Waits for a run under way: it adds the row to Outgoing after queueing the send, and
+            // walks the same recordsets.
+            lock (this)
             try
             {
                 EmailInfo emailInfo = (EmailInfo)smtpTask.Tag;
                 Autoresponder autoresponder;
-                if (emailInfo.AutoresponderType == AutoresponderType.Regular)
+                if (emailInfo.AutoresponderType == AutoresponderType.Simple)
                 {
                     autoresponder = m.Autoresponders.GetByID(emailInfo.AutoresponderID);
                 }
@@ -1074,7 +1079,7 @@ namespace Responder
 
         protected virtual void SetStatus(string text)
         {
-            ProgressDlg.statusBar.Text = text;
+            ProgressDlg.Invoke(new MethodInvoker(delegate { ProgressDlg.statusBar.Text = text; }));
         }
     }
 }

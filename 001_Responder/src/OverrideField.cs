@@ -1,14 +1,14 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
 using System;
 
 namespace Responder
 {
-    public partial class OverrideField
-    {
-        public bool Override;
-        public string Text;
-    }
+	/// <summary>
+	/// A header of a forwarded mail: its Text replaces the mail's own value when Override is set.
+	/// </summary>
+	[Serializable]
+	public class OverrideField
+	{
+		public bool Override;
+		public string Text = "";
+	}
 }

@@ -1,13 +1,13 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
 using System;
 
 namespace Responder
 {
-    public partial class SchedulerTask
-    {
-        public TimeSpan TimeInterval;
-    }
+	/// <summary>
+	/// When a follow-up message is due: TimeInterval after the contact's last message.
+	/// </summary>
+	[Serializable]
+	public class SchedulerTask
+	{
+		public TimeSpan TimeInterval = TimeSpan.FromDays(1);
+	}
 }

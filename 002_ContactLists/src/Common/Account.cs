@@ -1,22 +1,20 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
 
 namespace Common
 {
-    public partial class Account
-    {
-        public string Name;
-        public string User;
-        public string Password;
-        public string Host;
-        public int Port;
-        public bool UseSSL;
-        public bool Checked;
-        public bool LeaveMessagesOnServer;
-    }
+	/// <summary>
+	/// A POP3 mailbox that an autoresponder loads its mail from.
+	/// </summary>
+	[Serializable]
+	public class Account
+	{
+		public string Name;
+		public string User;
+		public string Password;
+		public string Host;
+		public int Port = 110;
+		public bool UseSSL;
+		public bool Checked = true;
+		public bool LeaveMessagesOnServer;
+	}
 }

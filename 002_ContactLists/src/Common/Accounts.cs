@@ -1,16 +1,17 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
+using System.Collections;
 
 namespace Common
 {
-    public partial class Accounts
-    {
-        public int Count { get; }
-        public Account this[int index] { get { throw new NotImplementedException(); } }
-    }
+	/// <summary>
+	/// The POP3 mailboxes of an autoresponder, saved with it.
+	/// </summary>
+	[Serializable]
+	public class Accounts : ArrayList
+	{
+		public new Account this[int index]
+		{
+			get { return (Account)base[index]; }
+		}
+	}
 }
