@@ -262,7 +262,9 @@ namespace Responder
 
         private void SafeRefreshTables()
         {
-            m.MainForm.Invoke(new MainForm.OnUpdateDelegate(RefreshTables));
+            // OnSent, on the mailer's threads, adds to the Sent recordsets that this requeries.
+            lock (this)
+                m.MainForm.Invoke(new MainForm.OnUpdateDelegate(RefreshTables));
         }
         /// <summary>
         /// Requery reloads each recordset so the grids show rows added or moved during the run. It
