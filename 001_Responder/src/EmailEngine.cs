@@ -1084,7 +1084,7 @@ namespace Responder
 
         protected virtual void SetStatus(string text)
         {
-            ProgressDlg.Invoke(new MethodInvoker(delegate { ProgressDlg.statusBar.Text = text; }));
+            ProgressDlg.statusBar.Text = text;
         }
     }
 }
