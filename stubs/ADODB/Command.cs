@@ -1,3 +1,4 @@
+// Stands in for ADO's Command interface (COM, as tlbimp shapes it): `new Command()` makes a CommandClass.
 using System;
 using System.Runtime.InteropServices;
 

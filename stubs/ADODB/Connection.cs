@@ -1,3 +1,4 @@
+// Stands in for ADO's Connection interface (COM, as tlbimp shapes it): `new Connection()` makes a ConnectionClass.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,7 +1,7 @@
+// Stands in for ADO's DataTypeEnum: the column and parameter types the code names or reads.
 using System;
-using System.Runtime.InteropServices;
 
 namespace ADODB
 {
-    public enum DataTypeEnum { adInteger=3, adDate=7, adBoolean=11, adBigInt=20, adChar=129 }
+	public enum DataTypeEnum { adInteger=3, adDouble=5, adDate=7, adBoolean=11, adBigInt=20, adChar=129, adVarWChar=202, adLongVarBinary=205 }
 }

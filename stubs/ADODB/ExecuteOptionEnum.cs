@@ -1,3 +1,4 @@
+// Stands in for ADO's ExecuteOptionEnum (COM type library): the members the code names.
 using System;
 using System.Runtime.InteropServices;
 

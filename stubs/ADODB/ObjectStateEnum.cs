@@ -1,3 +1,4 @@
+// Stands in for ADO's ObjectStateEnum (COM type library): the members the code names.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,10 +1,17 @@
+// Stands in for ADO's Parameter (COM): a named value for one "?" of a Command.
 using System;
-using System.Runtime.InteropServices;
 
 namespace ADODB
 {
-    public interface Parameter
-    {
-        object Value { get; set; }
-    }
+	public class Parameter
+	{
+		public readonly string Name;
+		public object Value { get; set; }
+
+		internal Parameter(string name, object value)
+		{
+			Name = name;
+			Value = value;
+		}
+	}
 }

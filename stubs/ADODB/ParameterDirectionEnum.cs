@@ -1,3 +1,4 @@
+// Stands in for ADO's ParameterDirectionEnum (COM type library): the members the code names.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,3 +1,4 @@
+// Stands in for ADO's Recordset interface (COM, as tlbimp shapes it): `new Recordset()` makes a RecordsetClass.
 using System;
 using System.Runtime.InteropServices;
 

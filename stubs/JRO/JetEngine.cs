@@ -1,3 +1,4 @@
+// Stands in for JRO's JetEngine interface (COM, as tlbimp shapes it): `new JetEngine()` makes a JetEngineClass.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,13 +1,24 @@
 using System;
+using ADODB;
 
 namespace ADODBComponents
 {
-    // Repo code converts AdoDynamicTable to ADODB.Recordset (Contacts.cs:127 `return table;`, EmailEngine.cs:762),
-    // so it must derive from ADODB.RecordsetClass (or implement ADODB.Recordset). Its Close/State/EOF/MoveFirst/
-    // MoveNext/ActiveConnection uses therefore resolve to the inherited Recordset members.
-    public partial class AdoDynamicTable : ADODB.RecordsetClass
-    {
-        public void Open(ADODB.Connection cn, string table, string fields, string condition, string orderBy) { throw new NotImplementedException(); }
-        public int Count { get; }
-    }
+	/// <summary>
+	/// The rows of a table that meet a condition, in an order: an ADODB.Recordset built from its parts.
+	/// </summary>
+	public class AdoDynamicTable : RecordsetClass
+	{
+		public void Open(Connection cn, string table, string fields, string condition, string orderBy)
+		{
+			string sql = "SELECT " + fields + " FROM " + table;
+			if (!string.IsNullOrEmpty(condition)) sql += " WHERE " + condition;
+			if (!string.IsNullOrEmpty(orderBy)) sql += " ORDER BY " + orderBy;
+			Open(sql, cn, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockOptimistic, (int)CommandTypeEnum.adCmdText);
+		}
+
+		public int Count
+		{
+			get { return RecordCount; }
+		}
+	}
 }

@@ -1,16 +1,41 @@
 using System;
+using System.Reflection;
+using ADODB;
 
 namespace ADODBComponents
 {
-    // Emails (repo) derives from this; the other members Emails uses (Move, Find, AddNew, Update, Requery, Delete,
-    // Fields, BOF/EOF, RecordCount, MoveNext, Close) have exactly ADODB.Recordset's shapes -> by analogy with
-    // AdoDynamicTable it is modelled as deriving from ADODB.RecordsetClass.
-    public partial class AdoStaticTable : ADODB.RecordsetClass
-    {
-        public AdoStaticTable(ADODB.Connection cn) { }
-        protected object prms;
-        protected object ra;
-        public void Open(string tableName) { throw new NotImplementedException(); }
-        public void SeekID(int id) { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// A whole table open for reading and writing, whose rows are reached by index (Move), by ID (SeekID) or by Find.
+	/// </summary>
+	public class AdoStaticTable : RecordsetClass
+	{
+		protected Connection cn;
+		protected object prms;
+		protected object ra;
+
+		public AdoStaticTable(Connection cn)
+		{
+			this.cn = cn;
+		}
+
+		public void Open(string tableName)
+		{
+			Open(tableName, cn, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockOptimistic, (int)CommandTypeEnum.adCmdText);
+		}
+
+		/// <summary>
+		/// Moves to the row at this index, counted from the first row.
+		/// </summary>
+		public new void Move(int index, object Start = null)
+		{
+			MoveFirst();
+			base.Move(index);
+		}
+
+		public void SeekID(int id)
+		{
+			Move(0);
+			Find("ID = " + id, 0, SearchDirectionEnum.adSearchForward, Missing.Value);
+		}
+	}
 }

@@ -1,17 +1,68 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
+using System.Data;
+using ADODB;
 
 namespace Common
 {
-    public partial class Log
-    {
-        public Log(ADODB.Connection cn, string tableName) { }
-        public void Clear(TimeSpan age) { throw new NotImplementedException(); }
-        public void ThreadSafeAdd(string source, string action, string text) { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// The program's log: a table (Date, Source, Action, Text) of the log database, one row per entry.
+	/// </summary>
+	public class Log
+	{
+		Connection cn;
+		string tableName;
+
+		public Log(Connection cn, string tableName)
+		{
+			this.cn = cn;
+			this.tableName = tableName;
+		}
+
+		/// <summary>
+		/// Adds an entry; any thread may call it, since the connection runs one command at a time. ExMgr writes every
+		/// alert and error here, so a failure to write is dropped rather than reported through ExMgr again.
+		/// </summary>
+		public void ThreadSafeAdd(string source, string action, string text)
+		{
+			try
+			{
+				Run(string.Format("INSERT INTO [{0}] ([Date], Source, Action, Text) VALUES (?, ?, ?, ?)", tableName), DateTime.Now, source, action, text);
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Deletes the entries older than the age given (TimeSpan.Zero: all).
+		/// </summary>
+		public void Clear(TimeSpan age)
+		{
+			try
+			{
+				Run(string.Format("DELETE FROM [{0}] WHERE [Date] < ?", tableName), DateTime.Now - age);
+			}
+			catch (Exception ex)
+			{
+				ExMgr.Alert(ex);
+			}
+		}
+
+		/// <summary>
+		/// All entries, the newest first.
+		/// </summary>
+		public DataTable GetTable()
+		{
+			return Data.DBTools.GetDataTable(cn, string.Format("SELECT * FROM [{0}] ORDER BY [Date] DESC", tableName));
+		}
+
+		void Run(string sql, params object[] values)
+		{
+			Command command = new Command();
+			command.ActiveConnection = cn;
+			command.CommandText = sql;
+			object recordsAffected, parameters = values;
+			command.Execute(out recordsAffected, ref parameters, (int)ExecuteOptionEnum.adExecuteNoRecords);
+		}
+	}
 }
