@@ -374,7 +374,7 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
 
                 // If no log exists in the data folder, it is seeded from the copy shipped beside
                 // the executable, or else from log_old.mdb. An existing log is never overwritten.
-                string IncompatibleDB = Folders.Data + "\\data\\log_old.mdb";
+                string IncompatibleDB = Folders.Data + "\\log_old.mdb";
                 string SourceDB = Application.StartupPath + "\\data\\log.mdb";    
 
                 if (!File.Exists(FileNames.Log))

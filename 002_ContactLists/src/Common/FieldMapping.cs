@@ -1,17 +1,21 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
 
 namespace Common
 {
-    public partial class FieldMapping
-    {
-        public FieldMapping(string name, string tableField) { }
-        public string Name;
-        public string TableField;
-    }
+	/// <summary>
+	/// A named field and the table column that holds it ("" while none is chosen).
+	/// </summary>
+	[Serializable]
+	public class FieldMapping
+	{
+		public string Name;
+		public string TableField;
+		public bool Required;
+
+		public FieldMapping(string name, string tableField)
+		{
+			Name = name;
+			TableField = tableField;
+		}
+	}
 }

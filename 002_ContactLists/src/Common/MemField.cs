@@ -1,18 +1,22 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
 
 namespace Common
 {
-    public partial class MemField
-    {
-        public MemField(string name, object value) { }
-        public object Value;
-        public string Name;
-        public Type Type;
-    }
+	/// <summary>
+	/// One named value of a MemFields row; Type is the type of the value it was made with.
+	/// </summary>
+	[Serializable]
+	public class MemField
+	{
+		public object Value;
+		public string Name;
+		public Type Type;
+
+		public MemField(string name, object value)
+		{
+			Name = name;
+			Value = value;
+			Type = value == null ? typeof(object) : value.GetType();
+		}
+	}
 }
