@@ -139,7 +139,7 @@ namespace Tests
 			Autoresponder autoresponder = NewAutoresponder();
 			try
 			{
-				autoresponder.Inbox.Add(new Email { SUID = "answered", Processed = 1 });
+				autoresponder.Inbox.Add(new Email("Subject: Hello\r\n\r\nJoin me") { SUID = "answered", Processed = 1 });
 				autoresponder.Inbox.Add(new Email { SUID = "looping", Processed = 2 });
 				autoresponder.Inbox.Add(new Email { SUID = "waiting" });
 
@@ -147,13 +147,15 @@ namespace Tests
 				moveProcessed.Invoke(FormatterServices.GetUninitializedObject(typeof(EmailEngine)), new object[] { autoresponder });
 
 				Assert.Equal(1, Count(autoresponder.cn, "SELECT Count(*) FROM Inbox WHERE SUID = 'waiting'"));
-				Assert.Equal(1, Count(autoresponder.cn, "SELECT Count(*) FROM Processed WHERE SUID = 'answered'"));
 				Assert.Equal(1, Count(autoresponder.cn, "SELECT Count(*) FROM Loop WHERE SUID = 'looping'"));
 				autoresponder.Inbox.Requery();
 				Assert.Equal(1, autoresponder.Inbox.RecordCount);
 
 				autoresponder.Processed.Requery();
-				autoresponder.Processed.DeleteEmail(new Email { SUID = "answered" });
+				Email answered = autoresponder.Processed.GetEmailBySUID("answered");
+				Assert.Equal("Hello", answered.Subject);
+				Assert.Equal(1, answered.Processed);
+				autoresponder.Processed.DeleteEmail(answered);
 				Assert.Equal(0, Count(autoresponder.cn, "SELECT Count(*) FROM Processed"));
 				autoresponder.Inbox.Clear(TimeSpan.Zero);
 				Assert.True(autoresponder.Inbox.EOF && autoresponder.Inbox.BOF);
