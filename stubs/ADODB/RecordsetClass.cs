@@ -27,6 +27,7 @@ namespace ADODB
 			{
 				// An action query leaves the recordset closed, as in ADO.
 				cn.Run(text, null);
+				rows = null;
 				return;
 			}
 			Match single = Regex.Match(text, @"^SELECT\s+\*\s+FROM\s+(\[[^\]]+\]|\w+)\s*(WHERE\b|ORDER\b|$)", RegexOptions.IgnoreCase);
