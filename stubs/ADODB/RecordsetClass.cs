@@ -11,11 +11,11 @@ namespace ADODB
 		ConnectionClass cn;
 		string source, table;
 		List<object[]> rows;
-		List<long> rowids;
 		bool[] changed;
 		int position;
 		internal string[] names, types;
-		// An updatable recordset reads each row's SQLite rowid as column 0, which Fields does not show.
+		// An updatable recordset reads each row's SQLite rowid as column 0, which Fields does not show (DBNull: a row added
+		// by AddNew and not written yet).
 		internal int first;
 
 		public virtual void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType, LockTypeEnum LockType, int Options)
@@ -79,7 +79,6 @@ namespace ADODB
 			object[] row = new object[names.Length];
 			for (int i = 0; i < row.Length; i++) row[i] = DBNull.Value;
 			rows.Add(row);
-			rowids.Add(0);
 			position = rows.Count - 1;
 		}
 
@@ -99,14 +98,14 @@ namespace ADODB
 				values.Add(rows[position][i]);
 			}
 			changed = null;
-			if (rowids[position] != 0)
+			object rowid = rows[position][0];
+			if (rowid != DBNull.Value)
 			{
-				values.Add(rowids[position]);
+				values.Add(rowid);
 				cn.Run(string.Format("UPDATE {0} SET {1} = ? WHERE rowid = ?", table, string.Join(" = ?, ", columns)), values.ToArray());
 				return;
 			}
-			long rowid = cn.Insert(string.Format("INSERT INTO {0} ({1}) VALUES ({2})", table, string.Join(", ", columns), string.Join(", ", columns.ConvertAll(c => "?"))), values.ToArray());
-			rowids[position] = rowid;
+			rowid = cn.Insert(string.Format("INSERT INTO {0} ({1}) VALUES ({2})", table, string.Join(", ", columns), string.Join(", ", columns.ConvertAll(c => "?"))), values.ToArray());
 			// Read back for the values the database gave (the AutoNumber ID).
 			string[] n, t;
 			rows[position] = cn.Read(string.Format("SELECT rowid, * FROM {0} WHERE rowid = ?", table), new object[] { rowid }, out n, out t)[0];
@@ -114,9 +113,8 @@ namespace ADODB
 
 		public virtual void Delete(AffectEnum AffectRecords = AffectEnum.adAffectCurrent)
 		{
-			cn.Run(string.Format("DELETE FROM {0} WHERE rowid = ?", table), new object[] { rowids[position] });
+			cn.Run(string.Format("DELETE FROM {0} WHERE rowid = ?", table), new object[] { rows[position][0] });
 			rows.RemoveAt(position);
-			rowids.RemoveAt(position);
 			// As in ADO, the next MoveNext reaches the row that followed the deleted one.
 			position--;
 		}
@@ -124,7 +122,6 @@ namespace ADODB
 		public virtual void Requery(int Options = -1)
 		{
 			rows = cn.Read(source, null, out names, out types);
-			rowids = rows.ConvertAll(row => first == 1 ? Convert.ToInt64(row[0]) : 0L);
 			changed = null;
 			position = 0;
 		}
