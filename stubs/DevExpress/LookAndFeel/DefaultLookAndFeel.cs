@@ -1,12 +1,16 @@
-using System.Collections;
+// Stands in for DevExpress DefaultLookAndFeel (not served): the component that holds the application's default look and feel.
 using System.ComponentModel;
-using System.Drawing;
-using System;
 
 namespace DevExpress.LookAndFeel
 {
-    public partial class DefaultLookAndFeel : Component
-    {
-        public UserLookAndFeel LookAndFeel { get; }
-    }
+	public class DefaultLookAndFeel : Component
+	{
+		/// <summary>
+		/// The application-wide settings, the same object as UserLookAndFeel.Default.
+		/// </summary>
+		public UserLookAndFeel LookAndFeel
+		{
+			get { return UserLookAndFeel.Default; }
+		}
+	}
 }

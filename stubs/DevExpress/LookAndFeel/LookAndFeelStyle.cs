@@ -1,9 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System;
-
+// Stands in for DevExpress LookAndFeelStyle (not served).
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Skin }
+	public enum LookAndFeelStyle { Skin }
 }

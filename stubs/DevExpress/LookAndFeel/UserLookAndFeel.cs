@@ -1,16 +1,29 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System;
-
+// Stands in for DevExpress UserLookAndFeel (not served): keeps the chosen style and skin name; skins are names only, nothing is repainted.
 namespace DevExpress.LookAndFeel
 {
-    public partial class UserLookAndFeel
-    {
-        public static UserLookAndFeel Default { get; }
-        public bool UseWindowsXPTheme { get; set; }
-        public LookAndFeelStyle Style { get; set; }
-        public string SkinName { get; set; }
-        public string ActiveSkinName { get; }
-    }
+	public class UserLookAndFeel
+	{
+		private static UserLookAndFeel defaultLookAndFeel = new UserLookAndFeel();
+		private string skinName = "";
+
+		public static UserLookAndFeel Default
+		{
+			get { return defaultLookAndFeel; }
+		}
+
+		public bool UseWindowsXPTheme { get; set; }
+
+		public LookAndFeelStyle Style { get; set; }
+
+		public string SkinName
+		{
+			get { return skinName; }
+			set { skinName = value ?? ""; }
+		}
+
+		public string ActiveSkinName
+		{
+			get { return skinName; }
+		}
+	}
 }

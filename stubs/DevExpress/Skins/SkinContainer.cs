@@ -1,12 +1,18 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System;
-
+// Stands in for DevExpress SkinContainer (not served): one registered skin, known by its name.
 namespace DevExpress.Skins
 {
-    public partial class SkinContainer
-    {
-        public string SkinName { get; }
-    }
+	public class SkinContainer
+	{
+		private string skinName;
+
+		internal SkinContainer(string skinName)
+		{
+			this.skinName = skinName;
+		}
+
+		public string SkinName
+		{
+			get { return skinName; }
+		}
+	}
 }

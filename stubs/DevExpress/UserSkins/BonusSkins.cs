@@ -1,9 +1,11 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System;
-
+// Stands in for DevExpress BonusSkins (not served): registers its skin names with the skin manager.
 namespace DevExpress.UserSkins
 {
-    public partial class BonusSkins { public static void Register() { } }
+	public class BonusSkins
+	{
+		public static void Register()
+		{
+			DevExpress.Skins.SkinManager.Default.RegisterSkins("Coffee", "Liquid Sky", "Stardust");
+		}
+	}
 }

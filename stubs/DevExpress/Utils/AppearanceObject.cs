@@ -1,13 +1,42 @@
-using System.Collections;
-using System.ComponentModel;
+// Stands in for DevExpress AppearanceObject (not served): a font that is given to its control once its options say to use it.
 using System.Drawing;
-using System;
+using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
-    public partial class AppearanceObject
-    {
-        public Font Font { get; set; }
-        public AppearanceOptions Options { get; }
-    }
+	public class AppearanceObject
+	{
+		private Control owner;
+		private Font font;
+		private AppearanceOptions options;
+
+		internal AppearanceObject(Control owner)
+		{
+			this.owner = owner;
+			options = new AppearanceOptions(this);
+		}
+
+		public Font Font
+		{
+			get { return font; }
+			set
+			{
+				font = value;
+				Apply();
+			}
+		}
+
+		public AppearanceOptions Options
+		{
+			get { return options; }
+		}
+
+		internal void Apply()
+		{
+			if (options.UseFont && font != null)
+			{
+				owner.Font = font;
+			}
+		}
+	}
 }

@@ -1,9 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System;
-
+// Stands in for DevExpress DefaultBoolean (not served).
 namespace DevExpress.Utils
 {
-    public enum DefaultBoolean { True, False, Default }
+	public enum DefaultBoolean { True, False, Default }
 }

@@ -1,9 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System;
-
+// Stands in for DevExpress ToolTipIconType (not served).
 namespace DevExpress.Utils
 {
-    public enum ToolTipIconType { None }
+	public enum ToolTipIconType { None }
 }

@@ -1,19 +1,50 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress Bar (not served): a toolbar of item links, shown as a ToolStrip in its manager's dock control.
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars
 {
-    public partial class Bar
-    {
-        public int BarItemHorzIndent { get; set; }
-        public string BarName { get; set; }
-        public int DockCol { get; set; }
-        public int DockRow { get; set; }
-        public BarDockStyle DockStyle { get; set; }
-        public LinksInfo LinksPersistInfo { get; }
-        public BarOptions OptionsBar { get; }
-    }
+	public class Bar
+	{
+		internal ToolStrip Strip = new ToolStrip();
+		private BarItemLinkCollection itemLinks;
+		private LinksInfo linksPersistInfo;
+		private BarOptions optionsBar = new BarOptions();
+
+		public Bar()
+		{
+			Strip.GripStyle = ToolStripGripStyle.Hidden;
+			itemLinks = new BarItemLinkCollection(Strip.Items);
+			linksPersistInfo = new LinksInfo(itemLinks);
+		}
+
+		public int BarItemHorzIndent { get; set; }
+
+		public int DockCol { get; set; }
+
+		public int DockRow { get; set; }
+
+		public BarDockStyle DockStyle { get; set; }
+
+		public string BarName
+		{
+			get { return Strip.Name; }
+			set { Strip.Name = value; }
+		}
+
+		public string Text
+		{
+			get { return Strip.Text; }
+			set { Strip.Text = value; }
+		}
+
+		public LinksInfo LinksPersistInfo
+		{
+			get { return linksPersistInfo; }
+		}
+
+		public BarOptions OptionsBar
+		{
+			get { return optionsBar; }
+		}
+	}
 }

@@ -1,13 +1,25 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress BarButtonItemLink (not served): the link of a button, which can open the button's drop-down menu.
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars
 {
-    public partial class BarButtonItemLink : BarItemLink
-    {
-        public void ShowPopup() { throw new NotImplementedException(); }
-    }
+	public class BarButtonItemLink : BarItemLink
+	{
+		internal BarButtonItemLink(BarButtonItem item, ToolStripMenuItem toolItem)
+			: base(item, toolItem)
+		{
+		}
+
+		/// <summary>
+		/// Opens the drop-down menu of the button under this link.
+		/// </summary>
+		public void ShowPopup()
+		{
+			ToolStripMenuItem menuItem = (ToolStripMenuItem)ToolItem;
+			if (menuItem.HasDropDownItems)
+			{
+				menuItem.ShowDropDown();
+			}
+		}
+	}
 }

@@ -1,13 +1,32 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress BarCheckItem (not served): a button that keeps a checked state, turned over on each click.
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars
 {
-    public partial class BarCheckItem : BarButtonItem
-    {
-        public bool Checked { get; set; }
-    }
+	public class BarCheckItem : BarButtonItem
+	{
+		private bool isChecked;
+
+		public bool Checked
+		{
+			get { return isChecked; }
+			set
+			{
+				isChecked = value;
+				UpdateLinks();
+			}
+		}
+
+		internal override void UpdateLink(BarItemLink link)
+		{
+			base.UpdateLink(link);
+			((ToolStripMenuItem)link.ToolItem).Checked = isChecked;
+		}
+
+		internal override void OnClick(BarItemLink link)
+		{
+			Checked = !isChecked;
+			base.OnClick(link);
+		}
+	}
 }

@@ -1,10 +1,29 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress BarDockControl (not served): the strip along one edge of a form that holds the bars docked there.
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars
 {
-    public partial class BarDockControl : Control { }
+	public class BarDockControl : Control
+	{
+		/// <summary>
+		/// Makes the control as thick as the bars it holds: none left it empty and flat.
+		/// </summary>
+		internal void FitBars()
+		{
+			bool vertical = Dock == DockStyle.Left || Dock == DockStyle.Right;
+			int size = 0;
+			foreach (Control bar in Controls)
+			{
+				size += vertical ? bar.PreferredSize.Width : bar.PreferredSize.Height;
+			}
+			if (vertical)
+			{
+				Width = size;
+			}
+			else
+			{
+				Height = size;
+			}
+		}
+	}
 }

@@ -1,10 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress BarDockStyle (not served): named as the WinForms DockStyle the bar takes.
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { Top }
+	public enum BarDockStyle { None, Top }
 }

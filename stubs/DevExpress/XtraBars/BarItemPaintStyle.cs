@@ -1,10 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress BarItemPaintStyle (not served).
 namespace DevExpress.XtraBars
 {
-    public enum BarItemPaintStyle { CaptionGlyph }
+	public enum BarItemPaintStyle { Standard, CaptionGlyph }
 }

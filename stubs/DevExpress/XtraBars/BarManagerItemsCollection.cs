@@ -1,10 +1,15 @@
+// Stands in for DevExpress BarManagerItemsCollection (not served): the items a bar manager owns.
 using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars
 {
-    public partial class BarManagerItemsCollection { public void AddRange(BarItem[] items) { } }
+	public class BarManagerItemsCollection
+	{
+		private ArrayList items = new ArrayList();
+
+		public void AddRange(BarItem[] items)
+		{
+			this.items.AddRange(items);
+		}
+	}
 }

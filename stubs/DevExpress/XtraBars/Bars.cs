@@ -1,10 +1,20 @@
+// Stands in for DevExpress Bars (not served): the bars of a bar manager.
 using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars
 {
-    public partial class Bars { public void AddRange(Bar[] bars) { } }
+	public class Bars : IEnumerable
+	{
+		private ArrayList bars = new ArrayList();
+
+		public void AddRange(Bar[] bars)
+		{
+			this.bars.AddRange(bars);
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return bars.GetEnumerator();
+		}
+	}
 }

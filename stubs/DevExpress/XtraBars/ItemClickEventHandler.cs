@@ -1,10 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress ItemClickEventHandler (not served).
 namespace DevExpress.XtraBars
 {
-    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+	public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 }

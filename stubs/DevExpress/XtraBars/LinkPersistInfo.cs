@@ -1,14 +1,20 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress LinkPersistInfo (not served): an item to link, and whether a group begins with it.
 namespace DevExpress.XtraBars
 {
-    public partial class LinkPersistInfo
-    {
-        public LinkPersistInfo(BarItem item) { }
-        public LinkPersistInfo(BarItem item, bool beginGroup) { }
-    }
+	public class LinkPersistInfo
+	{
+		internal BarItem Item;
+		internal bool BeginGroup;
+
+		public LinkPersistInfo(BarItem item)
+			: this(item, false)
+		{
+		}
+
+		public LinkPersistInfo(BarItem item, bool beginGroup)
+		{
+			Item = item;
+			BeginGroup = beginGroup;
+		}
+	}
 }

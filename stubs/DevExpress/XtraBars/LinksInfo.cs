@@ -1,10 +1,21 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress LinksInfo (not served): the designer's list of links, added to the owner's item links.
 namespace DevExpress.XtraBars
 {
-    public partial class LinksInfo { public void AddRange(LinkPersistInfo[] links) { } }
+	public class LinksInfo
+	{
+		private BarItemLinkCollection itemLinks;
+
+		internal LinksInfo(BarItemLinkCollection itemLinks)
+		{
+			this.itemLinks = itemLinks;
+		}
+
+		public void AddRange(LinkPersistInfo[] links)
+		{
+			foreach (LinkPersistInfo info in links)
+			{
+				itemLinks.Add(info.Item, info.BeginGroup);
+			}
+		}
+	}
 }

@@ -1,10 +1,9 @@
-using System.Collections;
+// Stands in for DevExpress PopupControl (not served): the base of the popups a button can drop down.
 using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars
 {
-    public partial class PopupControl : Component { }
+	public class PopupControl : Component
+	{
+	}
 }

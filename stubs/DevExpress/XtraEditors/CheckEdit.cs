@@ -1,13 +1,21 @@
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress CheckEdit (not served): a CheckBox whose caption is set through its repository item.
 using System.Windows.Forms;
-using System;
+using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public partial class CheckEdit : Control
-    {
-        public bool Checked { get; set; }
-        public DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit Properties { get; }
-    }
+	public class CheckEdit : CheckBox
+	{
+		private RepositoryItemCheckEdit properties;
+
+		public CheckEdit()
+		{
+			properties = new RepositoryItemCheckEdit(this);
+		}
+
+		public RepositoryItemCheckEdit Properties
+		{
+			get { return properties; }
+		}
+	}
 }

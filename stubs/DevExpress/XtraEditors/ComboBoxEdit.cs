@@ -1,14 +1,21 @@
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress ComboBoxEdit (not served): a ComboBox whose items and style are set through its repository item.
 using System.Windows.Forms;
-using System;
+using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public partial class ComboBoxEdit : TextEdit
-    {
-        public new DevExpress.XtraEditors.Repository.RepositoryItemComboBox Properties { get; }
-        public int SelectedIndex { get; set; }
-        public object SelectedItem { get; set; }
-    }
+	public class ComboBoxEdit : ComboBox
+	{
+		private RepositoryItemComboBox properties;
+
+		public ComboBoxEdit()
+		{
+			properties = new RepositoryItemComboBox(this);
+		}
+
+		public RepositoryItemComboBox Properties
+		{
+			get { return properties; }
+		}
+	}
 }

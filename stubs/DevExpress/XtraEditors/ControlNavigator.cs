@@ -1,16 +1,19 @@
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress ControlNavigator (not served): a grid's record navigator, kept hidden as the grid does by default.
 using System.Windows.Forms;
-using System;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
-    public partial class ControlNavigator : Control
-    {
-        public DevExpress.Utils.DefaultBoolean AllowHtmlTextInToolTip { get; set; }
-        public NavigatorButtonsTextLocation TextLocation { get; set; }
-        public string ToolTip { get; set; }
-        public DevExpress.Utils.ToolTipIconType ToolTipIconType { get; set; }
-        public string ToolTipTitle { get; set; }
-    }
+	public class ControlNavigator : Control
+	{
+		public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
+
+		public NavigatorButtonsTextLocation TextLocation { get; set; }
+
+		public string ToolTip { get; set; }
+
+		public ToolTipIconType ToolTipIconType { get; set; }
+
+		public string ToolTipTitle { get; set; }
+	}
 }

@@ -1,9 +1,5 @@
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress ImageLocation (not served).
 namespace DevExpress.XtraEditors
 {
-    public enum ImageLocation { MiddleCenter }
+	public enum ImageLocation { Default, MiddleCenter }
 }

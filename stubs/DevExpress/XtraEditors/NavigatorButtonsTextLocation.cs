@@ -1,9 +1,5 @@
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress NavigatorButtonsTextLocation (not served).
 namespace DevExpress.XtraEditors
 {
-    public enum NavigatorButtonsTextLocation { Center }
+	public enum NavigatorButtonsTextLocation { Center }
 }

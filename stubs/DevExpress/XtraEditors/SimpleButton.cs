@@ -1,15 +1,21 @@
-using System.ComponentModel;
+// Stands in for DevExpress SimpleButton (not served): a Button whose image can be placed by ImageLocation.
 using System.Drawing;
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraEditors
 {
-    public partial class SimpleButton : Control
-    {
-        public Image Image { get; set; }
-        public int ImageIndex { get; set; }
-        public object ImageList { get; set; }
-        public ImageLocation ImageLocation { get; set; }
-    }
+	public class SimpleButton : Button
+	{
+		private ImageLocation imageLocation;
+
+		public ImageLocation ImageLocation
+		{
+			get { return imageLocation; }
+			set
+			{
+				imageLocation = value;
+				ImageAlign = value == ImageLocation.MiddleCenter ? ContentAlignment.MiddleCenter : ContentAlignment.MiddleLeft;
+			}
+		}
+	}
 }

@@ -1,12 +1,16 @@
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress TextEdit (not served): a TextBox with its repository item.
 using System.Windows.Forms;
-using System;
+using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public partial class TextEdit : Control
-    {
-        public DevExpress.XtraEditors.Repository.RepositoryItemTextEdit Properties { get; }
-    }
+	public class TextEdit : TextBox
+	{
+		private RepositoryItemTextEdit properties = new RepositoryItemTextEdit();
+
+		public RepositoryItemTextEdit Properties
+		{
+			get { return properties; }
+		}
+	}
 }

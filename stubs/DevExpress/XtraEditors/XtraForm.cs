@@ -1,12 +1,21 @@
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress XtraForm (not served): a Form with an appearance that can set its font.
 using System.Windows.Forms;
-using System;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
-    public partial class XtraForm : Form
-    {
-        public DevExpress.Utils.AppearanceObject Appearance { get; }
-    }
+	public class XtraForm : Form
+	{
+		private AppearanceObject appearance;
+
+		public XtraForm()
+		{
+			appearance = new AppearanceObject(this);
+		}
+
+		public AppearanceObject Appearance
+		{
+			get { return appearance; }
+		}
+	}
 }

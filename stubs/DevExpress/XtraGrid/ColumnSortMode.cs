@@ -1,8 +1,5 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress ColumnSortMode (not served).
 namespace DevExpress.XtraGrid
 {
-    public enum ColumnSortMode { Custom }
+	public enum ColumnSortMode { Default, Custom }
 }

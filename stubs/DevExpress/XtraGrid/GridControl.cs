@@ -1,16 +1,72 @@
-using System.ComponentModel;
+// Stands in for DevExpress GridControl (not served): a DataGridView that shows its data source through the columns of its main view.
+using System.Drawing;
 using System.Windows.Forms;
-using System;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid
 {
-    public partial class GridControl : Control
-    {
-        public object DataSource { get; set; }
-        public DevExpress.XtraEditors.ControlNavigator EmbeddedNavigator { get; }
-        public DevExpress.XtraGrid.Views.Base.BaseView MainView { get; set; }
-        public object MenuManager { get; set; }
-        public RepositoryItemCollection RepositoryItems { get; }
-        public ViewRepositoryCollection ViewCollection { get; }
-    }
+	public class GridControl : DataGridView
+	{
+		private ControlNavigator embeddedNavigator = new ControlNavigator();
+		private BaseView mainView;
+		private RepositoryItemCollection repositoryItems = new RepositoryItemCollection();
+		private ViewRepositoryCollection viewCollection = new ViewRepositoryCollection();
+
+		public GridControl()
+		{
+			AllowUserToAddRows = false;
+			AllowUserToDeleteRows = false;
+			MultiSelect = false;
+			AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+			BackgroundColor = SystemColors.Window;
+		}
+
+		public object MenuManager { get; set; }
+
+		public ControlNavigator EmbeddedNavigator
+		{
+			get { return embeddedNavigator; }
+		}
+
+		public BaseView MainView
+		{
+			get { return mainView; }
+			set
+			{
+				mainView = value;
+				if (value != null)
+				{
+					value.GridControl = this;
+				}
+			}
+		}
+
+		public RepositoryItemCollection RepositoryItems
+		{
+			get { return repositoryItems; }
+		}
+
+		public ViewRepositoryCollection ViewCollection
+		{
+			get { return viewCollection; }
+		}
+
+		/// <summary>
+		/// A column edited by an image combo box shows the description of the item that holds the value.
+		/// </summary>
+		protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+		{
+			base.OnCellFormatting(e);
+			GridColumn column = e.ColumnIndex < 0 ? null : Columns[e.ColumnIndex].Tag as GridColumn;
+			RepositoryItemImageComboBox imageComboBox = column == null ? null : column.ColumnEdit as RepositoryItemImageComboBox;
+			if (imageComboBox != null)
+			{
+				e.Value = imageComboBox.GetDisplayText(e.Value);
+				e.FormattingApplied = true;
+			}
+		}
+	}
 }

@@ -1,8 +1,15 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
+// Stands in for DevExpress ViewRepositoryCollection (not served): the views a grid owns.
+using System.Collections;
 
 namespace DevExpress.XtraGrid
 {
-    public partial class ViewRepositoryCollection { public void AddRange(DevExpress.XtraGrid.Views.Base.BaseView[] views) { } }
+	public class ViewRepositoryCollection
+	{
+		private ArrayList views = new ArrayList();
+
+		public void AddRange(DevExpress.XtraGrid.Views.Base.BaseView[] views)
+		{
+			this.views.AddRange(views);
+		}
+	}
 }

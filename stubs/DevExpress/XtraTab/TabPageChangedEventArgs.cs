@@ -1,12 +1,20 @@
-using System.Drawing;
-using System.Windows.Forms;
+// Stands in for DevExpress TabPageChangedEventArgs (not served): the page that is shown now.
 using System;
 
 namespace DevExpress.XtraTab
 {
-    public partial class TabPageChangedEventArgs : EventArgs
-    {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) { }
-        public XtraTabPage Page { get; }
-    }
+	public class TabPageChangedEventArgs : EventArgs
+	{
+		private XtraTabPage page;
+
+		public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
+		{
+			this.page = page;
+		}
+
+		public XtraTabPage Page
+		{
+			get { return page; }
+		}
+	}
 }

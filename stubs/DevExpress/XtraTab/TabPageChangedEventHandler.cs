@@ -1,8 +1,5 @@
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress TabPageChangedEventHandler (not served).
 namespace DevExpress.XtraTab
 {
-    public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
+	public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 }

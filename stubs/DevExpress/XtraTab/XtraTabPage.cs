@@ -1,11 +1,11 @@
+// Stands in for DevExpress XtraTabPage (not served): a TabPage with an image (kept; tab headers show text only).
 using System.Drawing;
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraTab
 {
-    public partial class XtraTabPage : TabPage
-    {
-        public Image Image { get; set; }
-    }
+	public class XtraTabPage : TabPage
+	{
+		public Image Image { get; set; }
+	}
 }

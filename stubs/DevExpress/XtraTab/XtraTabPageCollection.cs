@@ -1,8 +1,19 @@
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress XtraTabPageCollection (not served): the pages of a tab control.
 namespace DevExpress.XtraTab
 {
-    public partial class XtraTabPageCollection { public void AddRange(XtraTabPage[] pages) { } }
+	public class XtraTabPageCollection
+	{
+		private XtraTabControl tabControl;
+
+		internal XtraTabPageCollection(XtraTabControl tabControl)
+		{
+			this.tabControl = tabControl;
+		}
+
+		public void AddRange(XtraTabPage[] pages)
+		{
+			((System.Windows.Forms.TabControl)tabControl).TabPages.AddRange(pages);
+			tabControl.OnPagesAdded();
+		}
+	}
 }

@@ -1,10 +1,15 @@
+// Stands in for DevExpress RibbonBarItems (not served): the items a ribbon owns.
 using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public partial class RibbonBarItems { public void AddRange(DevExpress.XtraBars.BarItem[] items) { } }
+	public class RibbonBarItems
+	{
+		private ArrayList items = new ArrayList();
+
+		public void AddRange(DevExpress.XtraBars.BarItem[] items)
+		{
+			this.items.AddRange(items);
+		}
+	}
 }

@@ -1,14 +1,20 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress RibbonForm (not served): a form whose main menu is its ribbon.
 namespace DevExpress.XtraBars.Ribbon
 {
-    public partial class RibbonForm : DevExpress.XtraEditors.XtraForm
-    {
-        public RibbonControl Ribbon { get; set; }
-        public RibbonStatusBar StatusBar { get; set; }
-    }
+	public class RibbonForm : DevExpress.XtraEditors.XtraForm
+	{
+		private RibbonControl ribbon;
+
+		public RibbonStatusBar StatusBar { get; set; }
+
+		public RibbonControl Ribbon
+		{
+			get { return ribbon; }
+			set
+			{
+				ribbon = value;
+				MainMenuStrip = value;
+			}
+		}
+	}
 }

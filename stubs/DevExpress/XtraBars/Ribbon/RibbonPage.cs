@@ -1,14 +1,25 @@
-using System.Collections;
+// Stands in for DevExpress RibbonPage (not served): a page of groups; its groups show once it is in a ribbon.
 using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public partial class RibbonPage : Component
-    {
-        public RibbonPageGroupCollection Groups { get; }
-        public string Name { get; set; }
-    }
+	public class RibbonPage : Component
+	{
+		private RibbonPageGroupCollection groups;
+		internal RibbonControl Ribbon;
+
+		public RibbonPage()
+		{
+			groups = new RibbonPageGroupCollection(this);
+		}
+
+		public string Name { get; set; }
+
+		public string Text { get; set; }
+
+		public RibbonPageGroupCollection Groups
+		{
+			get { return groups; }
+		}
+	}
 }

@@ -1,10 +1,29 @@
+// Stands in for DevExpress RibbonPageCollection (not served): the pages of a ribbon.
 using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public partial class RibbonPageCollection { public void AddRange(RibbonPage[] pages) { } }
+	public class RibbonPageCollection
+	{
+		private RibbonControl ribbon;
+		private ArrayList pages = new ArrayList();
+
+		internal RibbonPageCollection(RibbonControl ribbon)
+		{
+			this.ribbon = ribbon;
+		}
+
+		public void AddRange(RibbonPage[] pages)
+		{
+			foreach (RibbonPage page in pages)
+			{
+				this.pages.Add(page);
+				page.Ribbon = ribbon;
+				foreach (RibbonPageGroup group in page.Groups)
+				{
+					ribbon.ShowGroup(group);
+				}
+			}
+		}
+	}
 }

@@ -1,15 +1,25 @@
-using System.Collections;
+// Stands in for DevExpress RibbonPageGroup (not served): a group of item links on a ribbon page.
 using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
+using DevExpress.XtraBars;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public partial class RibbonPageGroup : Component
-    {
-        public DevExpress.XtraBars.BarItemLinkCollection ItemLinks { get; }
-        public string Name { get; set; }
-        public bool ShowCaptionButton { get; set; }
-    }
+	public class RibbonPageGroup : Component
+	{
+		private BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+
+		public RibbonPageGroup()
+		{
+			itemLinks.Large = true;
+		}
+
+		public string Name { get; set; }
+
+		public bool ShowCaptionButton { get; set; }
+
+		public BarItemLinkCollection ItemLinks
+		{
+			get { return itemLinks; }
+		}
+	}
 }

@@ -1,14 +1,21 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
+// Stands in for DevExpress RibbonQuickAccessToolbar (not served): the links shown first in the ribbon.
+using DevExpress.XtraBars;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public partial class RibbonQuickAccessToolbar
-    {
-        public DevExpress.XtraBars.BarItemLinkCollection ItemLinks { get; }
-        public bool ShowCustomizeItem { get; set; }
-    }
+	public class RibbonQuickAccessToolbar
+	{
+		private BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+
+		internal RibbonQuickAccessToolbar()
+		{
+		}
+
+		public bool ShowCustomizeItem { get; set; }
+
+		public BarItemLinkCollection ItemLinks
+		{
+			get { return itemLinks; }
+		}
+	}
 }

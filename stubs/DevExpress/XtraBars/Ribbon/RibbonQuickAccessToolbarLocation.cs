@@ -1,10 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress RibbonQuickAccessToolbarLocation (not served).
 namespace DevExpress.XtraBars.Ribbon
 {
-    public enum RibbonQuickAccessToolbarLocation { Below }
+	public enum RibbonQuickAccessToolbarLocation { Default, Below }
 }

@@ -1,14 +1,23 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
+// Stands in for DevExpress RibbonStatusBar (not served): a StatusStrip showing its item links.
 using System.Windows.Forms;
-using System;
+using DevExpress.XtraBars;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public partial class RibbonStatusBar : Control
-    {
-        public DevExpress.XtraBars.BarItemLinkCollection ItemLinks { get; }
-        public RibbonControl Ribbon { get; set; }
-    }
+	public class RibbonStatusBar : StatusStrip
+	{
+		private BarItemLinkCollection itemLinks;
+
+		public RibbonStatusBar()
+		{
+			itemLinks = new BarItemLinkCollection(base.Items);
+		}
+
+		public RibbonControl Ribbon { get; set; }
+
+		public BarItemLinkCollection ItemLinks
+		{
+			get { return itemLinks; }
+		}
+	}
 }

@@ -1,10 +1,5 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress ShowPageHeadersMode (not served).
 namespace DevExpress.XtraBars.Ribbon
 {
-    public enum ShowPageHeadersMode { Show }
+	public enum ShowPageHeadersMode { Default, Show }
 }

@@ -1,8 +1,5 @@
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress ButtonPredefines (not served).
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Combo }
+	public enum ButtonPredefines { Combo }
 }

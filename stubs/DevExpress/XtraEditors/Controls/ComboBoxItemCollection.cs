@@ -1,12 +1,25 @@
-using System.Drawing;
+// Stands in for DevExpress ComboBoxItemCollection (not served): the items of a combo box editor.
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public partial class ComboBoxItemCollection
-    {
-        public void AddRange(object[] items) { throw new NotImplementedException(); }
-        public void Clear() { throw new NotImplementedException(); }
-    }
+	public class ComboBoxItemCollection
+	{
+		private ComboBox comboBox;
+
+		internal ComboBoxItemCollection(ComboBox comboBox)
+		{
+			this.comboBox = comboBox;
+		}
+
+		public void AddRange(object[] items)
+		{
+			comboBox.Items.AddRange(items);
+		}
+
+		public void Clear()
+		{
+			comboBox.Items.Clear();
+		}
+	}
 }

@@ -1,11 +1,13 @@
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress EditorButton (not served): a button of an editor, of a predefined kind.
 namespace DevExpress.XtraEditors.Controls
 {
-    public partial class EditorButton
-    {
-        public EditorButton(ButtonPredefines kind) { }
-    }
+	public class EditorButton
+	{
+		internal ButtonPredefines Kind;
+
+		public EditorButton(ButtonPredefines kind)
+		{
+			Kind = kind;
+		}
+	}
 }

@@ -1,8 +1,5 @@
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress TextEditStyles (not served).
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum TextEditStyles { DisableTextEditor }
+	public enum TextEditStyles { Standard, DisableTextEditor }
 }

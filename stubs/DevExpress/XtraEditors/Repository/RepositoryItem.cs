@@ -1,11 +1,18 @@
-using System.Drawing;
-using System.Windows.Forms;
-using System;
+// Stands in for DevExpress RepositoryItem (not served): the settings of an editor, shared by an editor control or a grid column.
+using System.ComponentModel;
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public partial class RepositoryItem : System.ComponentModel.Component
-    {
-        public string Name { get; set; }
-    }
+	public class RepositoryItem : Component, ISupportInitialize
+	{
+		public string Name { get; set; }
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+	}
 }

@@ -1,11 +1,21 @@
-using System.Drawing;
+// Stands in for DevExpress RepositoryItemCheckEdit (not served): the settings of a check editor; its caption is the check box's text.
 using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public partial class RepositoryItemCheckEdit : RepositoryItem
-    {
-        public string Caption { get; set; }
-    }
+	public class RepositoryItemCheckEdit : RepositoryItem
+	{
+		private CheckBox checkBox;
+
+		internal RepositoryItemCheckEdit(CheckBox checkBox)
+		{
+			this.checkBox = checkBox;
+		}
+
+		public string Caption
+		{
+			get { return checkBox.Text; }
+			set { checkBox.Text = value; }
+		}
+	}
 }

@@ -1,8 +1,7 @@
-using System.Drawing;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress RepositoryItemTextEdit (not served): the settings of a text editor.
 namespace DevExpress.XtraEditors.Repository
 {
-    public partial class RepositoryItemTextEdit : RepositoryItem { }
+	public class RepositoryItemTextEdit : RepositoryItem
+	{
+	}
 }

@@ -1,12 +1,42 @@
+// Stands in for DevExpress BaseView (not served): the view through which a grid shows its data.
 using System.ComponentModel;
-using System.Windows.Forms;
-using System;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public partial class BaseView : Component
-    {
-        public DevExpress.XtraGrid.GridControl GridControl { get; set; }
-        public string Name { get; set; }
-    }
+	public class BaseView : Component, ISupportInitialize
+	{
+		internal GridControl Grid;
+
+		public string Name { get; set; }
+
+		public GridControl GridControl
+		{
+			get { return Grid; }
+			set
+			{
+				if (Grid == value)
+				{
+					return;
+				}
+				Grid = value;
+				if (value != null)
+				{
+					value.MainView = this;
+					OnAttach();
+				}
+			}
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
+		internal virtual void OnAttach()
+		{
+		}
+	}
 }

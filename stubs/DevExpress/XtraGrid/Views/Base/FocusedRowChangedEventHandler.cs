@@ -1,8 +1,5 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress FocusedRowChangedEventHandler (not served).
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+	public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 }

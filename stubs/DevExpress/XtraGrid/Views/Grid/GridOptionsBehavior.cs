@@ -1,8 +1,24 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress GridOptionsBehavior (not served): whether the view's cells can be edited.
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public partial class GridOptionsBehavior { public bool Editable { get; set; } }
+	public class GridOptionsBehavior
+	{
+		private GridView view;
+		private bool editable = true;
+
+		internal GridOptionsBehavior(GridView view)
+		{
+			this.view = view;
+		}
+
+		public bool Editable
+		{
+			get { return editable; }
+			set
+			{
+				editable = value;
+				view.ApplyOptions();
+			}
+		}
+	}
 }

@@ -1,8 +1,10 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress GridOptionsCustomization (not served): filtering and grouping by the user, which this grid never offers.
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public partial class GridOptionsCustomization { public bool AllowFilter { get; set; } public bool AllowGroup { get; set; } }
+	public class GridOptionsCustomization
+	{
+		public bool AllowFilter { get; set; }
+
+		public bool AllowGroup { get; set; }
+	}
 }

@@ -1,8 +1,24 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress GridOptionsSelection (not served): whether the focused cell is marked apart from its row.
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public partial class GridOptionsSelection { public bool EnableAppearanceFocusedCell { get; set; } }
+	public class GridOptionsSelection
+	{
+		private GridView view;
+		private bool enableAppearanceFocusedCell = true;
+
+		internal GridOptionsSelection(GridView view)
+		{
+			this.view = view;
+		}
+
+		public bool EnableAppearanceFocusedCell
+		{
+			get { return enableAppearanceFocusedCell; }
+			set
+			{
+				enableAppearanceFocusedCell = value;
+				view.ApplyOptions();
+			}
+		}
+	}
 }

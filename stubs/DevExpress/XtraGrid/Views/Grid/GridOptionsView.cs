@@ -1,8 +1,8 @@
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
+// Stands in for DevExpress GridOptionsView (not served): the group panel, which this grid never shows.
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public partial class GridOptionsView { public bool ShowGroupPanel { get; set; } }
+	public class GridOptionsView
+	{
+		public bool ShowGroupPanel { get; set; }
+	}
 }
