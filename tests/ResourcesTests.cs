@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
@@ -8,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Each form and box reads its resources under its own type's name; a missing or unreadable one stops it opening.
+	// Each form and box reads its resources under its own type's name while it is built; a missing one stops it opening.
 	public class ResourcesTests
 	{
 		[Fact]
@@ -28,12 +27,12 @@ namespace Tests
 				typeof(ContactLists.MoveToBox), typeof(ContactLists.OutlookContactsBox), typeof(ContactLists.SearchEmailDlg),
 				typeof(ContactLists.SelectFieldsBox), typeof(ContactLists.Subscription.SubscriptionScopeBox), typeof(ContactLists.SubscriptionWizard),
 				typeof(ContactLists.ToBox) };
+			// The About box shows the edition, which the program reads at its start.
+			Responder.m.Registration = new Common.Registration("vendor-site.example", "ea", "autoresponder", Responder.m.HKEY);
 			foreach (Type form in forms)
 			{
-				ResourceSet set = new ComponentResourceManager(form).GetResourceSet(CultureInfo.InvariantCulture, true, false);
-				Assert.True(set != null, form.FullName + " has no resources");
-				foreach (DictionaryEntry entry in set)
-					Assert.True(entry.Value != null || ((string)entry.Key).EndsWith(".BackgroundImage"), form.FullName + ": " + entry.Key);
+				Assert.True(new ComponentResourceManager(form).GetResourceSet(CultureInfo.InvariantCulture, true, false) != null, form.FullName);
+				((IDisposable)Activator.CreateInstance(form)).Dispose();
 			}
 
 			PropertyInfo message = typeof(ContactLists.List).Assembly.GetType("ContactLists.Properties.messages")
