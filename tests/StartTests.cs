@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Microsoft.Win32;
 using Responder;
 using Xunit;
@@ -7,6 +9,32 @@ namespace Tests
 	// Start and exit (m.Start, m.Stop) and the licence check at start.
 	public class StartTests
 	{
+		// What the user changed is saved at exit (m.Stop) and comes back through the loads m.Main and m.Start make.
+		[Fact]
+		public void ExitSavesSettingsAndBothListsAndTheNextStartLoadsThem()
+		{
+			FileNames.AutoresponderDBTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Autoresponder.mdb");
+			m.TrackProxy = new TrackProxy();
+			m.Log = new Common.Log(new ADODB.ConnectionClass(), "Log");
+			m.Settings = Settings.Load(FileNames.Settings);
+			m.Autoresponders = Autoresponders.Deserialize(FileNames.Autoresponders);
+			m.FollowupAutoresponders = Autoresponders.Deserialize(FileNames.FollowupAutoresponders);
+			int interval = m.Settings.Scheduler.Interval + 1;
+			m.Settings.Scheduler.Interval = interval;
+			Autoresponder simple = new Autoresponder(m.Autoresponders);
+			m.Autoresponders.Add(simple);
+			simple.Name = "Simple " + interval;
+			Autoresponder followup = new Autoresponder(m.FollowupAutoresponders);
+			m.FollowupAutoresponders.Add(followup);
+			followup.Name = "Followup " + interval;
+
+			m.Stop();
+
+			Assert.Equal(interval, Settings.Load(FileNames.Settings).Scheduler.Interval);
+			Assert.Equal(simple.Name, Autoresponders.Deserialize(FileNames.Autoresponders).GetByID(simple.ID).Name);
+			Assert.Equal(followup.Name, Autoresponders.Deserialize(FileNames.FollowupAutoresponders).GetByID(followup.ID).Name);
+		}
+
 		// The licence server refuses every key: nothing is stored and the program stays the Free edition.
 		[Fact]
 		public void RegisteringIsRefusedAndTheEditionStaysFree()

@@ -6,6 +6,7 @@ using System;
 
 namespace Responder
 {
+    [Serializable]
     public partial class Conditions
     {
         public bool CheckUp(Email email) { throw new NotImplementedException(); }

@@ -6,6 +6,7 @@ using System;
 
 namespace Responder
 {
+    [Serializable]
     public partial class SchedulerTask
     {
         public TimeSpan TimeInterval;

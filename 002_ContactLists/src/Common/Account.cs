@@ -8,6 +8,7 @@ using System;
 
 namespace Common
 {
+    [Serializable]
     public partial class Account
     {
         public string Name;
