@@ -35,6 +35,25 @@ namespace Tests
 			Assert.Equal(followup.Name, Autoresponders.Deserialize(FileNames.FollowupAutoresponders).GetByID(followup.ID).Name);
 		}
 
+		// The outside databases saved in databases.bin are opened at start, and their tables are listed for the export.
+		[Fact]
+		public void SavedDatabaseOpensAtStartAndListsItsTables()
+		{
+			Common.Database saved = new Common.Database();
+			saved.DatabaseName = "Contacts";
+			saved.cnstring = string.Format(m.cnstringTemplate, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ContactLists.mdb"));
+			Common.Databases databases = new Common.Databases();
+			databases.Add(saved);
+			Common.BinarySerializer.Serialize(FileNames.Databases, databases);
+
+			databases = Common.Databases.Deserialize(FileNames.Databases);
+			new Common.DBConnectionsManager().Open(databases[0]);
+
+			Assert.Contains("Addresses", databases["Contacts"].GetTableNames());
+			databases[0].cn.Close();
+			File.Delete(FileNames.Databases);
+		}
+
 		// The licence server refuses every key: nothing is stored and the program stays the Free edition.
 		[Fact]
 		public void RegisteringIsRefusedAndTheEditionStaysFree()

@@ -12,5 +12,6 @@ namespace ADODB
         void Open(string ConnectionString, string UserID, string Password, int Options);
         Recordset Execute(string CommandText, out object RecordsAffected, int Options);
         void Close();
+        Recordset OpenSchema(SchemaEnum Schema, object Restrictions, object SchemaID);
     }
 }

@@ -44,6 +44,16 @@ namespace ADODB
 		}
 
 		/// <summary>
+		/// The database's tables as ADO's adSchemaTables lists them (TABLE_NAME, TABLE_TYPE), from SQLite's catalogue.
+		/// </summary>
+		public virtual Recordset OpenSchema(SchemaEnum Schema, object Restrictions, object SchemaID)
+		{
+			RecordsetClass rs = new RecordsetClass();
+			rs.Open("SELECT name AS TABLE_NAME, 'TABLE' AS TABLE_TYPE FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%'", this, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockReadOnly, -1);
+			return rs;
+		}
+
+		/// <summary>
 		/// The file a connection string's "Data Source" names, with the Windows separators of the code turned into this
 		/// system's (SQLite opens the file itself, out of MONO_IOMAP's reach).
 		/// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace Common
 {
@@ -15,6 +16,23 @@ namespace Common
 		public string DatabaseName;
 		public DataConversion.DataSourceFormat DataProvider;
 
-		public string[] GetTableNames() { throw new NotImplementedException(); }
+		/// <summary>
+		/// The names of the database's tables, its system tables left out.
+		/// </summary>
+		public string[] GetTableNames()
+		{
+			ArrayList names = new ArrayList();
+			ADODB.Recordset rs = cn.OpenSchema(ADODB.SchemaEnum.adSchemaTables, Type.Missing, Type.Missing);
+			while (!rs.EOF)
+			{
+				if (Convert.ToString(rs.Fields["TABLE_TYPE"].Value) == "TABLE")
+				{
+					names.Add(Convert.ToString(rs.Fields["TABLE_NAME"].Value));
+				}
+				rs.MoveNext();
+			}
+			rs.Close();
+			return (string[])names.ToArray(typeof(string));
+		}
 	}
 }
