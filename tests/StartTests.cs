@@ -33,6 +33,9 @@ namespace Tests
 			Assert.Equal(interval, Settings.Load(FileNames.Settings).Scheduler.Interval);
 			Assert.Equal(simple.Name, Autoresponders.Deserialize(FileNames.Autoresponders).GetByID(simple.ID).Name);
 			Assert.Equal(followup.Name, Autoresponders.Deserialize(FileNames.FollowupAutoresponders).GetByID(followup.ID).Name);
+			m.Autoresponders.RemoveAt(m.Autoresponders.IndexOf(simple));
+			m.FollowupAutoresponders.RemoveAt(m.FollowupAutoresponders.IndexOf(followup));
+			m.DeleteTrashDirectories();
 		}
 
 		// The outside databases saved in databases.bin are opened at start, and their tables are listed for the export.
