@@ -123,6 +123,7 @@ namespace Responder
 		}
 		public void DeleteDirectory()
 		{
+			DeleteTrackStatistics();
 			try
 			{
 				// This path is built from Folders.Autoresponders and the autoresponder ID, not

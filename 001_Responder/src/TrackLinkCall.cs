@@ -1,13 +1,18 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
 using System;
 
 namespace Responder
 {
-    public partial class TrackLinkCall
-    {
-        public string Link;
-    }
+	/// <summary>
+	/// A link of a message that the tracking service counts the clicks of.
+	/// </summary>
+	[Serializable]
+	public class TrackLinkCall
+	{
+		public string Link;
+
+		public TrackLinkCall(string link)
+		{
+			Link = link;
+		}
+	}
 }

@@ -1,22 +1,58 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
 using System;
+using System.Collections;
 
 namespace Responder
 {
-    [Serializable]
-    public partial class TrackLinkCalls
-    {
-        public TrackLinkCalls(int autoresponderTrackID, int messageTrackID) { }
-        public TrackLinkCalls Clone() { throw new NotImplementedException(); }
-        public void Clear() { throw new NotImplementedException(); }
-        public bool Contains(string link) { throw new NotImplementedException(); }
-        public void Add(string link) { throw new NotImplementedException(); }
-        public void Remove(TrackLinkCall call) { throw new NotImplementedException(); }
-        public int Count { get; }
-        public TrackLinkCall this[int index] { get { throw new NotImplementedException(); } }
-        public TrackLinkCall this[string link] { get { throw new NotImplementedException(); } }
-    }
+	/// <summary>
+	/// The tracked links of one message (campaign AutoresponderTrackID, message MessageTrackID), each once.
+	/// </summary>
+	[Serializable]
+	public class TrackLinkCalls : ArrayList
+	{
+		public int AutoresponderTrackID;
+		public int MessageTrackID;
+
+		public TrackLinkCalls(int autoresponderTrackID, int messageTrackID)
+		{
+			AutoresponderTrackID = autoresponderTrackID;
+			MessageTrackID = messageTrackID;
+		}
+
+		public new TrackLinkCall this[int index]
+		{
+			get { return (TrackLinkCall)base[index]; }
+		}
+
+		/// <summary>
+		/// The call of that link; null when the message has no such link.
+		/// </summary>
+		public TrackLinkCall this[string link]
+		{
+			get
+			{
+				foreach (TrackLinkCall call in this)
+				{
+					if (call.Link == link) return call;
+				}
+				return null;
+			}
+		}
+
+		public bool Contains(string link)
+		{
+			return this[link] != null;
+		}
+
+		public void Add(string link)
+		{
+			base.Add(new TrackLinkCall(link));
+		}
+
+		public new TrackLinkCalls Clone()
+		{
+			TrackLinkCalls calls = new TrackLinkCalls(AutoresponderTrackID, MessageTrackID);
+			calls.AddRange(this);
+			return calls;
+		}
+	}
 }

@@ -119,7 +119,7 @@ namespace Responder
 					try
 					{
 						rs=new RecordsetClass();
-						rs.Open("UPDATE Addresses SET SubscribtionStatus = "+status+" WHERE Email = '"+address.Trim().Replace("'","''")+"'",ContactLists.Lists.cn,CursorTypeEnum.adOpenKeyset,LockTypeEnum.adLockOptimistic,0);
+						rs.Open("UPDATE Addresses SET SubscriptionStatus = "+status+" WHERE Email = '"+address.Trim().Replace("'","''")+"'",ContactLists.Lists.cn,CursorTypeEnum.adOpenKeyset,LockTypeEnum.adLockOptimistic,0);
 						return (true);
 					}
 
@@ -133,7 +133,7 @@ namespace Responder
 						rs=new RecordsetClass();
 						// Per-list mode touches only the rows that match both the address and the
 						// list name.
-						string sql="UPDATE Addresses SET SubscribtionStatus = "+status+" WHERE Email = '"+address.Trim().Replace("'","''")+"' and ListName = '" +ListName.Trim().Replace("'","''")+"'";
+						string sql="UPDATE Addresses SET SubscriptionStatus = "+status+" WHERE Email = '"+address.Trim().Replace("'","''")+"' and ListName = '" +ListName.Trim().Replace("'","''")+"'";
 						rs.Open(sql,ContactLists.Lists.cn,CursorTypeEnum.adOpenKeyset,LockTypeEnum.adLockOptimistic,0);
 						return (true);
 					}

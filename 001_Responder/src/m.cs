@@ -272,6 +272,7 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
 			}
 
 			TrackProxy = new TrackProxy();
+			TrackProxy.Init();
             Mailer = new RelayMailer();
 			Mailer.Start();
 
