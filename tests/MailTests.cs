@@ -247,7 +247,7 @@ namespace Tests
 			Assert.False(EmailTools.ValidateEmail("ann at example", out valid));
 		}
 
-		private static SMTPTask Send(SMTPSettings settings, CDO.Message message)
+		internal static SMTPTask Send(SMTPSettings settings, CDO.Message message)
 		{
 			RelayMailer mailer = new RelayMailer();
 			mailer.Setup(settings);

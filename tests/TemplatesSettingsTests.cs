@@ -1,0 +1,131 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using ADODB;
+using Common;
+using Network.SMTP;
+using Responder;
+using Xunit;
+
+namespace Tests
+{
+	// The Settings dialog, the Templates store and the Log tab.
+	public class TemplatesSettingsTests : IClassFixture<MailTests.MailServers>
+	{
+		private MailTests.MailServers servers;
+
+		public TemplatesSettingsTests(MailTests.MailServers servers)
+		{
+			this.servers = servers;
+			servers.Clear();
+		}
+
+		static T Find<T>(Control form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true)[0];
+		}
+
+		// A relay set in File > Settings takes the next message the mailer sends with the program's settings, and comes
+		// back from the settings file at the next start.
+		[Fact]
+		public void RelayChangedInSettingsTakesTheNextSendAndSurvivesARestart()
+		{
+			string fileName = Path.GetTempFileName();
+			File.Delete(fileName);
+			m.Settings = Settings.Load(fileName);
+			using (SettingsDlg dlg = new SettingsDlg())
+			{
+				dlg.Shown += delegate
+				{
+					Find<CheckBox>(dlg, "checkBoxUseRelay").Checked = true;
+					Find<TextBox>(dlg, "textBoxRelayHost").Text = "127.0.0.1";
+					Find<NumericUpDown>(dlg, "numericRelayPort").Value = servers.Relay().RelayPort;
+					Find<Button>(dlg, "buttonOK").PerformClick();
+				};
+				Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+			}
+
+			CDO.Message message = new CDO.Message();
+			message.From = "ar@example.test";
+			message.To = "ann@example.test";
+			message.Subject = "Through the relay";
+			Assert.Equal("250", MailTests.Send(m.Settings.SMTPSettings, message).Reply.Code);
+			Assert.Equal("Through the relay", new Email(servers.Fetch()).Subject);
+
+			m.Settings.Save();
+			SMTPSettings loaded = Settings.Load(fileName).SMTPSettings;
+			Assert.True(loaded.UseRelay);
+			Assert.Equal("127.0.0.1", loaded.RelayHost);
+			Assert.Equal(servers.Relay().RelayPort, loaded.RelayPort);
+		}
+
+		// A template is created, filled, renamed (a name taken is refused), found again at the next start, and deleted.
+		[Fact]
+		public void TemplateIsCreatedRenamedReloadedAndDeleted()
+		{
+			Templates templates = new Templates();
+			templates.Init();
+			if (templates.Contains("Welcome")) templates.Delete("Welcome");
+			string first = templates.New();
+			string second = templates.New();
+			File.WriteAllText(templates.GetFileName(first), "<p>Hello [Name]</p>");
+
+			templates.Rename(first, "Welcome");
+			Assert.Throws<ArgumentException>(() => templates.Rename(second, "Welcome"));
+			Assert.Throws<ArgumentException>(() => templates.Rename(second, "a\\b"));
+
+			Templates loaded = new Templates();
+			loaded.Init();
+			Assert.True(loaded.Contains("Welcome"));
+			Assert.False(loaded.Contains(first));
+			Assert.Equal("<p>Hello [Name]</p>", File.ReadAllText(loaded.GetFileName("Welcome")));
+
+			loaded.Delete("Welcome");
+			loaded.Delete(second);
+			Assert.False(Directory.Exists(templates.GetDirName("Welcome")));
+		}
+
+		// The Log tab lists the entries, the newest first, and Clear with 0 days empties it.
+		[Fact]
+		public void LogTabListsEntriesAndClearEmptiesIt()
+		{
+			string fileName = Path.GetTempFileName();
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "log.mdb"), fileName, true);
+			ConnectionClass cn = new ConnectionClass();
+			cn.Open(string.Format(m.cnstringTemplate, fileName), "", "", -1);
+			Log log = new Log(cn, "Log");
+			log.ThreadSafeAdd("Engine", "Load & Process", "2 messages loaded");
+			log.ThreadSafeAdd("Error", "Mailbox locked", "details");
+
+			using (Form form = new Form())
+			{
+				StaticLogBox box = new StaticLogBox();
+				form.Controls.Add(box);
+				form.Show();
+				box.Bind(log);
+				DataGridView grid = Find<DataGridView>(box, "grid");
+				Assert.Equal(2, grid.Rows.Count);
+				Assert.Equal("Mailbox locked", grid.Rows[0].Cells["Action"].Value);
+
+				Timer timer = new Timer();
+				timer.Tick += delegate
+				{
+					foreach (Form open in Application.OpenForms)
+					{
+						if (open is ClearLogDlg)
+						{
+							timer.Stop();
+							Find<Button>(open, "buttonOK").PerformClick();
+							break;
+						}
+					}
+				};
+				timer.Start();
+				((ToolStrip)Find<ToolStrip>(box, "toolStrip")).Items["buttonClear"].PerformClick();
+				Assert.Equal(0, grid.Rows.Count);
+			}
+			cn.Close();
+		}
+	}
+}
