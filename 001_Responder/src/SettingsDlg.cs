@@ -57,7 +57,7 @@ namespace Responder
 			this.tabPageMessages = NewPage("Messages");
 			this.tabPageTracking = NewPage("Tracking");
 			this.tabPageGeneral = NewPage("General");
-			this.checkBoxUseRelay = AddCheckBox(tabPageSMTP, "checkBoxUseRelay", "Send through a relay server (else straight to each recipient's mail server)");
+			this.checkBoxUseRelay = AddCheckBox(tabPageSMTP, "checkBoxUseRelay", "Send through a relay server");
 			this.textBoxRelayHost = AddTextBox(tabPageSMTP, "textBoxRelayHost", "Relay server:");
 			this.numericRelayPort = AddNumeric(tabPageSMTP, "numericRelayPort", "Port:", 1, 65535);
 			this.textBoxRelayUser = AddTextBox(tabPageSMTP, "textBoxRelayUser", "User (when the relay asks to sign in):");
@@ -67,8 +67,8 @@ namespace Responder
 			this.checkBoxDnsFromTcpIp = AddCheckBox(tabPageDNS, "checkBoxDnsFromTcpIp", "Take the DNS servers from the network settings at start");
 			this.textBoxPrimaryDNS = AddTextBox(tabPageDNS, "textBoxPrimaryDNS", "Primary DNS server:");
 			this.textBoxSecondaryDNS = AddTextBox(tabPageDNS, "textBoxSecondaryDNS", "Secondary DNS server:");
-			this.numericExpireDays = AddNumeric(tabPageMessages, "numericExpireDays", "Give up an unsendable message after (days):", 0, 365);
-			this.numericNextAttemptMinutes = AddNumeric(tabPageMessages, "numericNextAttemptMinutes", "Try an unsent message again after (minutes):", 1, 10080);
+			this.numericExpireDays = AddNumeric(tabPageMessages, "numericExpireDays", "Retry unsent messages for (days):", 0, 365);
+			this.numericNextAttemptMinutes = AddNumeric(tabPageMessages, "numericNextAttemptMinutes", "Wait between attempts (minutes):", 1, 10080);
 			this.checkBoxLoadResources = AddCheckBox(tabPageMessages, "checkBoxLoadResources", "Put the pictures of new messages into the message");
 			this.checkBoxDeleteScript = AddCheckBox(tabPageMessages, "checkBoxDeleteScript", "Delete scripts from the HTML of messages");
 			this.checkBoxTrackEnabled = AddCheckBox(tabPageTracking, "checkBoxTrackEnabled", "Track the opens of new messages");

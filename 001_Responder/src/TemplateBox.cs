@@ -79,6 +79,8 @@ namespace Responder
 			// splitContainer
 			// 
 			this.splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.splitContainer.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+			this.splitContainer.Size = new System.Drawing.Size(600, 400);
 			this.splitContainer.Name = "splitContainer";
 			this.splitContainer.Panel1.Controls.Add(this.listView);
 			this.splitContainer.Panel2.Controls.Add(this.explorerBox);

@@ -66,7 +66,6 @@ namespace Common
 			// 
 			this.grid.AllowUserToAddRows = false;
 			this.grid.AllowUserToDeleteRows = false;
-			this.grid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
 			this.grid.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grid.MultiSelect = false;
 			this.grid.Name = "grid";
@@ -117,7 +116,7 @@ namespace Common
 		{
 			// The row's key means nothing to the user; the text takes the room left.
 			if (grid.Columns.Contains("ID")) grid.Columns["ID"].Visible = false;
-			if (grid.Columns.Contains("Text")) grid.Columns["Text"].FillWeight = 300;
+			if (grid.Columns.Contains("Text")) grid.Columns["Text"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 		}
 
 		private void buttonRefresh_Click(object sender, EventArgs e)
