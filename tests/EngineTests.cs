@@ -142,6 +142,37 @@ namespace Tests
 			WaitFor(() => autoresponder.Sent.RecordCount == 2);
 		}
 
+		// Load only keeps the mail in Inbox unanswered; Process only answers what Inbox holds.
+		[Fact]
+		public void LoadOnlyKeepsTheMailAndProcessOnlyAnswersIt()
+		{
+			Autoresponder autoresponder = Make(m.Autoresponders, "join");
+			Mail("From: ann@example.test\r\nTo: ar@example.test\r\nSubject: join\r\n\r\nHi\r\n");
+
+			Run(m.EmailEngine.StartLoad, 1);
+			Assert.Equal(1, autoresponder.Inbox.RecordCount);
+			Assert.Equal(0, Count(autoresponder, "Outgoing"));
+
+			Run(m.EmailEngine.StartProcess, 2);
+			Assert.Equal(0, autoresponder.Inbox.RecordCount);
+			Assert.Equal(1, autoresponder.Processed.RecordCount);
+			WaitFor(() => autoresponder.Sent.RecordCount == 1);
+		}
+
+		// The Free edition stops loading once the mail it has loaded reaches its limit.
+		[Fact]
+		public void TheFreeEditionStopsAtItsLimit()
+		{
+			Autoresponder autoresponder = Make(m.Autoresponders, "join");
+			Mail("From: ann@example.test\r\nTo: ar@example.test\r\nSubject: join\r\n\r\nHi\r\n");
+			m.Settings.MessagesProcessedCount = m.EmailsPerSessionLimit;
+
+			LoadAndProcess();
+
+			Assert.Contains("Please register the product for the full functionality.", shown);
+			Assert.Equal(0, autoresponder.Inbox.RecordCount + autoresponder.Processed.RecordCount);
+		}
+
 		// With no POP3 account, the run warns and offers the accounts wizard instead of loading.
 		[Fact]
 		public void AnAutoresponderWithNoAccountShowsTheWarning()
@@ -169,7 +200,7 @@ namespace Tests
 			Assert.Equal(120000, timer.Interval);
 			// two minutes pass
 			timer.Interval = 1;
-			Run(delegate { WaitFor(() => autoresponder.Processed.RecordCount == 1); });
+			Run(delegate { WaitFor(() => autoresponder.Processed.RecordCount == 1); }, 0);
 			m.Settings.Scheduler.Enabled = false;
 			m.Settings.Scheduler.Start();
 			Assert.False(timer.Enabled);
@@ -247,16 +278,17 @@ namespace Tests
 		// this host does not build, so the thread here takes the run's steps short of that one.
 		private void LoadAndProcess()
 		{
-			Run(delegate { m.EmailEngine.StartLoadAndProcess(); });
+			Run(m.EmailEngine.StartLoadAndProcess, 0);
 		}
 
-		private void Run(MethodInvoker start)
+		// mode: the engine's processmode (0 Load & Process, 1 Load only, 2 Process only)
+		private void Run(MethodInvoker start, int mode)
 		{
-			EmailEngine.RunLoadAndProcessThreadStart = delegate
+			EmailEngine.RunLoadAndProcessThreadStart = EmailEngine.RunLoadEmailsThreadStart = EmailEngine.RunProcessEmailsThreadStart = delegate
 			{
 				Engine("InitLog");
 				m.Mailer.Setup(m.Settings.SMTPSettings);
-				Engine("Process", 0);
+				Engine("Process", mode);
 				lock (m.EmailEngine)
 					EmailEngine.ProgressDlg.Invoke(new MethodInvoker(delegate
 					{
