@@ -1,10 +1,4 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
-using System;
-
 namespace Responder
 {
-    public enum AutoresponderMessageSendType { Once, HoldQueue }
+	public enum AutoresponderMessageSendType { Once, HoldQueue }
 }

@@ -1,10 +1,4 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
-using System;
-
 namespace Responder
 {
-    public enum AutoresponderMessageState { New, Sending, Stopped, Sent }
+	public enum AutoresponderMessageState { New, Sending, Stopped, Sent }
 }

@@ -196,6 +196,7 @@ namespace Responder
 		//
 		public void Open()
 		{			
+			table = GetTable();
 		}
 
 		public void Close()

@@ -1,0 +1,144 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Responder;
+using Xunit;
+
+namespace Tests
+{
+	// An autoresponder's messages (composed in the editor, built by AutoresponderMessage.Build), its mail folders and contacts.
+	public class MessagesTests
+	{
+		static Autoresponder NewAutoresponder()
+		{
+			FileNames.AutoresponderDBTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Autoresponder.mdb");
+			m.Settings = new Settings();
+			m.TrackProxy = new TrackProxy();
+			Autoresponders autoresponders = new Autoresponders { fileName = Path.GetTempFileName() };
+			Autoresponder autoresponder = new Autoresponder(autoresponders);
+			autoresponders.Add(autoresponder);
+			return autoresponder;
+		}
+
+		static void Type(Control box, string name, object value)
+		{
+			Control control = box.Controls.Find(name, true)[0];
+			if (control is NumericUpDown)
+				((NumericUpDown)control).Value = Convert.ToDecimal(value);
+			else
+				control.Text = (string)value;
+		}
+
+		// What the message wizard does on its two pages: the editor builds the message, the scheduler box sets its interval.
+		static void Compose(AutoresponderMessage message, string subject, string body, int days)
+		{
+			EmailEditBox editor = new EmailEditBox();
+			editor.Open(message, true);
+			Type(editor, "textBoxFromName", "Sales");
+			Type(editor, "textBoxFromEmail", "sales@example.com");
+			Type(editor, "textBoxSubject", subject);
+			Type(editor, "textBoxBody", body);
+			Assert.True(editor.Save());
+			SchedulerTaskBox scheduler = new SchedulerTaskBox();
+			scheduler.Bind(message.SchedulerTask);
+			Type(scheduler, "numericDays", days);
+			scheduler.Save();
+		}
+
+		// A reply and two follow-ups are written, the program restarts, and each comes back as it was built: sender, subject,
+		// page with its picture, text part, fields and interval.
+		[Fact]
+		public void ComposedMessagesAreBuiltAndComeBackAfterRestart()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			try
+			{
+				string picture = Path.Combine(Path.GetTempPath(), "logo.png");
+				File.WriteAllBytes(picture, new byte[] { 137, 80, 78, 71 });
+				autoresponder.Messages.Add(new AutoresponderMessage(autoresponder));
+				autoresponder.Messages.Add(new AutoresponderMessage(autoresponder));
+				for (int i = 0; i < 3; i++)
+				{
+					Compose(autoresponder.Messages[i], "Welcome " + i + ", [From-Name]", "<p>Hello [From-Name] &amp; all</p><img src=\"" + new Uri(picture).AbsoluteUri + "\">", i + 1);
+				}
+				autoresponder.Autoresponders.Serialize();
+
+				AutoresponderMessages loaded = Autoresponders.Deserialize(autoresponder.Autoresponders.fileName).GetByID(autoresponder.ID).Messages;
+				Assert.Equal(3, loaded.Count);
+				for (int i = 0; i < 3; i++)
+				{
+					CDO.Message message = loaded[i].Message;
+					Assert.Equal("Sales <sales@example.com>", message.From);
+					Assert.Equal("Welcome " + i + ", [From-Name]", message.Subject);
+					Assert.Contains("<img src=\"cid:", message.HTMLBody);
+					Assert.Contains("Hello [From-Name] & all", message.TextBody);
+					Assert.Equal(new object[] { "[From-Name]" }, loaded[i].FieldCalls.ToArray());
+					Assert.Equal(TimeSpan.FromDays(i + 1), loaded[i].SchedulerTask.TimeInterval);
+					Assert.True(File.Exists(loaded[i].dirNameHtml + "\\logo.png"));
+				}
+			}
+			finally
+			{
+				autoresponder.DeleteDirectory();
+			}
+		}
+
+		// A mail in each folder is listed in that folder's tab and shown when selected; a search over all folders finds the
+		// mails that hold the text in the field asked, in any case, and keeps each as it was.
+		[Fact]
+		public void StoredMailShowsInItsFolderAndIsFoundBySearch()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			try
+			{
+				MailContactsBox box = new MailContactsBox();
+				EmailsBox[] boxes = { box.emailsBoxInbox, box.emailsBoxProcessed, box.emailsBoxOutgoing, box.emailsBoxSent, box.emailsBoxBounce, box.emailsBoxLoop };
+				Emails[] folders = { autoresponder.Inbox, autoresponder.Processed, autoresponder.Outgoing, autoresponder.Sent, autoresponder.Bounce, autoresponder.Loop };
+				for (int i = 0; i < folders.Length; i++)
+				{
+					folders[i].Add(new Email("From: ann@example.com\r\nSubject: Order " + i + "\r\n\r\nMail <" + i + ">") { SUID = "mail" + i });
+				}
+				box.Bind(autoresponder);
+				for (int i = 0; i < boxes.Length; i++)
+				{
+					DataGridView grid = (DataGridView)boxes[i].Controls.Find("grid", true)[0];
+					Assert.Equal(1, grid.Rows.Count);
+					grid.Rows[0].Selected = true;
+					Assert.Equal("Mail <" + i + ">", boxes[i].processedEmailBox.emailBox.iExplorerBox.axWebBrowser.Text);
+				}
+
+				Assert.Equal(1, SearchEmailsDlg.Search(autoresponder, "Subject", "ORDER 4"));
+				Assert.Equal(0, SearchEmailsDlg.Search(autoresponder, "From", "bob"));
+				Assert.Equal(6, SearchEmailsDlg.Search(autoresponder, "Body", "mail"));
+				autoresponder.SearchEmails.Requery();
+				Assert.Equal(6, autoresponder.SearchEmails.RecordCount);
+				Assert.Equal("mail4", autoresponder.SearchEmails[4].SUID);
+			}
+			finally
+			{
+				autoresponder.DeleteDirectory();
+			}
+		}
+
+		// A plain-text message is sent as text only, in ascii while it holds no other character.
+		[Fact]
+		public void TextMessageIsTextOnlyInTheNarrowestCharset()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			try
+			{
+				AutoresponderMessage message = autoresponder.Messages[0];
+				message.IsHtml = false;
+				Compose(message, "Plain", "Thanks", 1);
+				Assert.Equal("", message.Message.HTMLBody);
+				Assert.Contains("charset=us-ascii", message.Message.Data);
+				Compose(message, "Plain", "Merci déjà", 1);
+				Assert.Contains("charset=utf-8", message.Message.Data);
+			}
+			finally
+			{
+				autoresponder.DeleteDirectory();
+			}
+		}
+	}
+}
