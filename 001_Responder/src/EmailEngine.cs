@@ -225,7 +225,9 @@ namespace Responder
         }
         private void ProgressDlgHide()
         {
-            ProgressDlg.Hide();
+            // Close, not Hide: under Mono a modal dialog ended by Hide leaves its owner disabled.
+            // A closed modal dialog is only hidden, and its Load starts the next run.
+            ProgressDlg.Close();
         }
 
         private void SafeMoveProcessed()

@@ -33,23 +33,23 @@ namespace Responder
 				{
 					message.Subject = String.Copy(forwardedMessageOptions.Subject.Text);
 				}
-				// Header and footer are added only to HTML bodies; a plain-text-only message gets
-				// neither.
+				// Header and footer are added only to HTML bodies (the forward puts the mail's body
+				// there), each when the options ask for it; a plain-text-only message gets neither.
 				if (message.HTMLBody != null && message.HTMLBody != "")
 				{
 					//---------------------------------------------------------------------------------
 					// Move HTMLBody inside tag <BODY>:
 					//---------------------------------------------------------------------------------
-					int htmlPos = message.HTMLBody.IndexOf("<BODY");
-					// Searches for the upper-case tags only, so a body with lower-case tags makes
-					// these searches fail and lands in the catch, which alerts and still returns
-					// the message.
-					htmlPos = message.HTMLBody.IndexOf(">", htmlPos);
+					int htmlPos = message.HTMLBody.IndexOf("<BODY", StringComparison.OrdinalIgnoreCase);
+					// Without a BODY tag, the header goes first and the footer last.
+					htmlPos = htmlPos < 0 ? -1 : message.HTMLBody.IndexOf(">", htmlPos);
 					// The header goes right after the closing '>' of the opening BODY tag, and the
 					// footer just before "</BODY>".
-					message.HTMLBody = message.HTMLBody.Insert(htmlPos + 1, "\r\n" + forwardedMessageOptions.HeaderText);
-					htmlPos = message.HTMLBody.IndexOf("</BODY>");
-					message.HTMLBody = message.HTMLBody.Insert(htmlPos, "\r\n" + forwardedMessageOptions.FooterText);
+					if (forwardedMessageOptions.AddHeader)
+						message.HTMLBody = message.HTMLBody.Insert(htmlPos + 1, "\r\n" + forwardedMessageOptions.HeaderText);
+					htmlPos = message.HTMLBody.IndexOf("</BODY>", StringComparison.OrdinalIgnoreCase);
+					if (forwardedMessageOptions.AddFooter)
+						message.HTMLBody = message.HTMLBody.Insert(htmlPos < 0 ? message.HTMLBody.Length : htmlPos, "\r\n" + forwardedMessageOptions.FooterText);
 				}
 			}
 			catch (Exception ex)
