@@ -1,6 +1,8 @@
-// Stands in for ADO's Connection coclass (COM): a Jet connection string's Data Source names an SQLite file, opened with Mono.Data.Sqlite.
+// Stands in for ADO's Connection coclass (COM): a Jet connection string's Data Source names an SQLite file, opened with Mono.Data.Sqlite;
+// an ODBC (MSDASQL) connection string to MySQL goes to a MySQL or MariaDB server through MySqlConnector.
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -10,7 +12,8 @@ namespace ADODB
 {
 	public class ConnectionClass : Connection
 	{
-		SqliteConnection cn;
+		DbConnection cn;
+		internal bool MySql;
 
 		public virtual string ConnectionString { get; set; }
 		public virtual int State { get { return cn == null ? 0 : (int)ObjectStateEnum.adStateOpen; } }
@@ -18,8 +21,10 @@ namespace ADODB
 		public virtual void Open(string ConnectionString, string UserID, string Password, int Options)
 		{
 			this.ConnectionString = ConnectionString;
+			MySql = Regex.IsMatch(ConnectionString, @"Provider\s*=\s*MSDASQL|Driver\s*=\s*\{?MySQL", RegexOptions.IgnoreCase);
 			// Like Jet, a missing database file is an error rather than a new empty database.
-			SqliteConnection connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = FileOf(ConnectionString), FailIfMissing = true }.ConnectionString);
+			DbConnection connection = MySql ? (DbConnection)new MySqlConnector.MySqlConnection(MySqlString(ConnectionString))
+				: new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = FileOf(ConnectionString), FailIfMissing = true }.ConnectionString);
 			connection.Open();
 			cn = connection;
 		}
@@ -49,8 +54,29 @@ namespace ADODB
 		public virtual Recordset OpenSchema(SchemaEnum Schema, object Restrictions, object SchemaID)
 		{
 			RecordsetClass rs = new RecordsetClass();
-			rs.Open("SELECT name AS TABLE_NAME, 'TABLE' AS TABLE_TYPE FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%'", this, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockReadOnly, -1);
+			rs.Open(MySql ? "SELECT table_name AS TABLE_NAME, 'TABLE' AS TABLE_TYPE FROM information_schema.tables WHERE table_schema = DATABASE()"
+				: "SELECT name AS TABLE_NAME, 'TABLE' AS TABLE_TYPE FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%'", this, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockReadOnly, -1);
 			return rs;
+		}
+
+		/// <summary>
+		/// The MySqlConnector form of an ODBC connection string: its Server, Port, Database, Uid and Pwd.
+		/// </summary>
+		static string MySqlString(string odbc)
+		{
+			MySqlConnector.MySqlConnectionStringBuilder builder = new MySqlConnector.MySqlConnectionStringBuilder();
+			foreach (string part in odbc.Split(';'))
+			{
+				string[] pair = part.Split(new char[] { '=' }, 2);
+				if (pair.Length < 2) continue;
+				string key = pair[0].Trim().ToUpperInvariant(), value = pair[1].Trim();
+				if (key == "SERVER") builder.Server = value;
+				else if (key == "PORT") builder.Port = uint.Parse(value);
+				else if (key == "DATABASE") builder.Database = value;
+				else if (key == "UID" || key == "USER") builder.UserID = value;
+				else if (key == "PWD" || key == "PASSWORD") builder.Password = value;
+			}
+			return builder.ConnectionString;
 		}
 
 		/// <summary>
@@ -70,9 +96,9 @@ namespace ADODB
 
 		/// <summary>
 		/// Jet SQL in SQLite's words: a "double-quoted" text is a string in Jet, and SELECT TOP n is SELECT ... LIMIT n.
-		/// [Brackets], True/False, Count(*) and the rest read the same in both.
+		/// [Brackets], True/False, Count(*) and the rest read the same in both; MySQL quotes [names] as `names`.
 		/// </summary>
-		internal static string Translate(string sql)
+		internal static string Translate(string sql, bool mySql = false)
 		{
 			StringBuilder result = new StringBuilder();
 			for (int i = 0; i < sql.Length; i++)
@@ -80,7 +106,7 @@ namespace ADODB
 				char quote = sql[i];
 				if (quote != '\'' && quote != '"')
 				{
-					result.Append(quote);
+					result.Append(mySql && (quote == '[' || quote == ']') ? '`' : quote);
 					continue;
 				}
 				int end = sql.IndexOf(quote, i + 1);
@@ -100,7 +126,7 @@ namespace ADODB
 		{
 			lock (this)
 			{
-				using (SqliteCommand command = Command(sql, values)) return command.ExecuteNonQuery();
+				using (DbCommand command = Command(sql, values)) return command.ExecuteNonQuery();
 			}
 		}
 
@@ -109,7 +135,7 @@ namespace ADODB
 			lock (this)
 			{
 				Run(sql, values);
-				using (SqliteCommand command = Command("SELECT last_insert_rowid()", null)) return (long)command.ExecuteScalar();
+				using (DbCommand command = Command("SELECT last_insert_rowid()", null)) return (long)command.ExecuteScalar();
 			}
 		}
 
@@ -120,8 +146,8 @@ namespace ADODB
 		{
 			lock (this)
 			{
-				using (SqliteCommand command = Command(sql, values))
-				using (SqliteDataReader reader = command.ExecuteReader())
+				using (DbCommand command = Command(sql, values))
+				using (DbDataReader reader = command.ExecuteReader())
 				{
 					names = new string[reader.FieldCount];
 					types = new string[reader.FieldCount];
@@ -142,14 +168,18 @@ namespace ADODB
 			}
 		}
 
-		SqliteCommand Command(string sql, object[] values)
+		DbCommand Command(string sql, object[] values)
 		{
 			if (cn == null) throw new InvalidOperationException("Operation is not allowed when the object is closed.");
-			SqliteCommand command = cn.CreateCommand();
-			command.CommandText = Translate(sql);
+			DbCommand command = cn.CreateCommand();
+			command.CommandText = Translate(sql, MySql);
 			if (values != null)
 				foreach (object value in values)
-					command.Parameters.Add(new SqliteParameter { Value = value == null || value is System.Reflection.Missing ? DBNull.Value : value });
+				{
+					DbParameter parameter = command.CreateParameter();
+					parameter.Value = value == null || value is System.Reflection.Missing ? DBNull.Value : value;
+					command.Parameters.Add(parameter);
+				}
 			return command;
 		}
 
@@ -157,7 +187,7 @@ namespace ADODB
 		/// A column's value as ADO gives it from Jet: Long Integers as int, and a date stored from text the way Jet reads
 		/// text into a date (in the current culture, as the code writes DateTime.Now into its SQL).
 		/// </summary>
-		static object Value(SqliteDataReader reader, int i)
+		static object Value(DbDataReader reader, int i)
 		{
 			if (reader.IsDBNull(i)) return DBNull.Value;
 			object value;

@@ -31,6 +31,8 @@ namespace ADODB
 				return;
 			}
 			Match single = Regex.Match(text, @"^SELECT\s+\*\s+FROM\s+(\[[^\]]+\]|\w+)\s*(WHERE\b|ORDER\b|$)", RegexOptions.IgnoreCase);
+			// Rows can be written back to SQLite tables, which have a rowid.
+			if (cn.MySql) single = Match.Empty;
 			table = single.Success ? single.Groups[1].Value : null;
 			first = single.Success ? 1 : 0;
 			source = single.Success ? "SELECT rowid AS [ADO rowid], " + text.Substring(text.IndexOf('*')) : text;

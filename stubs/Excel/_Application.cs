@@ -1,11 +1,11 @@
+// Stands in for Excel's _Application interface (COM): its workbooks, and Quit.
 using System;
-using System.Runtime.InteropServices;
 
 namespace Excel
 {
-    public interface _Application
-    {
-        Workbooks Workbooks { get; }
-        void Quit();
-    }
+	public interface _Application
+	{
+		Workbooks Workbooks { get; }
+		void Quit();
+	}
 }

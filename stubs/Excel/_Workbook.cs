@@ -1,11 +1,11 @@
+// Stands in for Excel's _Workbook interface (COM): its worksheets, and Close.
 using System;
-using System.Runtime.InteropServices;
 
 namespace Excel
 {
-    public interface _Workbook
-    {
-        Sheets Worksheets { get; }
-        void Close(object SaveChanges, object Filename, object RouteWorkbook);
-    }
+	public interface _Workbook
+	{
+		Sheets Worksheets { get; }
+		void Close(object SaveChanges, object Filename, object RouteWorkbook);
+	}
 }

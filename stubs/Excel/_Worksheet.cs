@@ -1,11 +1,11 @@
+// Stands in for Excel's _Worksheet interface (COM): a sheet's name and cells.
 using System;
-using System.Runtime.InteropServices;
 
 namespace Excel
 {
-    public interface _Worksheet
-    {
-        string Name { get; set; }
-        Range Cells { get; }
-    }
+	public interface _Worksheet
+	{
+		string Name { get; set; }
+		Range Cells { get; }
+	}
 }

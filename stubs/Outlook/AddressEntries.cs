@@ -1,11 +1,23 @@
+// Stands in for Outlook's AddressEntries collection (COM): the entries of an address list, numbered from 1.
 using System;
-using System.Runtime.InteropServices;
+using System.Collections;
 
 namespace Outlook
 {
-    public interface AddressEntries : System.Collections.IEnumerable
-    {
-        int Count { get; }
-        AddressEntry Item(object Index);
-    }
+	public class AddressEntries
+	{
+		readonly ArrayList entries = new ArrayList();
+
+		internal void Add(AddressEntry entry)
+		{
+			entries.Add(entry);
+		}
+
+		public int Count { get { return entries.Count; } }
+
+		public AddressEntry Item(object Index)
+		{
+			return (AddressEntry)entries[Convert.ToInt32(Index) - 1];
+		}
+	}
 }

@@ -1,9 +1,12 @@
+// Stands in for Outlook's NameSpace (COM): the session's address lists.
 using System;
-using System.Runtime.InteropServices;
 
 namespace Outlook
 {
-    public interface NameSpace : _NameSpace
-    {
-    }
+	public class NameSpace : _NameSpace
+	{
+		readonly AddressLists addressLists = new AddressLists();
+
+		public AddressLists AddressLists { get { return addressLists; } }
+	}
 }

@@ -1,11 +1,11 @@
+// Stands in for Outlook's _Application interface (COM): its session, and Quit.
 using System;
-using System.Runtime.InteropServices;
 
 namespace Outlook
 {
-    public interface _Application
-    {
-        NameSpace Session { get; }
-        void Quit();
-    }
+	public interface _Application
+	{
+		NameSpace Session { get; }
+		void Quit();
+	}
 }

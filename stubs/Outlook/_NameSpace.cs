@@ -1,10 +1,10 @@
+// Stands in for Outlook's _NameSpace interface (COM): the address lists of a session.
 using System;
-using System.Runtime.InteropServices;
 
 namespace Outlook
 {
-    public interface _NameSpace
-    {
-        AddressLists AddressLists { get; }
-    }
+	public interface _NameSpace
+	{
+		AddressLists AddressLists { get; }
+	}
 }

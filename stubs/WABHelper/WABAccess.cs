@@ -1,13 +1,48 @@
+// Stands in for the Windows Address Book helper (a wrapper over wab32): the address book file it opens is a plain text file,
+// one contact a line, "Name <address>" or the address alone. GetProperty gives the current contact's "Name" or "Email".
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
 
 namespace WABHelper
 {
-    public partial class WABAccess
-    {
-        public void Open(string fileName) { throw new NotImplementedException(); }
-        public void Close() { throw new NotImplementedException(); }
-        public uint Count { get; }
-        public string GetProperty(string name) { throw new NotImplementedException(); }
-        public void MoveNext() { throw new NotImplementedException(); }
-    }
+	public class WABAccess
+	{
+		List<string[]> contacts;
+		int current;
+
+		public void Open(string fileName)
+		{
+			contacts = new List<string[]>();
+			current = 0;
+			foreach (string line in File.ReadAllLines(fileName))
+			{
+				Match contact = Regex.Match(line, @"^\s*(?:(.*?)\s*<([^>]*)>|(\S+))\s*$");
+				if (!contact.Success) continue;
+				string address = contact.Groups[2].Success ? contact.Groups[2].Value : contact.Groups[3].Value;
+				contacts.Add(new string[] { contact.Groups[2].Success ? contact.Groups[1].Value : address, address });
+			}
+		}
+
+		public void Close()
+		{
+			contacts = null;
+		}
+
+		public uint Count { get { return (uint)contacts.Count; } }
+
+		public string GetProperty(string name)
+		{
+			if (current >= contacts.Count) return null;
+			if (name == "Name") return contacts[current][0];
+			if (name == "Email") return contacts[current][1];
+			return "";
+		}
+
+		public void MoveNext()
+		{
+			current++;
+		}
+	}
 }

@@ -9,6 +9,12 @@ namespace Common
 	[Serializable]
 	public class Databases : ArrayList
 	{
+		/// <summary>
+		/// The file the set was read from and is saved to.
+		/// </summary>
+		[NonSerialized]
+		public string FileName;
+
 		public new Database this[int index]
 		{
 			get { return (Database)base[index]; }
@@ -48,7 +54,13 @@ namespace Common
 			{
 				result = new Databases();
 			}
+			result.FileName = fileName;
 			return result;
+		}
+
+		public void Serialize()
+		{
+			BinarySerializer.Serialize(FileName, this);
 		}
 	}
 }

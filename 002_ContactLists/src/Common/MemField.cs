@@ -6,9 +6,9 @@ namespace Common
 	/// One named value of a MemFields row; Type is the type of the value it was made with.
 	/// </summary>
 	[Serializable]
-	public class MemField
+	public class MemField : Interfaces.iField
 	{
-		public object Value;
+		public object Value { get; set; }
 		public string Name;
 		public Type Type;
 

@@ -1,11 +1,15 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    public partial class DataConvertionException : Exception
-    {
-        public DataConvertionException(int code, string source, string message) { }
-    }
+	public class DataConvertionException : Exception
+	{
+		public readonly int Code;
+
+		public DataConvertionException(int code, string source, string message) : base(message)
+		{
+			Code = code;
+			Source = source;
+		}
+	}
 }

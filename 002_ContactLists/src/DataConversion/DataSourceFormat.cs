@@ -1,9 +1,15 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    // NOTE: union of all member names used; the code mixes Text/txt, XL/Excel, Database/Dbf/Access/OleDb
-    public enum DataSourceFormat { Text, txt, CSV, XL, Excel, WAB, Outlook, Database, Dbf, Access, OleDb, ListsSet }
+	/// <summary>
+	/// What a data source is. The code names some kinds in several words; each word is one of the six kinds:
+	/// a delimited text file, an Excel workbook, a Windows Address Book, Outlook, an Access database file (the contacts
+	/// database itself among them) and a database reached through its connection string (OLE DB or ODBC).
+	/// </summary>
+	public enum DataSourceFormat
+	{
+		CSV, XL, WAB, Outlook, Access, OleDb,
+		Text = CSV, txt = CSV, Excel = XL, Dbf = Access, ListsSet = Access, Database = Access
+	}
 }

@@ -1,8 +1,14 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    public partial class ErrorArgs : EventArgs { public string Message; }
+	public class ErrorArgs : EventArgs
+	{
+		public readonly string Message;
+
+		public ErrorArgs(string message)
+		{
+			Message = message;
+		}
+	}
 }

@@ -1,8 +1,6 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    public delegate void ErrorHandler(object sender, ErrorArgs args);
+	public delegate void ErrorHandler(object sender, ErrorArgs args);
 }

@@ -1,8 +1,16 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    public partial class InitProgressEventArgs : EventArgs { public int Min; public int Max; }
+	public class InitProgressEventArgs : EventArgs
+	{
+		public readonly int Min;
+		public readonly int Max;
+
+		public InitProgressEventArgs(int min, int max)
+		{
+			Min = min;
+			Max = max;
+		}
+	}
 }

@@ -1,8 +1,6 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    public delegate void InitProgressHandler(object sender, InitProgressEventArgs args);
+	public delegate void InitProgressHandler(object sender, InitProgressEventArgs args);
 }

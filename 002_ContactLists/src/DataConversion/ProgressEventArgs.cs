@@ -1,8 +1,17 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    public partial class ProgressEventArgs : EventArgs { public int Counter; }
+	/// <summary>
+	/// Counter is the number of rows done since the last Progress.
+	/// </summary>
+	public class ProgressEventArgs : EventArgs
+	{
+		public readonly int Counter;
+
+		public ProgressEventArgs(int counter)
+		{
+			Counter = counter;
+		}
+	}
 }

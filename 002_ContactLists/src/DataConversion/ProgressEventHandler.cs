@@ -1,8 +1,6 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
 
 namespace DataConversion
 {
-    public delegate void ProgressEventHandler(object sender, ProgressEventArgs args);
+	public delegate void ProgressEventHandler(object sender, ProgressEventArgs args);
 }

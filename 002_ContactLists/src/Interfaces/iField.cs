@@ -2,8 +2,11 @@ using System;
 
 namespace Interfaces
 {
-    public interface iField
-    {
-        object Value { get; }
-    }
+	/// <summary>
+	/// One value of a row read from a data source.
+	/// </summary>
+	public interface iField
+	{
+		object Value { get; }
+	}
 }

@@ -2,8 +2,11 @@ using System;
 
 namespace Interfaces
 {
-    public interface iFields
-    {
-        iField this[string name] { get; }
-    }
+	/// <summary>
+	/// A row read from a data source: its values by column name.
+	/// </summary>
+	public interface iFields
+	{
+		iField this[string name] { get; }
+	}
 }

@@ -159,6 +159,8 @@ namespace ContactLists.Import.WAB
 			this.ListManager = ListManager;
 			source = new DataSource();
 			source.dsFormat = DataSourceFormat.WAB;
+			source.ColumnsMapping.Add("Email", "Email");
+			source.ColumnsMapping.Add("Name", "Name");
 
 			Go( "ImportWAB"); 
 			return ShowDialog();
@@ -174,6 +176,7 @@ namespace ContactLists.Import.WAB
 					{
 						case ActionType.Init:
 							CurrentRadio.Checked = true;
+							CurrentRadio_CheckedChanged(CurrentRadio, EventArgs.Empty);
 							labelStep.Text=ContactLists.Properties.messages.Select_An_Address_book;
 							labelDescription.Text="";
 							buttonPrev.Enabled=false;
@@ -283,8 +286,7 @@ namespace ContactLists.Import.WAB
 
 			try
 			{
-				Microsoft.Win32.RegistryKey adminKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(
-					Microsoft.Win32.RegistryHive.CurrentUser, "");
+				Microsoft.Win32.RegistryKey adminKey = Microsoft.Win32.Registry.CurrentUser;
 				Microsoft.Win32.RegistryKey subKey = 
 					adminKey.OpenSubKey(@"Software\Microsoft\WAB\WAB4\Wab File Name");
 
