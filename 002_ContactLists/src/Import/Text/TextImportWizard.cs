@@ -825,18 +825,13 @@ namespace ContactLists.Import.Text
                     for (int i = 0; i < data.Length; i++)
                     {
                         string newValue = data[i];
-                        // Rejoins neighbouring pieces that were split on a separator inside a
-                        // qualified value. For "a,b" split on ',' into "a and b", neither boundary
-                        // touches the qualifier, so they become one piece again with the separator
-                        // put back.
-                        while (i < data.Length - 1 && data[i].Length > 0 && data[i + 1].Length > 0 && data[i][data[i].Length - 1] != format.TextQualifier && data[i + 1][0] != format.TextQualifier)
+                        // Rejoins the pieces of a qualified value that were split on a separator
+                        // inside it: "a,b" split on ',' into "a and b" becomes one piece again.
+                        while (i < data.Length - 1 && newValue.Trim().Length > 0 && newValue.Trim()[0] == format.TextQualifier
+                            && (newValue.Trim().Length == 1 || newValue.Trim()[newValue.Trim().Length - 1] != format.TextQualifier))
                         {
                             newValue += format.FieldSeparator + data[i + 1];
-                            // Stops at the last piece so that i + 1 never goes past the array.
-                            if (i + 1 >= data.Length - 1)
-                                break;
-                            else
-                                i++;
+                            i++;
                         }
                         tempList.Add(newValue);
                     }
