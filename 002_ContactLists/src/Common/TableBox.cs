@@ -26,6 +26,7 @@ namespace Common
 			// 
 			// dataGrid
 			// 
+			this.dataGrid.CaptionVisible = false;
 			this.dataGrid.DataMember = "";
 			this.dataGrid.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.dataGrid.Name = "dataGrid";

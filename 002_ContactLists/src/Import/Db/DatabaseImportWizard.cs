@@ -306,6 +306,7 @@ namespace ContactLists.Import.DB
 		private void import_Completed(object sender, EventArgs e)
 		{
 			execute = false;
+			progressBox.MaximumTS = value;
 			progressBox.StatusTS = messages.Import_completed;
 			Invoke(new VoidStringDelegate(SetInfo), string.Format("{0} {1}", value - import.BadEmailsCount, messages.contacts_have_been_imported));
 			Invoke(new VoidDelegate(EnableButtonNext));
