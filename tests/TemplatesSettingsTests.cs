@@ -26,6 +26,25 @@ namespace Tests
 			return (T)form.Controls.Find(name, true)[0];
 		}
 
+		// Once a dialog of type T opens (modal, from the click that follows), act on it.
+		static void WhenShown<T>(Action<Form> act) where T : Form
+		{
+			Timer timer = new Timer();
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open is T && open.Visible)
+					{
+						timer.Stop();
+						act(open);
+						break;
+					}
+				}
+			};
+			timer.Start();
+		}
+
 		// A relay set in File > Settings takes the next message the mailer sends with the program's settings, and comes
 		// back from the settings file at the next start.
 		[Fact]
@@ -86,6 +105,34 @@ namespace Tests
 			Assert.False(Directory.Exists(templates.GetDirName("Welcome")));
 		}
 
+		// Edit opens the selected template in the message editor; OK writes the page into the template's folder.
+		[Fact]
+		public void TemplateIsEditedThroughTheMessageEditor()
+		{
+			if (m.Settings == null) m.Settings = new Settings();
+			Templates templates = new Templates();
+			templates.Init();
+			string name = templates.New();
+			using (Form form = new Form())
+			{
+				TemplateBox box = new TemplateBox();
+				form.Controls.Add(box);
+				form.Show();
+				box.Bind(templates, true);
+				Find<ListView>(box, "listView").Items[templates.IndexOf(name)].Selected = true;
+
+				WhenShown<DialogBase>(dlg =>
+				{
+					Find<TextBox>(dlg, "textBoxBody").Text = "<p>Hello [Name]</p>";
+					Find<Button>(dlg, "buttonOK").PerformClick();
+				});
+				Find<ToolStrip>(box, "toolStrip").Items["buttonEdit"].PerformClick();
+			}
+
+			Assert.Equal("<p>Hello [Name]</p>", File.ReadAllText(templates.GetFileName(name)));
+			templates.Delete(name);
+		}
+
 		// The Log tab lists the entries, the newest first, and Clear with 0 days empties it.
 		[Fact]
 		public void LogTabListsEntriesAndClearEmptiesIt()
@@ -108,21 +155,8 @@ namespace Tests
 				Assert.Equal(2, grid.Rows.Count);
 				Assert.Equal("Mailbox locked", grid.Rows[0].Cells["Action"].Value);
 
-				Timer timer = new Timer();
-				timer.Tick += delegate
-				{
-					foreach (Form open in Application.OpenForms)
-					{
-						if (open is ClearLogDlg)
-						{
-							timer.Stop();
-							Find<Button>(open, "buttonOK").PerformClick();
-							break;
-						}
-					}
-				};
-				timer.Start();
-				((ToolStrip)Find<ToolStrip>(box, "toolStrip")).Items["buttonClear"].PerformClick();
+				WhenShown<ClearLogDlg>(dlg => Find<Button>(dlg, "buttonOK").PerformClick());
+				Find<ToolStrip>(box, "toolStrip").Items["buttonClear"].PerformClick();
 				Assert.Equal(0, grid.Rows.Count);
 			}
 			cn.Close();

@@ -165,8 +165,40 @@ namespace Responder
 			}
 		}
 
+		/// <summary>
+		/// The page of the template opens in the message editor, in a dialog of its own; OK saves it there.
+		/// </summary>
 		private void buttonEdit_Click(object sender, EventArgs e)
 		{
+			string name = SelectedName;
+			if (name == null) return;
+			using (DialogBase dlg = new DialogBase())
+			{
+				EmailEditBox emailEditBox = new EmailEditBox();
+				emailEditBox.Dock = DockStyle.Fill;
+				Button buttonOK = new Button();
+				buttonOK.Name = "buttonOK";
+				buttonOK.Text = "OK";
+				buttonOK.Dock = DockStyle.Right;
+				buttonOK.Click += delegate { if (emailEditBox.Save()) dlg.DialogResult = DialogResult.OK; };
+				Button buttonCancel = new Button();
+				buttonCancel.Text = "Cancel";
+				buttonCancel.Dock = DockStyle.Right;
+				buttonCancel.DialogResult = DialogResult.Cancel;
+				Panel panelButtons = new Panel();
+				panelButtons.Dock = DockStyle.Bottom;
+				panelButtons.Height = 28;
+				panelButtons.Controls.Add(buttonOK);
+				panelButtons.Controls.Add(buttonCancel);
+				dlg.Controls.Add(emailEditBox);
+				dlg.Controls.Add(panelButtons);
+				dlg.CancelButton = buttonCancel;
+				dlg.ClientSize = new System.Drawing.Size(700, 500);
+				dlg.FormBorderStyle = FormBorderStyle.Sizable;
+				dlg.Text = "Template: " + name;
+				emailEditBox.Open(templates.GetDirName(name));
+				if (dlg.ShowDialog(this) == DialogResult.OK) explorerBox.Bind(templates.GetFileName(name));
+			}
 		}
 
 		private void buttonRename_Click(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace Responder
 
 		public string GetFileName(string name)
 		{
-			return GetDirName(name) + "\\Message.htm";
+			return GetDirName(name) + "\\" + Common.HTMLBuilder.FileName;
 		}
 
 		/// <summary>

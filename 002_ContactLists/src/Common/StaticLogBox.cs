@@ -66,6 +66,7 @@ namespace Common
 			// 
 			this.grid.AllowUserToAddRows = false;
 			this.grid.AllowUserToDeleteRows = false;
+			this.grid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
 			this.grid.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.grid.MultiSelect = false;
 			this.grid.Name = "grid";
