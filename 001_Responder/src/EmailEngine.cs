@@ -262,7 +262,9 @@ namespace Responder
 
         private void SafeRefreshTables()
         {
-            m.MainForm.Invoke(new MainForm.OnUpdateDelegate(RefreshTables));
+            // OnSent, on the mailer's threads, adds to the Sent recordsets that this requeries.
+            lock (this)
+                m.MainForm.Invoke(new MainForm.OnUpdateDelegate(RefreshTables));
         }
         /// <summary>
         /// Requery reloads each recordset so the grids show rows added or moved during the run. It
@@ -397,8 +399,8 @@ namespace Responder
             // loading for this autoresponder.
             if (autoresponder.Accounts.Count == 0)
             {
-                Dialogs.Warning("There is no emails accounts.");
-                if (m.ImportAccountsWizard.Open(autoresponder.Accounts) != DialogResult.OK)
+                Dialogs.ThreadSafeWarning(ProgressDlg, "There is no emails accounts.");
+                if ((DialogResult)ProgressDlg.Invoke(new Func<Accounts, DialogResult>(m.ImportAccountsWizard.Open), autoresponder.Accounts) != DialogResult.OK)
                     return;
             }
 
@@ -590,7 +592,7 @@ namespace Responder
         }
 
         /// <summary>
-        /// Returns 0 when nothing applied, 1 for opt-in or opt-out, 2 for a loop and 3 for a
+        /// Returns 1 for opt-in, opt-out or a mail no rule applies to, 2 for a loop and 3 for a
         /// bounce. Loop takes precedence over bounce. An exception gives 0.
         /// </summary>
         private int ProcessEmailInAutoresponder(Autoresponder autoresponder, Email sourceEmail)
@@ -643,6 +645,7 @@ namespace Responder
                         // series: a stored FollowUp of 1 makes ProcessContacts send Messages[1]
                         // next, because Messages[0] is the immediate reply below.
                         contact = autoresponder.Contacts.GetContactByEmail(contact.Email);
+                        contact.Active = true;
                         contact.FollowUp = 1;
                         contact.LastSent = DateTime.Now;
                         autoresponder.Contacts.Update(contact);
@@ -725,6 +728,9 @@ namespace Responder
                 // re-send all unprocessed messages
                 if (autoresponder.AdvancedOptions.ForwardAllUnprocessedMessages == true && EmailProecssed == 0)
                     ForwardMessage(sourceEmail, 0, autoresponder.AdvancedOptions.ForwardAllUnprocessedMessagesTo, autoresponder);                    
+                // It is filed in Processed as well, so it is not forwarded again by the next run.
+                if (EmailProecssed == 0)
+                    EmailProecssed = 1;
                 
 
                 #endregion
@@ -770,7 +776,8 @@ namespace Responder
                             #region // send
                             if (TargetDate <= DateTime.Now)
                             {
-                                 CDO.Message message = autoresponderMessage.Message;
+                                CDO.Message message = new CDO.Message();
+                                message.Data = autoresponderMessage.Message.Data;
                                 message.To = contact.Email;
 
                                 #region // fields replacement
@@ -800,12 +807,12 @@ namespace Responder
                             }
                             #endregion
                         }
-                        adoDynamicTable.MoveNext();
                     }
                     catch (Exception ex)
                     {
                         ExMgr.Alert(ex);
                     }
+                    adoDynamicTable.MoveNext();
                 }
                 adoDynamicTable.Close();
                 WriteToLog(string.Format("{0} messages\r\n", autoresponder.FolowupSentCount));
@@ -869,11 +876,14 @@ namespace Responder
         /// </summary>
         private void OnSent(SMTPTask smtpTask)
         {
+            // Waits for a run under way: it adds the row to Outgoing after queueing the send, and
+            // walks the same recordsets.
+            lock (this)
             try
             {
                 EmailInfo emailInfo = (EmailInfo)smtpTask.Tag;
                 Autoresponder autoresponder;
-                if (emailInfo.AutoresponderType == AutoresponderType.Regular)
+                if (emailInfo.AutoresponderType == AutoresponderType.Simple)
                 {
                     autoresponder = m.Autoresponders.GetByID(emailInfo.AutoresponderID);
                 }
