@@ -19,6 +19,7 @@ namespace Responder
 		private TextBox textBoxFromName;
 		private Label labelFromEmail;
 		private TextBox textBoxFromEmail;
+		private Button buttonFroms;
 		private Label labelSubject;
 		private TextBox textBoxSubject;
 		private Label labelAttachments;
@@ -48,6 +49,7 @@ namespace Responder
 			this.textBoxFromName = new System.Windows.Forms.TextBox();
 			this.labelFromEmail = new System.Windows.Forms.Label();
 			this.textBoxFromEmail = new System.Windows.Forms.TextBox();
+			this.buttonFroms = new System.Windows.Forms.Button();
 			this.labelSubject = new System.Windows.Forms.Label();
 			this.textBoxSubject = new System.Windows.Forms.TextBox();
 			this.labelAttachments = new System.Windows.Forms.Label();
@@ -68,6 +70,7 @@ namespace Responder
 			this.panelHeader.Controls.Add(this.textBoxFromName);
 			this.panelHeader.Controls.Add(this.labelFromEmail);
 			this.panelHeader.Controls.Add(this.textBoxFromEmail);
+			this.panelHeader.Controls.Add(this.buttonFroms);
 			this.panelHeader.Controls.Add(this.labelSubject);
 			this.panelHeader.Controls.Add(this.textBoxSubject);
 			this.panelHeader.Controls.Add(this.labelAttachments);
@@ -105,6 +108,14 @@ namespace Responder
 			this.textBoxFromEmail.Name = "textBoxFromEmail";
 			this.textBoxFromEmail.Size = new System.Drawing.Size(200, 21);
 			this.textBoxFromEmail.TabIndex = 1;
+			// 
+			// buttonFroms
+			// 
+			this.buttonFroms.Location = new System.Drawing.Point(575, 5);
+			this.buttonFroms.Name = "buttonFroms";
+			this.buttonFroms.Size = new System.Drawing.Size(24, 23);
+			this.buttonFroms.Text = "...";
+			this.buttonFroms.Click += new System.EventHandler(this.buttonFroms_Click);
 			// 
 			// labelSubject
 			// 
@@ -313,6 +324,17 @@ namespace Responder
 		private void buttonHtml_CheckedChanged(object sender, EventArgs e)
 		{
 			buttonInsertFlash.Enabled = buttonTemplate.Enabled = buttonHtml.Checked;
+		}
+
+		/// <summary>
+		/// The sender can be one that another message uses.
+		/// </summary>
+		private void buttonFroms_Click(object sender, EventArgs e)
+		{
+			if (m.FromDlg.Open() != DialogResult.OK)
+				return;
+			textBoxFromName.Text = m.FromDlg.FromName;
+			textBoxFromEmail.Text = m.FromDlg.FromEmail;
 		}
 
 		private void buttonAddAttachment_Click(object sender, EventArgs e)
