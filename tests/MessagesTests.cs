@@ -29,20 +29,28 @@ namespace Tests
 				control.Text = (string)value;
 		}
 
-		// What the message wizard does on its two pages: the editor builds the message, the scheduler box sets its interval.
+		static void Click(Control box, string name)
+		{
+			((Button)box.Controls.Find(name, true)[0]).PerformClick();
+		}
+
+		// Through the message wizard: the message page, Next, the interval page, Finish.
 		static void Compose(AutoresponderMessage message, string subject, string body, int days)
 		{
-			EmailEditBox editor = new EmailEditBox();
-			editor.Open(message, true);
-			Type(editor, "textBoxFromName", "Sales");
-			Type(editor, "textBoxFromEmail", "sales@example.com");
-			Type(editor, "textBoxSubject", subject);
-			Type(editor, "textBoxBody", body);
-			Assert.True(editor.Save());
-			SchedulerTaskBox scheduler = new SchedulerTaskBox();
-			scheduler.Bind(message.SchedulerTask);
-			Type(scheduler, "numericDays", days);
-			scheduler.Save();
+			using (MessageWizard wizard = new MessageWizard())
+			{
+				wizard.Shown += delegate
+				{
+					Type(wizard, "textBoxFromName", "Sales");
+					Type(wizard, "textBoxFromEmail", "sales@example.com");
+					Type(wizard, "textBoxSubject", subject);
+					Type(wizard, "textBoxBody", body);
+					Click(wizard, "buttonNext");
+					Type(wizard, "numericDays", days);
+					Click(wizard, "buttonNext");
+				};
+				Assert.Equal(DialogResult.OK, wizard.Open(message.Autoresponder, message));
+			}
 		}
 
 		// A reply and two follow-ups are written, the program restarts, and each comes back as it was built: sender, subject,
@@ -84,9 +92,10 @@ namespace Tests
 		}
 
 		// A mail in each folder is listed in that folder's tab and shown when selected; a search over all folders finds the
-		// mails that hold the text in the field asked, in any case, and keeps each as it was.
+		// mails that hold the text in the field asked, in any case, and keeps each as it was; a folder's mail received before
+		// the day chosen is cleared.
 		[Fact]
-		public void StoredMailShowsInItsFolderAndIsFoundBySearch()
+		public void StoredMailShowsInItsFolderIsFoundBySearchAndCleared()
 		{
 			Autoresponder autoresponder = NewAutoresponder();
 			try
@@ -113,6 +122,21 @@ namespace Tests
 				autoresponder.SearchEmails.Requery();
 				Assert.Equal(6, autoresponder.SearchEmails.RecordCount);
 				Assert.Equal("mail4", autoresponder.SearchEmails[4].SUID);
+
+				Email old = new Email("Subject: Old\r\n\r\nOld") { SUID = "old" };
+				autoresponder.Inbox.Add(old);
+				old.Date = DateTime.Today.AddDays(-40);
+				autoresponder.Inbox.UpdateEmail(old);
+				m.ClearEmailsDlg = new ClearEmailsDlg();
+				m.ClearEmailsDlg.Shown += delegate
+				{
+					((MonthCalendar)m.ClearEmailsDlg.Controls.Find("monthCalendar", true)[0]).SetDate(DateTime.Today.AddDays(-1));
+					Click(m.ClearEmailsDlg, "buttonOK");
+				};
+				((ToolStrip)box.emailsBoxInbox.Controls.Find("toolStrip", true)[0]).Items["buttonClear"].PerformClick();
+				DataGridView inbox = (DataGridView)box.emailsBoxInbox.Controls.Find("grid", true)[0];
+				Assert.Equal(1, inbox.Rows.Count);
+				Assert.Equal("Order 0", inbox.Rows[0].Cells[3].Value);
 			}
 			finally
 			{
