@@ -144,6 +144,42 @@ namespace Tests
 			}
 		}
 
+		// The import as the contacts' text import wizard starts it: each line with a valid address becomes a contact with its
+		// name (a separator between qualifiers is part of the name); a line without one is counted bad.
+		[Fact]
+		public void ContactsAreImportedFromATextFile()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			string file = Path.GetTempFileName();
+			using (Form form = new Form())
+			{
+				File.WriteAllText(file, "Email,Name\r\nann@example.com,\"Smith, Ann\"\r\n\r\nnot an address,Eve\r\nbob@example.com,Bob\r\n");
+				DataConversion.DataSource source = new DataConversion.DataSource(DataConversion.DataSourceFormat.txt, file);
+				source.txtFormat = new DataConversion.TextFormat { FieldSeparator = ',', HaveTextQualifier = true, IncludeFieldName = true };
+				source.ColumnsMapping.Add("Email", "Email");
+				source.ColumnsMapping.Add("Name", "Name");
+				Common.StaticCommon.MainForm = form;
+				form.Show();
+				ContactLists.StaticLists.cultureInfo = System.Globalization.CultureInfo.CurrentCulture;
+				ContactLists.Importer import = new ContactLists.Importer(source);
+				import.contacts = autoresponder.Contacts;
+				bool completed = false;
+				import.Completed += delegate { completed = true; };
+				import.Start();
+				while (!completed)
+				{
+					Application.DoEvents();
+				}
+
+				Assert.Equal(1, import.BadEmailsCount);
+				Assert.Equal(2, autoresponder.Contacts.GetContactsCount());
+				Assert.Equal("Smith, Ann", autoresponder.Contacts.GetContactByEmail("ann@example.com").Name);
+				Assert.True(autoresponder.Contacts.GetContactByEmail("bob@example.com").Active);
+			}
+			autoresponder.DeleteDirectory();
+			File.Delete(file);
+		}
+
 		// A plain-text message is sent as text only, in ascii while it holds no other character.
 		[Fact]
 		public void TextMessageIsTextOnlyInTheNarrowestCharset()

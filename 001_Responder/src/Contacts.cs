@@ -48,7 +48,7 @@ namespace Responder
 		}
 	}
 
-	public class Contacts
+	public class Contacts : Interfaces.iContacts
 	{	
 		//
 		// window info
@@ -251,6 +251,17 @@ namespace Responder
 			}
 		}
 
+		/// <summary>
+		/// A row of an import: its e-mail address and name.
+		/// </summary>
+		void Interfaces.iContacts.ThreadSafeAdd( ContactLists.Recipient recipient )
+		{
+			Contact contact = new Contact();
+			contact.Email = recipient.Email;
+			contact.Name = recipient.Name;
+			ThreadSafeAdd( contact );
+		}
+
 		public void Add( Contact contact )
 		{
 			try
@@ -421,8 +432,8 @@ namespace Responder
 			{
 				try
 				{
-					Export.Text.TextExportWizard exporter = new Export.Text.TextExportWizard();				
-					exporter.Open( this, dbfilename );
+					ContactLists.Export.Text.TextExportWizard exporter = new ContactLists.Export.Text.TextExportWizard();				
+					exporter.Open( dbfilename, "Contacts", GetContactsCount(), TableViewInfoFollowUp );
 				}
 				catch( Exception ex )
 				{

@@ -622,7 +622,7 @@ namespace Responder
 
 							break;
 						case ActionType.Prev:
-							base.Go("SelectList");
+							base.Go("TextFormat");
 							break;
 
 						case ActionType.Next:
@@ -655,7 +655,7 @@ namespace Responder
 							// starts every time this page is entered with ActionType.None.
 							this.IfIsThreadStared = false;
 							import = new Importer(source);
-							//import.contacts = contacts;
+							import.contacts = contacts;
 							import.Progress += new System.EventHandler(import_Progress);
 							import.Started += new System.EventHandler(import_Started);
 							import.Completed += new System.EventHandler(import_Completed);

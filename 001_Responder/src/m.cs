@@ -298,6 +298,7 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
             ContactLists.StaticLists.DatabaseManager = DbCnManager;
             ContactLists.StaticLists.SendingResults = SendingResults;
 			ContactLists.StaticLists.Databases = Databases;
+			ContactLists.StaticLists.cultureInfo = System.Globalization.CultureInfo.CurrentCulture;
         }
 
 		public static void Stop()

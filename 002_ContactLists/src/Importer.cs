@@ -22,6 +22,10 @@ namespace ContactLists
 		public event EventHandler Completed;
 
 		private DataSource Source;
+		/// <summary>
+		/// Where the rows go when it is set; else into the list Source.ListName.
+		/// </summary>
+		public iContacts contacts;
 		private Thread thread;
 		public int BadEmailsCount;
 		private int nrLists;
@@ -115,7 +119,10 @@ namespace ContactLists
 						Progress(this, new EventArgs());
 
 						// Add email
-						ListsManager.Lists[Source.ListName].ThreadSafeAdd(R);
+						if (contacts != null)
+							contacts.ThreadSafeAdd(R);
+						else
+							ListsManager.Lists[Source.ListName].ThreadSafeAdd(R);
 					}
 
 					catch (Exception ex)

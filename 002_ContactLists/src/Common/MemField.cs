@@ -6,7 +6,7 @@ namespace Common
 	/// One named value of a MemFields row; Type is the type of the value it was made with.
 	/// </summary>
 	[Serializable]
-	public class MemField
+	public class MemField : Interfaces.iField
 	{
 		public object Value;
 		public string Name;
@@ -17,6 +17,11 @@ namespace Common
 			Name = name;
 			Value = value;
 			Type = value == null ? typeof(object) : value.GetType();
+		}
+
+		object Interfaces.iField.Value
+		{
+			get { return Value; }
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Common
 	/// A row's fields held in memory, found by position or by name (any case); a name not held gives null.
 	/// </summary>
 	[Serializable]
-	public class MemFields
+	public class MemFields : Interfaces.iFields
 	{
 		ArrayList fields = new ArrayList();
 
@@ -41,6 +41,11 @@ namespace Common
 					if (string.Equals(field.Name, name, StringComparison.OrdinalIgnoreCase)) return field;
 				return null;
 			}
+		}
+
+		Interfaces.iField Interfaces.iFields.this[string name]
+		{
+			get { return this[name]; }
 		}
 
 		public MemField this[int index]

@@ -38,6 +38,8 @@ namespace ContactLists.Export.Text
 		public DataConversion.TextFormat textFormat;
 		private Common.TableViewInfo tableViewInfo=List.ExportTableViewInfo.Clone();
 		private ListsManager ListManager;
+		private string dbFileName, tableName;
+		private int count;
 		private DataConversion.DataSource source;
 		public System.Collections.IEnumerable records;
 		public List list;
@@ -467,6 +469,22 @@ namespace ContactLists.Export.Text
 			return ShowDialog(StaticLists.MainForm);
 		}
 
+		/// <summary>
+		/// Exports a host program's own table of contacts instead of a list: the count rows of
+		/// tableName in the database file dbFileName, with the columns of tableViewInfo. Its rows
+		/// have no verification status to choose by.
+		/// </summary>
+		public DialogResult Open(string dbFileName, string tableName, int count, Common.TableViewInfo tableViewInfo)
+		{
+			this.dbFileName = dbFileName;
+			this.tableName = tableName;
+			this.count = count;
+			this.tableViewInfo = tableViewInfo.Clone();
+			groupBoxStatus.Visible = false;
+			Go("SelectFields");
+			return ShowDialog(StaticLists.MainForm);
+		}
+
 		protected override void Do(ActionType actionType)
 		{
 			try
@@ -579,7 +597,7 @@ namespace ContactLists.Export.Text
 							progressBox.StatusTS=messages.Exporting;
 							// The bar maximum comes from GetCleanCount, while progress counts
 							// every row read, so the two may not match.
-							progressBox.MaximumTS=list.GetCleanCount();
+							progressBox.MaximumTS=list == null ? count : list.GetCleanCount();
 							value=progressBox.ValueTS=0;
 							try
 							{
@@ -647,8 +665,8 @@ namespace ContactLists.Export.Text
 			}
 	
 			this.records=new DataSourceIterator();
-			source= new DataConversion.DataSource(DataSourceFormat.Dbf,Lists.dbfilename);
-			source.ListName=this.ListManager.SelectedListName;
+			source= new DataConversion.DataSource(DataSourceFormat.Dbf,list == null ? dbFileName : Lists.dbfilename);
+			source.ListName=list == null ? null : this.ListManager.SelectedListName;
 
 			// With limit 10 the query becomes "SELECT  TOP 10  * FROM Addresses ...", so the
 			// preview reads at most ten rows before the status filter, and may show fewer than ten
@@ -657,7 +675,8 @@ namespace ContactLists.Export.Text
 			// Single quotes in the list name are doubled so a name such as O'Neil stays inside the
 			// SQL string literal.
 			string listName = source.ListName == null ? null : source.ListName.Replace("'", "''");
-			source.CommandText = string.Format("SELECT {0} * FROM Addresses WHERE ListName = '{1}'", top, listName);
+			source.CommandText = list == null ? string.Format("SELECT {0} * FROM {1}", top, tableName)
+				: string.Format("SELECT {0} * FROM Addresses WHERE ListName = '{1}'", top, listName);
 
 			((DataSourceIterator)records).Open(source);
 			// The preview uses the live textFormat while the file export uses SaveListFormat,
@@ -710,7 +729,7 @@ namespace ContactLists.Export.Text
 				int status;
 				// A null or non-numeric StatusCode counts as 0, so such rows follow the Unverified
 				// check box.
-				if(item["StatusCode"].Value!=System.DBNull.Value)
+				if(list != null && item["StatusCode"].Value!=System.DBNull.Value)
 				{
 					try
 					{
