@@ -407,7 +407,7 @@ namespace Responder
 				try {
 					ADODB.RecordsetClass recordsetClass = new ADODB.RecordsetClass();
 					object[] array = new object[5];
-					array[0] = "UPDATE Addresses SET SubscribtionStatus = ";
+					array[0] = "UPDATE Addresses SET SubscriptionStatus = ";
 					// A bool concatenates as True or False, so that text is what lands in the
 					// UPDATE statement.
 					array[1] = status;
@@ -422,7 +422,7 @@ namespace Responder
 			case global::Responder.SubscriptionFromBox.UnsubscriptionTypeEnum.Lists:
 				try {
 					ADODB.RecordsetClass recordsetClass = new ADODB.RecordsetClass();
-					string text = "UPDATE Addresses SET SubscribtionStatus = " + status;
+					string text = "UPDATE Addresses SET SubscriptionStatus = " + status;
 					text = string.Concat(new string[]
 					{
 						text,
@@ -454,7 +454,7 @@ namespace Responder
 						// against the trimmed name. Only the argument is trimmed.
 						if (recordsetClass2.Fields["CampaignName"].Value.Equals(CampaignOrListName.Trim())) {
 							object[] array2 = new object[7];
-							array2[0] = "UPDATE Addresses SET SubscribtionStatus = ";
+							array2[0] = "UPDATE Addresses SET SubscriptionStatus = ";
 							array2[1] = status;
 							array2[2] = " WHERE Email = '";
 							array2[3] = EscapeSql(address.Trim());
@@ -478,11 +478,11 @@ namespace Responder
 								object[] array3 = new object[5];
 								array3[0] = "INSERT INTO Subscribtion VALUES('";
 								// One Subscribtion row is inserted per matching address row,
-								// holding the campaign name and that row's EmailID. EmailID must
+								// holding the campaign name and that row's ID. ID must
 								// be an integer for the cast.
 								array3[1] = EscapeSql((string)recordsetClass2.Fields["CampaignName"].Value);
 								array3[2] = "',";
-								array3[3] = (int)recordsetClass3.Fields["EmailID"].Value;
+								array3[3] = (int)recordsetClass3.Fields["ID"].Value;
 								array3[4] = ")";
 								recordsetClass.Open(string.Concat(array3), global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
 								recordsetClass3.MoveNext();

@@ -232,6 +232,34 @@ namespace ContactLists
 			// combo box.
 			comboBoxList.SelectedIndex = 0;
 		}
+
+		/// <summary>
+		/// The destination list, created first when it is a new one; null, after telling the user
+		/// why, when the new list has no name or the free version has all the lists it may have.
+		/// </summary>
+		public List GetDestination()
+		{
+			switch (Destination)
+			{
+				case ToListChoiceEnum.Exist:
+					return ListsManager.Lists[NameExistList];
+				case ToListChoiceEnum.New:
+					if (NameNewList.Length == 0)
+					{
+						Common.Dialogs.ThreadSafeError(this, ContactLists.Properties.messages.List_name_is_invalid_);
+						return null;
+					}
+					if (!ListsManager.Registration.CanSave && ListsManager.Lists.Count >= StaticLists.TrialListsCount)
+					{
+						ListsManager.Registration.YouCantCreateList();
+						return null;
+					}
+					List list = new List(NameNewList, "");
+					ListsManager.Lists.Add(list);
+					return list;
+			}
+			return ListsManager.Lists.Recycle;
+		}
 		#endregion
 
 		#region event handling

@@ -442,7 +442,7 @@ namespace ContactLists
 
 			// Every item in lists is cast to string, so the ArrayList must hold only list names.
 			foreach (string listName in lists)
-				names += string.Format(" ListName = '{0}' &", Common.sql.str(listName));
+				names += string.Format(" ListName = '{0}' OR", Common.sql.str(listName));
 
 		
 			// The loop adds one clause per name. If no names were passed, no SQL is built and the
@@ -450,9 +450,9 @@ namespace ContactLists
 			if (names.Length == 0)
 				return null;
 			
-			// Each clause ends in the '&' separator, so this drops the trailing one. For example,
-			// two lists give " ListName = 'A' & ListName = 'B'".
-			names = names.Remove(names.Length - 1, 1);
+			// Each clause ends in the OR separator, so this drops the trailing one. For example,
+			// two lists give " ListName = 'A' OR ListName = 'B'".
+			names = names.Remove(names.Length - 2, 2);
 			
 			string sql = string.Format("Select * from Addresses Where {0}", names);
 			if (sortByEmail)

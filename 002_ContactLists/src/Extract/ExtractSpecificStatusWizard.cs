@@ -256,6 +256,7 @@ namespace ContactLists.Extract
 						Go( "Progress" );
 						break;
 				}
+				return;
 			}
 			#endregion
 
