@@ -117,6 +117,7 @@ namespace ContactLists
 
 					labelDescription.Text = string.Format("{0} {1}", count, messages.contacts_have_been_extracted);
 					buttonNext.Text = FinishText;
+					xtraTabPage1.Enabled = false;
 					done = true;
 					break;
 			}

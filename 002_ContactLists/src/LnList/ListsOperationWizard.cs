@@ -173,6 +173,7 @@ namespace LnList
 
 					labelDescription.Text = string.Format("{0} {1}", result.Count, messages.email_addresses_have_been_processed);
 					buttonNext.Text = FinishText;
+					xtraTabPage1.Enabled = false;
 					done = true;
 					break;
 			}
