@@ -8,7 +8,7 @@ namespace Common
 	[Serializable]
 	public class MemField : Interfaces.iField
 	{
-		public object Value;
+		public object Value { get; set; }
 		public string Name;
 		public Type Type;
 
@@ -17,11 +17,6 @@ namespace Common
 			Name = name;
 			Value = value;
 			Type = value == null ? typeof(object) : value.GetType();
-		}
-
-		object Interfaces.iField.Value
-		{
-			get { return Value; }
 		}
 	}
 }

@@ -1,5 +1,15 @@
+using System;
+
 namespace DataConversion
 {
-    // The code names one format in several words: Text and txt are a delimited text file, read as CSV is.
-    public enum DataSourceFormat { CSV, Text = CSV, txt = CSV, XL, Excel, WAB, Outlook, Database, Dbf, Access, OleDb, ListsSet }
+	/// <summary>
+	/// What a data source is. The code names some kinds in several words; each word is one of the six kinds:
+	/// a delimited text file, an Excel workbook, a Windows Address Book, Outlook, an Access database file (the contacts
+	/// database itself among them) and a database reached through its connection string (OLE DB or ODBC).
+	/// </summary>
+	public enum DataSourceFormat
+	{
+		CSV, XL, WAB, Outlook, Access, OleDb,
+		Text = CSV, txt = CSV, Excel = XL, Dbf = Access, ListsSet = Access, Database = Access
+	}
 }
