@@ -1,13 +1,27 @@
-using System.Collections;
-using System.ComponentModel;
 using System.Windows.Forms;
-using System;
 
 namespace ContactLists
 {
-    public partial class RenameListDlg : Form
-    {
-        public string ListNewName;
-        public DialogResult Open(List list) { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// Asks for a list's new name alone, with the checks of NewListDlg.
+	/// </summary>
+	public class RenameListDlg : NewListDlg
+	{
+		public string ListNewName;
+
+		public RenameListDlg()
+		{
+			editTitle = "Rename List";
+			labelComments.Visible = false;
+			textBoxComments.Visible = false;
+		}
+
+		public DialogResult Open(List list)
+		{
+			Lists = list.Parent.GetListNamesWithRecycle();
+			DialogResult result = Edit(list, null);
+			ListNewName = ListName;
+			return result;
+		}
+	}
 }

@@ -1,20 +1,163 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using System;
+using System.Collections;
+using System.Data;
+using System.Windows.Forms;
 
 namespace Common
 {
-    // ---- user controls ----
-    public partial class EmailListBox : UserControl
-    {
-        public bool LogVisible { get; set; }
-        public void Bind(ADODBComponents.AdoDynamicTable table, TableViewInfo tableViewInfo, FieldMappings fieldMappings) { throw new NotImplementedException(); }
-        public void Unbind() { throw new NotImplementedException(); }
-        public void LoadData() { throw new NotImplementedException(); }
-        public ArrayList GetSelectedItems() { throw new NotImplementedException(); }
-    }
+	/// <summary>
+	/// A grid of the rows of a table, in the visible columns of a TableViewInfo, with a pane below
+	/// that shows the log of the focused row. The field mappings name the ID and Log columns.
+	/// </summary>
+	public class EmailListBox : UserControl
+	{
+		private DataGridView grid;
+		private Splitter splitter;
+		private TextBox textBoxLog;
+		private ADODBComponents.AdoDynamicTable table;
+		private TableViewInfo tableViewInfo;
+		private FieldMappings fieldMappings;
+
+		public EmailListBox()
+		{
+			InitializeComponent();
+		}
+
+		#region Component Designer generated code
+		private void InitializeComponent()
+		{
+			this.grid = new DataGridView();
+			this.splitter = new Splitter();
+			this.textBoxLog = new TextBox();
+			((System.ComponentModel.ISupportInitialize)(this.grid)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// grid
+			// 
+			this.grid.AllowUserToAddRows = false;
+			this.grid.AllowUserToDeleteRows = false;
+			this.grid.Dock = DockStyle.Fill;
+			this.grid.Name = "grid";
+			this.grid.ReadOnly = true;
+			this.grid.RowHeadersVisible = false;
+			this.grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+			this.grid.SelectionChanged += new EventHandler(this.grid_SelectionChanged);
+			// 
+			// splitter
+			// 
+			this.splitter.Dock = DockStyle.Bottom;
+			this.splitter.Name = "splitter";
+			// 
+			// textBoxLog
+			// 
+			this.textBoxLog.Dock = DockStyle.Bottom;
+			this.textBoxLog.Height = 80;
+			this.textBoxLog.Multiline = true;
+			this.textBoxLog.Name = "textBoxLog";
+			this.textBoxLog.ReadOnly = true;
+			this.textBoxLog.ScrollBars = ScrollBars.Vertical;
+			// 
+			// EmailListBox
+			// 
+			this.Controls.Add(this.grid);
+			this.Controls.Add(this.splitter);
+			this.Controls.Add(this.textBoxLog);
+			this.Name = "EmailListBox";
+			((System.ComponentModel.ISupportInitialize)(this.grid)).EndInit();
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		public bool LogVisible
+		{
+			get { return textBoxLog.Visible; }
+			set { textBoxLog.Visible = splitter.Visible = value; }
+		}
+
+		public void Bind(ADODBComponents.AdoDynamicTable table, TableViewInfo tableViewInfo, FieldMappings fieldMappings)
+		{
+			this.table = table;
+			this.tableViewInfo = tableViewInfo;
+			this.fieldMappings = fieldMappings;
+			Fill();
+		}
+
+		public void Unbind()
+		{
+			table = null;
+			grid.DataSource = null;
+			textBoxLog.Text = "";
+		}
+
+		/// <summary>
+		/// Reads the table's rows again from the database.
+		/// </summary>
+		public void LoadData()
+		{
+			if (table == null) return;
+			table.Requery();
+			Fill();
+		}
+
+		/// <summary>
+		/// The selected rows, each as MemFields of all its columns.
+		/// </summary>
+		public ArrayList GetSelectedItems()
+		{
+			ArrayList items = new ArrayList();
+			foreach (DataGridViewRow gridRow in grid.SelectedRows)
+			{
+				DataRow row = ((DataRowView) gridRow.DataBoundItem).Row;
+				MemFields fields = new MemFields();
+				foreach (DataColumn column in row.Table.Columns)
+				{
+					fields.Add(column.ColumnName, row[column]);
+				}
+				items.Add(fields);
+			}
+			return items;
+		}
+
+		private void Fill()
+		{
+			DataTable data = new DataTable();
+			if (table != null)
+			{
+				foreach (ADODB.Field field in table.Fields)
+				{
+					data.Columns.Add(field.Name, typeof(object));
+				}
+				for (table.MoveFirst(); !table.EOF; table.MoveNext())
+				{
+					DataRow row = data.NewRow();
+					foreach (ADODB.Field field in table.Fields)
+					{
+						row[field.Name] = field.Value;
+					}
+					data.Rows.Add(row);
+				}
+			}
+			grid.DataSource = data;
+			// The columns of the view in its order; the others, ID and Log among them, stay hidden.
+			foreach (DataGridViewColumn column in grid.Columns)
+			{
+				column.Visible = false;
+			}
+			for (int i = 0; i < tableViewInfo.Count; i++)
+			{
+				DataGridViewColumn column = grid.Columns[tableViewInfo[i].Name];
+				if (column == null) continue;
+				column.HeaderText = tableViewInfo[i].Caption;
+				column.Visible = tableViewInfo[i].Visible;
+				column.DisplayIndex = i;
+			}
+		}
+
+		private void grid_SelectionChanged(object sender, EventArgs e)
+		{
+			ArrayList items = GetSelectedItems();
+			MemField log = items.Count == 0 ? null : ((MemFields) items[0])[fieldMappings["Log"].TableField];
+			textBoxLog.Text = log == null ? "" : Convert.ToString(log.Value);
+		}
+	}
 }
