@@ -1,3 +1,4 @@
+// Stands in for ADO's Connection interface (COM, as tlbimp shapes it): `new Connection()` makes a ConnectionClass.
 using System;
 using System.Runtime.InteropServices;
 
@@ -11,5 +12,6 @@ namespace ADODB
         void Open(string ConnectionString, string UserID, string Password, int Options);
         Recordset Execute(string CommandText, out object RecordsAffected, int Options);
         void Close();
+        Recordset OpenSchema(SchemaEnum Schema, object Restrictions, object SchemaID);
     }
 }
