@@ -906,14 +906,14 @@ namespace ContactLists
 		}
 
 		/// <summary>
-		/// Works on the row cached by Refresh. Any failure, such as no row focused yet, is ignored
-		/// and leaves the count unchanged.
+		/// Shows every list's count, since a change to one list's contacts can change another's (a
+		/// delete moves them to Recycle). Any failure is ignored and leaves the counts unchanged.
 		/// </summary>
 		public void UpdateCount()
 		{
 			try
 			{
-				row["Count"] = lists[GetListName()].Count.ToString();
+				foreach (DataRow listRow in dtLists.Rows) listRow["Count"] = lists[listRow["Name"].ToString()].Count.ToString();
 			}
 			catch (Exception)
 			{

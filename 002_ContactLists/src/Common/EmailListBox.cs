@@ -36,6 +36,7 @@ namespace Common
 			// 
 			this.grid.AllowUserToAddRows = false;
 			this.grid.AllowUserToDeleteRows = false;
+			this.grid.AutoGenerateColumns = false;
 			this.grid.Dock = DockStyle.Fill;
 			this.grid.Name = "grid";
 			this.grid.ReadOnly = true;
@@ -120,12 +121,23 @@ namespace Common
 
 		private void Fill()
 		{
+			// The columns of the view come first, in its order; the others, ID and Log among them,
+			// are there hidden.
 			DataTable data = new DataTable();
+			grid.DataSource = null;
+			grid.Columns.Clear();
 			if (table != null)
 			{
+				for (int i = 0; i < tableViewInfo.Count; i++)
+				{
+					foreach (ADODB.Field field in table.Fields)
+					{
+						if (string.Equals(field.Name, tableViewInfo[i].Name, StringComparison.OrdinalIgnoreCase)) AddColumn(data, field.Name, tableViewInfo[i].Caption, tableViewInfo[i].Visible);
+					}
+				}
 				foreach (ADODB.Field field in table.Fields)
 				{
-					data.Columns.Add(field.Name, typeof(object));
+					if (!data.Columns.Contains(field.Name)) AddColumn(data, field.Name, field.Name, false);
 				}
 				for (table.MoveFirst(); !table.EOF; table.MoveNext())
 				{
@@ -138,19 +150,17 @@ namespace Common
 				}
 			}
 			grid.DataSource = data;
-			// The columns of the view in its order; the others, ID and Log among them, stay hidden.
-			foreach (DataGridViewColumn column in grid.Columns)
-			{
-				column.Visible = false;
-			}
-			for (int i = 0; i < tableViewInfo.Count; i++)
-			{
-				DataGridViewColumn column = grid.Columns[tableViewInfo[i].Name];
-				if (column == null) continue;
-				column.HeaderText = tableViewInfo[i].Caption;
-				column.Visible = tableViewInfo[i].Visible;
-				column.DisplayIndex = i;
-			}
+			grid.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
+		}
+
+		private void AddColumn(DataTable data, string name, string caption, bool visible)
+		{
+			data.Columns.Add(name, typeof(object));
+			DataGridViewColumn column = new DataGridViewTextBoxColumn();
+			column.DataPropertyName = column.Name = name;
+			column.HeaderText = caption;
+			column.Visible = visible;
+			grid.Columns.Add(column);
 		}
 
 		private void grid_SelectionChanged(object sender, EventArgs e)

@@ -1,0 +1,320 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Common.Data;
+using ContactLists;
+using Xunit;
+
+namespace Tests
+{
+	// The contact lists on a contacts database made from the seed, opened as the example host opens it: lists, their
+	// contacts, the dialogs over them and the databases register.
+	public class ContactListsTests
+	{
+		static Lists OpenLists()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			Directory.CreateDirectory(folder);
+			ContactsDatabase.TemplDatabaseFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ContactLists.mdb");
+			ContactsDatabases databases = ContactsDatabases.Deserialize(folder + "\\ContactsDatabases.bin");
+			databases.Open(folder, "ContactsDatabases.bin");
+			Lists lists = new Lists();
+			lists.Open(databases.Current);
+			StaticLists.ListManager = new ListsManager();
+			StaticLists.ListManager.Bind(null, lists);
+			StaticLists.Lists = lists;
+			return lists;
+		}
+
+		static Lists Reopen(Lists lists)
+		{
+			ContactsDatabase database = lists.ContactsDatabases.Current;
+			lists.Close();
+			Lists again = new Lists();
+			again.Open(database);
+			return again;
+		}
+
+		static List NewList(Lists lists, string name, params string[] emails)
+		{
+			List list = new List(name, "");
+			lists.Add(list);
+			foreach (string email in emails)
+			{
+				Recipient recipient = new Recipient();
+				recipient.Email = email;
+				list.Add(recipient);
+			}
+			return list;
+		}
+
+		static Recipient Get(string email)
+		{
+			return List.GetRecipientByID(DBTools.GetCount(Lists.cn, "SELECT ID FROM Addresses WHERE Email = '" + email + "'"));
+		}
+
+		static int Count(string where)
+		{
+			return DBTools.GetCount(Lists.cn, "SELECT Count(*) FROM Addresses WHERE " + where);
+		}
+
+		static T Find<T>(Control form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true)[0];
+		}
+
+		// Runs show while a timer acts once on the dialog of type T and closes each message box, keeping its text; a
+		// dialog left open after a message is cancelled.
+		static string Answer<T>(Action<T> act, Action show) where T : Form
+		{
+			string message = null;
+			bool acted = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.GetType().Name == "MessageBoxForm")
+					{
+						message = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+						open.Close();
+						return;
+					}
+					if (open is T && open.Visible && act != null && (!acted || message != null))
+					{
+						// Acting outside the timer's handler lets the timer close a message box that the action shows.
+						if (acted) open.Close();
+						else open.BeginInvoke(new MethodInvoker(delegate { act((T)open); }));
+						acted = true;
+						return;
+					}
+				}
+			};
+			timer.Start();
+			show();
+			timer.Dispose();
+			return message;
+		}
+
+		static Action<NewListDlg> Enter(string name)
+		{
+			return delegate(NewListDlg dlg)
+			{
+				dlg.ListNameBox.Text = name;
+				Find<TextBox>(dlg, "textBoxComments").Text = "People who bought";
+				Find<Button>(dlg, "buttonOK").PerformClick();
+			};
+		}
+
+		// New (ListsManager.NewList and its dialog) stores the list; its contacts and count come back on the next open.
+		[Fact]
+		public void NewListIsStoredWithItsContacts()
+		{
+			Lists lists = OpenLists();
+			List list = null;
+			Answer(Enter(" Customers "), delegate { list = StaticLists.ListManager.NewList(); });
+			list.Add(new Recipient { Email = "alice@example.com" });
+			list.Add(new Recipient { Email = "bob@example.com" });
+
+			lists = Reopen(lists);
+
+			Assert.Equal(new string[] { "Recycle", "Customers" }, lists.GetListNamesWithRecycle());
+			Assert.Equal(2, lists["customers"].Count);
+			Assert.Equal("People who bought", lists["Customers"].Comments);
+		}
+
+		// List.Validate refuses a quote, and the dialog a name another list has in any case.
+		[Fact]
+		public void ListNameWithQuoteOrInUseIsRefused()
+		{
+			Lists lists = OpenLists();
+			NewList(lists, "Customers");
+			List list = null;
+
+			Assert.Equal("List name cannot contains ' and \"", Answer(Enter("Bob's"), delegate { list = StaticLists.ListManager.NewList(); }));
+			Assert.Equal("This name is used by another list!", Answer(Enter("CUSTOMERS"), delegate { list = StaticLists.ListManager.NewList(); }));
+			Assert.Null(list);
+			Assert.Equal(2, Reopen(lists).Count);
+		}
+
+		// The free version holds TrialListsCount lists, Recycle among them.
+		[Fact]
+		public void NoNewListPastTheFreeVersionLimit()
+		{
+			Lists lists = OpenLists();
+			while (lists.Count < StaticLists.TrialListsCount) NewList(lists, "List " + lists.Count);
+			List list = null;
+
+			Assert.Equal("You can't create more lists in the free version", Answer<NewListDlg>(null, delegate { list = StaticLists.ListManager.NewList(); }));
+			Assert.Null(list);
+			Assert.Equal(StaticLists.TrialListsCount, Reopen(lists).Count);
+		}
+
+		[Fact]
+		public void EditedListKeepsItsContacts()
+		{
+			Lists lists = OpenLists();
+			List list = NewList(lists, "Customers", "alice@example.com");
+
+			Answer(Enter("Clients"), delegate { StaticLists.ListManager.EditList(list); });
+
+			lists = Reopen(lists);
+			Assert.Null(lists["Customers"]);
+			Assert.Equal(1, lists["Clients"].Count);
+			Assert.Equal("People who bought", lists["Clients"].Comments);
+		}
+
+		[Fact]
+		public void RemovedListTakesItsContacts()
+		{
+			Lists lists = OpenLists();
+			NewList(lists, "Customers", "alice@example.com");
+
+			lists.Remove("Customers");
+
+			Assert.Null(Reopen(lists)["Customers"]);
+			Assert.Equal(0, Count("ListName = 'Customers'"));
+		}
+
+		// RecipientDlg takes only a valid address; what it takes, List.Update stores.
+		[Fact]
+		public void EditedContactKeepsItsFields()
+		{
+			Lists lists = OpenLists();
+			List list = NewList(lists, "Customers", "bob@example.com");
+			Recipient bob = Get("bob@example.com");
+			RecipientDlg dlg = new RecipientDlg();
+			Action<RecipientDlg> enter = delegate(RecipientDlg open)
+			{
+				Find<TextBox>(open, "textBoxName").Text = "Bob Brown";
+				Find<TextBox>(open, "textBoxJobTitle").Text = "Buyer";
+				Find<Button>(open, "buttonOK").PerformClick();
+			};
+
+			Assert.Equal("The e-mail address contains an invalid syntax", Answer<RecipientDlg>(delegate(RecipientDlg open)
+			{
+				Find<TextBox>(open, "textBoxEmail").Text = "bob at example";
+				enter(open);
+			}, delegate { dlg.Edit(bob); }));
+			Assert.Null(Answer(enter, delegate { dlg.Edit(bob); }));
+			list.Update(bob);
+
+			bob = Get("bob@example.com");
+			Assert.Equal("Bob Brown", bob.Name);
+			Assert.Equal("Buyer", bob.Fields["JobTitle"].Value);
+			Assert.True(bob.SubscriptionStatus);
+		}
+
+		[Fact]
+		public void MovedContactChangesList()
+		{
+			Lists lists = OpenLists();
+			NewList(lists, "Customers");
+			List prospects = NewList(lists, "Prospects", "alice@example.com", "bob@example.com");
+
+			Answer<MoveRecipientsDlg>(delegate(MoveRecipientsDlg open)
+			{
+				Find<ComboBox>(open, "comboBoxList").SelectedItem = "Customers";
+				Find<Button>(open, "buttonOK").PerformClick();
+			}, delegate { new MoveRecipientsDlg().Open(new Recipient[] { Get("bob@example.com") }, prospects); });
+
+			Assert.Equal("Customers", Get("bob@example.com").ListName);
+			Assert.Equal(1, lists["Customers"].Count);
+			Assert.Equal(1, Reopen(lists)["Prospects"].Count);
+		}
+
+		[Fact]
+		public void DeletedContactGoesToRecycleThenForGood()
+		{
+			Lists lists = OpenLists();
+			List list = NewList(lists, "Customers", "alice@example.com");
+
+			list.RemoveToRecycle(Get("alice@example.com"));
+			Assert.Equal("Recycle", Get("alice@example.com").ListName);
+			Assert.Equal(1, lists.Recycle.Count);
+
+			lists.Recycle.Remove(Get("alice@example.com"));
+			Assert.Equal(0, Count("Email = 'alice@example.com'"));
+			Assert.Equal(0, Reopen(lists).Recycle.Count);
+		}
+
+		[Fact]
+		public void ClearedListEmptiesIntoRecycle()
+		{
+			Lists lists = OpenLists();
+			List list = NewList(lists, "Customers", "alice@example.com", "bob@example.com");
+
+			list.Clear();
+			Assert.Equal(2, Count("ListName = 'Recycle'"));
+			Assert.Equal(2, lists.Recycle.Count);
+
+			lists.Recycle.Clear();
+			Assert.Equal(0, Count("1 = 1"));
+		}
+
+		[Fact]
+		public void UnsubscribedContactIsMarked()
+		{
+			Lists lists = OpenLists();
+			StaticLists.ListManager.SelectedList = NewList(lists, "Customers", "alice@example.com");
+
+			new ContactListBox().ProcessSubscribe(new Recipient[] { Get("alice@example.com") }, SubscriptionAction.Unsubscribe);
+
+			Assert.False(Get("alice@example.com").SubscriptionStatus);
+		}
+
+		// SearchEmailDlg shows the contacts of the selected list whose field holds the text, and their count.
+		[Fact]
+		public void SearchFindsContactsByField()
+		{
+			Lists lists = OpenLists();
+			StaticLists.ListManager.SelectedList = NewList(lists, "Customers", "alice@example.com", "bob@example.com", "bobby@example.org");
+			string found = null;
+
+			Answer<SearchEmailDlg>(delegate(SearchEmailDlg open)
+			{
+				Find<Control>(open, "textBoxText").Text = "example.com";
+				Find<Button>(open, "buttonSearch").PerformClick();
+				found = ((StatusBar)Find<Control>(open, "statusBar")).Panels[1].Text;
+				open.Close();
+			}, delegate { new SearchEmailDlg().Open(); });
+
+			Assert.Equal("2", found);
+		}
+
+		[Fact]
+		public void StatisticsCountContactsPerStatus()
+		{
+			Lists lists = OpenLists();
+			List list = NewList(lists, "Customers", "alice@example.com", "bob@example.com");
+			Recipient bob = Get("bob@example.com");
+			bob.StatusCode = 1;
+			list.Update(bob);
+			StaticLists.SendingResults = new Common.SendingResults();
+
+			list.GetListStatistics();
+
+			Assert.Equal(new int[] { 1, 1, 0, 0 }, list.statescnt);
+		}
+
+		// Compacting closes the current database and keeps the old file beside it; a database without Recycle gets it.
+		[Fact]
+		public void CompactedDatabaseKeepsItsLists()
+		{
+			Lists lists = OpenLists();
+			NewList(lists, "Customers", "alice@example.com");
+			DBTools.Execute(Lists.cn, "DELETE FROM Lists WHERE Name = 'Recycle'");
+			ContactsDatabase database = lists.ContactsDatabases.Current;
+			lists.Close();
+
+			Assert.Equal("Operation is completed", Answer<NewListDlg>(null, database.CompactDatabase));
+
+			Assert.True(File.Exists(database.Path + "\\ContactLists_old.mdb"));
+			lists.Open(database);
+			Assert.Equal(1, lists["Customers"].Count);
+			Assert.NotNull(lists.Recycle);
+		}
+	}
+}
