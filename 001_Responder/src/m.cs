@@ -298,6 +298,7 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
             ContactLists.StaticLists.DatabaseManager = DbCnManager;
             ContactLists.StaticLists.SendingResults = SendingResults;
 			ContactLists.StaticLists.Databases = Databases;
+			ContactLists.StaticLists.cultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
         }
 
 		public static void Stop()
