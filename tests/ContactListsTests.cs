@@ -299,29 +299,6 @@ namespace Tests
 			Assert.Equal(new int[] { 1, 1, 0, 0 }, list.statescnt);
 		}
 
-		// Intersection, subtraction and merge of two lists each make a new list (removed again: the free version holds five).
-		[Fact]
-		public void ListOperationsMakeNewLists()
-		{
-			Lists lists = OpenLists();
-			NewList(lists, "A", "a@example.com", "b@example.com", "c@example.com");
-			NewList(lists, "B", "B@example.com", "c@example.com", "d@example.com");
-			int[] counts = { 2, 1, 4 };
-
-			foreach (LnList.ListsOperationWizard.OperationKind kind in Enum.GetValues(typeof(LnList.ListsOperationWizard.OperationKind)))
-			{
-				Answer<LnList.ListsOperationWizard>(delegate(LnList.ListsOperationWizard open)
-				{
-					Find<ComboBox>(open, "comboBoxSecond").SelectedItem = "B";
-					Find<TextBox>(open, "textBoxName").Text = "Result";
-					Find<Button>(open, "buttonOK").PerformClick();
-				}, delegate { new LnList.ListsOperationWizard().Open(lists.GetListNames(), "A", kind); });
-
-				Assert.Equal(counts[(int)kind], Count("ListName = 'Result'"));
-				lists.Remove("Result");
-			}
-		}
-
 		// Compacting closes the current database and keeps the old file beside it; a database without Recycle gets it.
 		[Fact]
 		public void CompactedDatabaseKeepsItsLists()

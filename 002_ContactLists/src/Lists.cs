@@ -159,7 +159,7 @@ namespace ContactLists
 			if (Changed != null) Changed();
 		}
 
-		internal static void Run(string sql, params object[] values)
+		private static void Run(string sql, params object[] values)
 		{
 			CommandClass command = new CommandClass();
 			command.ActiveConnection = cn;

@@ -1,150 +1,195 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using ADODB;
 using ContactLists;
 using ContactLists.Properties;
 
 namespace LnList
 {
 	/// <summary>
-	/// Makes a new list from two lists: the contacts of both (Union; an address of the second that
-	/// the first has is not taken again), of the first whose address the second has (Intersection),
-	/// or of the first whose address the second has not (Substract).
+	/// Makes a new list from two lists: the addresses of both (Union, those of the second list
+	/// that the first has are not taken twice), those of the first that the second has too
+	/// (Intersection), or those of the first that the second has not (Substract). The contacts
+	/// are copied; the two lists stay as they are.
 	/// </summary>
-	public class ListsOperationWizard : Common.DialogBase
+	public class ListsOperationWizard : Common.WizardBase
 	{
 		public enum OperationKind { Intersection, Substract, Union }
 
 		private OperationKind kind;
-		private Label labelStep;
+		private bool done;
+		private DevExpress.XtraTab.XtraTabPage xtraTabPage1;
+		private Label label1;
+		private Label label2;
+		private Label label3;
 		private ComboBox comboBoxFirst;
 		private ComboBox comboBoxSecond;
-		private TextBox textBoxName;
-		private Button buttonOK;
-		private Button buttonCancel;
+		private TextBox textBoxNewList;
 
 		public ListsOperationWizard()
 		{
 			InitializeComponent();
+			tabsHelper = new Common.TabsHelper(this, this.xtraTabControl, this.panel);
 		}
 
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-			this.labelStep = new Label();
-			this.comboBoxFirst = new ComboBox();
-			this.comboBoxSecond = new ComboBox();
-			this.textBoxName = new TextBox();
-			this.buttonOK = new Button();
-			this.buttonCancel = new Button();
+			this.xtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
+			this.label1 = new System.Windows.Forms.Label();
+			this.label2 = new System.Windows.Forms.Label();
+			this.label3 = new System.Windows.Forms.Label();
+			this.comboBoxFirst = new System.Windows.Forms.ComboBox();
+			this.comboBoxSecond = new System.Windows.Forms.ComboBox();
+			this.textBoxNewList = new System.Windows.Forms.TextBox();
 			this.SuspendLayout();
 			// 
-			// labelStep
+			// label1
 			// 
-			this.labelStep.Location = new Point(12, 9);
-			this.labelStep.Size = new Size(343, 30);
-			this.labelStep.Text = messages.Select_first_and_second_source_lists_and_specify_name_of_new_list;
+			this.label1.Location = new System.Drawing.Point(12, 15);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(120, 16);
+			this.label1.Text = "First list:";
 			// 
-			// comboBoxFirst, comboBoxSecond, textBoxName
+			// comboBoxFirst
 			// 
-			this.comboBoxFirst.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBoxFirst.Location = new Point(12, 42);
+			this.comboBoxFirst.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxFirst.Location = new System.Drawing.Point(140, 12);
 			this.comboBoxFirst.Name = "comboBoxFirst";
-			this.comboBoxFirst.Size = new Size(343, 21);
-			this.comboBoxSecond.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.comboBoxSecond.Location = new Point(12, 70);
+			this.comboBoxFirst.Size = new System.Drawing.Size(250, 21);
+			// 
+			// label2
+			// 
+			this.label2.Location = new System.Drawing.Point(12, 45);
+			this.label2.Name = "label2";
+			this.label2.Size = new System.Drawing.Size(120, 16);
+			this.label2.Text = "Second list:";
+			// 
+			// comboBoxSecond
+			// 
+			this.comboBoxSecond.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxSecond.Location = new System.Drawing.Point(140, 42);
 			this.comboBoxSecond.Name = "comboBoxSecond";
-			this.comboBoxSecond.Size = new Size(343, 21);
-			this.textBoxName.Location = new Point(12, 98);
-			this.textBoxName.Name = "textBoxName";
-			this.textBoxName.Size = new Size(343, 20);
+			this.comboBoxSecond.Size = new System.Drawing.Size(250, 21);
 			// 
-			// buttonOK
+			// label3
 			// 
-			this.buttonOK.Location = new Point(199, 130);
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Size = new Size(75, 23);
-			this.buttonOK.Text = "OK";
-			this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
+			this.label3.Location = new System.Drawing.Point(12, 75);
+			this.label3.Name = "label3";
+			this.label3.Size = new System.Drawing.Size(120, 16);
+			this.label3.Text = "New list:";
 			// 
-			// buttonCancel
+			// textBoxNewList
 			// 
-			this.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.buttonCancel.Location = new Point(280, 130);
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Size = new Size(75, 23);
-			this.buttonCancel.Text = "Cancel";
+			this.textBoxNewList.Location = new System.Drawing.Point(140, 72);
+			this.textBoxNewList.Name = "textBoxNewList";
+			this.textBoxNewList.Size = new System.Drawing.Size(250, 20);
+			// 
+			// xtraTabPage1
+			// 
+			this.xtraTabPage1.Controls.Add(this.label1);
+			this.xtraTabPage1.Controls.Add(this.comboBoxFirst);
+			this.xtraTabPage1.Controls.Add(this.label2);
+			this.xtraTabPage1.Controls.Add(this.comboBoxSecond);
+			this.xtraTabPage1.Controls.Add(this.label3);
+			this.xtraTabPage1.Controls.Add(this.textBoxNewList);
+			this.xtraTabPage1.Name = "xtraTabPage1";
+			this.xtraTabPage1.Text = "Lists";
+			this.xtraTabControl.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[] { this.xtraTabPage1 });
 			// 
 			// ListsOperationWizard
 			// 
-			this.AcceptButton = this.buttonOK;
-			this.CancelButton = this.buttonCancel;
-			this.ClientSize = new Size(367, 165);
-			this.Controls.AddRange(new Control[] { this.labelStep, this.comboBoxFirst, this.comboBoxSecond, this.textBoxName, this.buttonOK, this.buttonCancel });
 			this.Name = "ListsOperationWizard";
 			this.ResumeLayout(false);
-			this.PerformLayout();
 		}
 		#endregion
 
 		public DialogResult Open(string[] listNames, string selectedListName, OperationKind kind)
 		{
 			this.kind = kind;
-			Text = kind == OperationKind.Union ? messages.Merge_Lists_Wizard : kind == OperationKind.Intersection
-				? messages.Find_Addresses_Containing_in_Both_Lists_Wizard : messages.Remove_Addresses_Containing_in_Second_List_Wizard;
 			comboBoxFirst.Items.AddRange(listNames);
 			comboBoxSecond.Items.AddRange(listNames);
 			comboBoxFirst.SelectedItem = selectedListName;
+			comboBoxSecond.SelectedIndex = comboBoxFirst.SelectedIndex == 0 && listNames.Length > 1 ? 1 : 0;
+			if (kind == OperationKind.Union) Text = messages.Merge_Lists_Wizard;
+			else if (kind == OperationKind.Intersection) Text = messages.Find_Addresses_Containing_in_Both_Lists_Wizard;
+			else Text = messages.Remove_Addresses_Containing_in_Second_List_Wizard;
+			Go("Lists");
 			return ShowDialog();
 		}
 
-		private void buttonOK_Click(object sender, EventArgs e)
+		protected override void Do(ActionType actionType)
 		{
-			Lists lists = ListsManager.Lists;
-			string name = textBoxName.Text.Trim();
-			if (comboBoxFirst.SelectedItem == null || comboBoxSecond.SelectedItem == null || name.Length == 0)
+			switch (actionType)
 			{
-				Common.Dialogs.Warning(messages.Select_first_and_second_source_lists_and_specify_name_of_new_list);
-				return;
-			}
-			if (!List.Validate(name)) return;
-			if (lists[name] != null)
-			{
-				Common.Dialogs.Warning(messages.This_name_is_used_by_another_list_);
-				return;
-			}
-			// The new list counts against the free version's limit as in ListsManager.NewList.
-			if (!ListsManager.Registration.CanSave && lists.Count >= StaticLists.TrialListsCount)
-			{
-				ListsManager.Registration.YouCantCreateList();
-				return;
-			}
-			string first = (string) comboBoxFirst.SelectedItem, second = (string) comboBoxSecond.SelectedItem;
-			List result = new List(name, "");
-			lists.Add(result);
+				case ActionType.Open:
+					labelStep.Text = Text;
+					labelDescription.Text = messages.Select_first_and_second_source_lists_and_specify_name_of_new_list;
+					buttonPrev.Enabled = false;
+					break;
+				case ActionType.Next:
+					if (done)
+					{
+						DialogResult = DialogResult.OK;
+						Close();
+						return;
+					}
+					string name = textBoxNewList.Text.Trim();
+					if (name.Length == 0 || comboBoxFirst.SelectedItem == null || comboBoxSecond.SelectedItem == null)
+					{
+						Common.Dialogs.Warning(messages.Select_first_and_second_source_lists_and_specify_name_of_new_list);
+						return;
+					}
+					if (!ContactLists.List.Validate(name)) return;
+					if (ListsManager.Lists[name] != null)
+					{
+						Common.Dialogs.Warning(messages.This_name_is_used_by_another_list_);
+						return;
+					}
+					if (!ListsManager.Registration.CanSave && ListsManager.Lists.Count >= StaticLists.TrialListsCount)
+					{
+						ListsManager.Registration.YouCantCreateList();
+						return;
+					}
+					ContactLists.List result = new ContactLists.List(name, "");
+					ListsManager.Lists.Add(result);
 
-			string columns = "";
-			for (int i = 0; i < List.RecipientFields.Count; i++)
-			{
-				string column = List.RecipientFields[i].Name;
-				if (column != "ID" && column != "ListName") columns += ", " + column;
+					string first = comboBoxFirst.SelectedItem.ToString(), second = comboBoxSecond.SelectedItem.ToString();
+					string columns = "";
+					for (int i = 0; i < ContactLists.List.RecipientFields.Count; i++)
+					{
+						string column = ContactLists.List.RecipientFields[i].Name;
+						if (column != "ID" && column != "ListName") columns += ", [" + column + "]";
+					}
+					string copy = "INSERT INTO Addresses (ListName" + columns + ") SELECT ?" + columns + " FROM Addresses WHERE ListName = ?";
+					string inOther = " AND Email IN (SELECT Email FROM Addresses WHERE ListName = ?)";
+					string notInOther = " AND Email NOT IN (SELECT Email FROM Addresses WHERE ListName = ?)";
+					if (kind == OperationKind.Intersection) result.Count = Run(copy + inOther, name, first, second);
+					else if (kind == OperationKind.Substract) result.Count = Run(copy + notInOther, name, first, second);
+					else result.Count = Run(copy, name, first) + Run(copy + notInOther, name, second, first);
+					result.needRefresh = true;
+					StaticLists.ListManager.SelectedList = result;
+
+					labelDescription.Text = string.Format("{0} {1}", result.Count, messages.email_addresses_have_been_processed);
+					buttonNext.Text = FinishText;
+					xtraTabPage1.Enabled = false;
+					done = true;
+					break;
 			}
-			string copy = "INSERT INTO Addresses (ListName" + columns + ") SELECT ?" + columns + " FROM Addresses WHERE ListName = ?";
-			string inList = " AND Email IN (SELECT Email FROM Addresses WHERE ListName = ?)";
-			string notInList = " AND Email NOT IN (SELECT Email FROM Addresses WHERE ListName = ?)";
-			if (kind == OperationKind.Union)
-			{
-				Lists.Run(copy, name, first);
-				Lists.Run(copy + notInList, name, second, name);
-			}
-			else
-			{
-				Lists.Run(copy + (kind == OperationKind.Intersection ? inList : notInList), name, first, second);
-			}
-			result.cleanCount = false;
-			result.GetCleanCount();
-			StaticLists.ListManager.SelectedList = result;
-			DialogResult = DialogResult.OK;
+		}
+
+		/// <summary>
+		/// Runs an action query on the lists' database; the number of rows it changed.
+		/// </summary>
+		private static int Run(string sql, params object[] values)
+		{
+			CommandClass command = new CommandClass();
+			command.ActiveConnection = Lists.cn;
+			command.CommandText = sql;
+			object recordsAffected, parameters = values;
+			command.Execute(out recordsAffected, ref parameters, (int) ExecuteOptionEnum.adExecuteNoRecords);
+			return Convert.ToInt32(recordsAffected);
 		}
 	}
 }
