@@ -29,20 +29,28 @@ namespace Tests
 				control.Text = (string)value;
 		}
 
-		// What the message wizard does on its two pages: the editor builds the message, the scheduler box sets its interval.
+		static void Click(Control box, string name)
+		{
+			((Button)box.Controls.Find(name, true)[0]).PerformClick();
+		}
+
+		// Through the message wizard: the message page, Next, the interval page, Finish.
 		static void Compose(AutoresponderMessage message, string subject, string body, int days)
 		{
-			EmailEditBox editor = new EmailEditBox();
-			editor.Open(message, true);
-			Type(editor, "textBoxFromName", "Sales");
-			Type(editor, "textBoxFromEmail", "sales@example.com");
-			Type(editor, "textBoxSubject", subject);
-			Type(editor, "textBoxBody", body);
-			Assert.True(editor.Save());
-			SchedulerTaskBox scheduler = new SchedulerTaskBox();
-			scheduler.Bind(message.SchedulerTask);
-			Type(scheduler, "numericDays", days);
-			scheduler.Save();
+			using (MessageWizard wizard = new MessageWizard())
+			{
+				wizard.Shown += delegate
+				{
+					Type(wizard, "textBoxFromName", "Sales");
+					Type(wizard, "textBoxFromEmail", "sales@example.com");
+					Type(wizard, "textBoxSubject", subject);
+					Type(wizard, "textBoxBody", body);
+					Click(wizard, "buttonNext");
+					Type(wizard, "numericDays", days);
+					Click(wizard, "buttonNext");
+				};
+				Assert.Equal(DialogResult.OK, wizard.Open(message.Autoresponder, message));
+			}
 		}
 
 		// A reply and two follow-ups are written, the program restarts, and each comes back as it was built: sender, subject,
@@ -84,9 +92,10 @@ namespace Tests
 		}
 
 		// A mail in each folder is listed in that folder's tab and shown when selected; a search over all folders finds the
-		// mails that hold the text in the field asked, in any case, and keeps each as it was.
+		// mails that hold the text in the field asked, in any case, and keeps each as it was; a folder's mail received before
+		// the day chosen is cleared.
 		[Fact]
-		public void StoredMailShowsInItsFolderAndIsFoundBySearch()
+		public void StoredMailShowsInItsFolderIsFoundBySearchAndCleared()
 		{
 			Autoresponder autoresponder = NewAutoresponder();
 			try
@@ -113,11 +122,64 @@ namespace Tests
 				autoresponder.SearchEmails.Requery();
 				Assert.Equal(6, autoresponder.SearchEmails.RecordCount);
 				Assert.Equal("mail4", autoresponder.SearchEmails[4].SUID);
+
+				Email old = new Email("Subject: Old\r\n\r\nOld") { SUID = "old" };
+				autoresponder.Inbox.Add(old);
+				old.Date = DateTime.Today.AddDays(-40);
+				autoresponder.Inbox.UpdateEmail(old);
+				m.ClearEmailsDlg = new ClearEmailsDlg();
+				m.ClearEmailsDlg.Shown += delegate
+				{
+					((MonthCalendar)m.ClearEmailsDlg.Controls.Find("monthCalendar", true)[0]).SetDate(DateTime.Today.AddDays(-1));
+					Click(m.ClearEmailsDlg, "buttonOK");
+				};
+				((ToolStrip)box.emailsBoxInbox.Controls.Find("toolStrip", true)[0]).Items["buttonClear"].PerformClick();
+				DataGridView inbox = (DataGridView)box.emailsBoxInbox.Controls.Find("grid", true)[0];
+				Assert.Equal(1, inbox.Rows.Count);
+				Assert.Equal("Order 0", inbox.Rows[0].Cells[3].Value);
 			}
 			finally
 			{
 				autoresponder.DeleteDirectory();
 			}
+		}
+
+		// The import as the contacts' text import wizard starts it: each line with a valid address becomes a contact with its
+		// name (a separator between qualifiers is part of the name); a line without one is counted bad.
+		[Fact]
+		public void ContactsAreImportedFromATextFile()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			string file = Path.GetTempFileName();
+			using (Form form = new Form())
+			{
+				File.WriteAllText(file, "Email,Name\r\nann@example.com,\"Smith, Ann\"\r\n\r\nnot an address,Eve\r\nbob@example.com,Bob\r\n");
+				DataConversion.DataSource source = new DataConversion.DataSource(DataConversion.DataSourceFormat.txt, file);
+				source.txtFormat = new DataConversion.TextFormat { FieldSeparator = ',', HaveTextQualifier = true, IncludeFieldName = true };
+				source.ColumnsMapping.Add("Email", "Email");
+				source.ColumnsMapping.Add("Name", "Name");
+				Common.StaticCommon.MainForm = form;
+				form.Show();
+				ContactLists.StaticLists.cultureInfo = System.Globalization.CultureInfo.CurrentCulture;
+				ContactLists.Importer import = new ContactLists.Importer(source);
+				import.contacts = autoresponder.Contacts;
+				bool completed = false;
+				import.Started += delegate { };
+				import.Progress += delegate { };
+				import.Completed += delegate { completed = true; };
+				import.Start();
+				while (!completed)
+				{
+					Application.DoEvents();
+				}
+
+				Assert.Equal(1, import.BadEmailsCount);
+				Assert.Equal(2, autoresponder.Contacts.GetContactsCount());
+				Assert.Equal("Smith, Ann", autoresponder.Contacts.GetContactByEmail("ann@example.com").Name);
+				Assert.True(autoresponder.Contacts.GetContactByEmail("bob@example.com").Active);
+			}
+			autoresponder.DeleteDirectory();
+			File.Delete(file);
 		}
 
 		// A plain-text message is sent as text only, in ascii while it holds no other character.
