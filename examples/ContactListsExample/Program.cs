@@ -46,6 +46,8 @@ namespace ContactListsExample
 			StaticLists.Log = new Common.Log(cnLog, "Log");
 			StaticLists.cultureInfo = CultureInfo.CurrentCulture;
 			Common.StaticCommon.SendingResults = StaticLists.SendingResults = new Common.SendingResults();
+			StaticLists.Databases = Common.Databases.Deserialize(folder + "\\databases.bin");
+			foreach (Common.Database database in StaticLists.Databases) new Common.DBConnectionsManager().Open(database);
 
 			ContactListsBox listsBox = new ContactListsBox();
 			listsBox.Dock = DockStyle.Fill;

@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using ContactLists;
+using DataConversion;
+using Xunit;
+
+namespace Tests
+{
+	// Import into and export from contact lists: the rows that a text file, a worksheet, an address book or a database
+	// table give (DataSourceIterator), their columns mapped into a list (Importer), and a list's rows written into a
+	// database table (Builder, DataConverter), up to the free version's limit.
+	public class ImportExportTests : IDisposable
+	{
+		private string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		private Lists lists = new Lists();
+		private Form form = new Form();
+
+		public ImportExportTests()
+		{
+			Directory.CreateDirectory(folder);
+			ContactsDatabase database = new ContactsDatabase("Contacts", folder);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ContactLists.mdb"), database.FileName);
+			lists.Open(database);
+			ListsManager.Lists = lists;
+			IntPtr handle = form.Handle;
+			Common.StaticCommon.MainForm = form;
+			StaticLists.cultureInfo = CultureInfo.CurrentCulture;
+		}
+
+		public void Dispose()
+		{
+			lists.Close();
+			form.Dispose();
+			Directory.Delete(folder, true);
+		}
+
+		// Import > Text file: five contacts, a header row, a quoted name holding the separator, one row without an address.
+		[Fact]
+		public void TextImportMapsTheColumnsAndLeavesOutTheRowWithoutAnAddress()
+		{
+			DataSource source = Source(DataSourceFormat.Text, Write("contacts.csv", "Name,E-mail,City\n\"Lee, Ann\",ann@example.com,Boston\n"
+				+ "Bob Stone,bob@example.com,Denver\nCarl Diaz,not-an-address,Austin\n\n\"Dora \"\"Dee\"\" Fox\",dora@example.com,\"New\nYork\"\n"
+				+ "Eve Gray,eve@example.com,Miami\n"), "E-mail", "Name", "City");
+			source.txtFormat = new TextFormat { FieldSeparator = ',', HaveTextQualifier = true };
+
+			Assert.Equal(1, Import(source).BadEmailsCount);
+			Assert.Equal(new[] { "ann@example.com Lee, Ann Boston", "bob@example.com Bob Stone Denver", "dora@example.com Dora \"Dee\" Fox New\r\nYork",
+				"eve@example.com Eve Gray Miami" }, Rows("SELECT Email, Name, City FROM Addresses WHERE ListName = 'Customers' ORDER BY ID"));
+		}
+
+		// Import > Excel file: the sheet named, its first row naming the columns.
+		[Fact]
+		public void ExcelImportReadsTheNamedSheet()
+		{
+			DataSource source = Source(DataSourceFormat.XL, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../contacts.xlsx"), "Email", "Name");
+			source.TableName = "[Customers]";
+
+			Assert.Equal(0, Import(source).BadEmailsCount);
+			Assert.Equal(new[] { "nora@example.com Nora Park", "owen@example.com Owen Quinn", "pia@example.com Pia Reed" },
+				Rows("SELECT Email, Name FROM Addresses WHERE ListName = 'Customers' ORDER BY ID"));
+		}
+
+		// Import > Windows Address Book: the book's names and addresses, as the wizard maps them.
+		[Fact]
+		public void AddressBookImportTakesNamesAndAddresses()
+		{
+			DataSource source = Source(DataSourceFormat.WAB, Write("book.wab", "Liam Moss <liam@example.com>\nmia@example.com\n"), "Email", "Name");
+
+			Import(source);
+			Assert.Equal(new[] { "liam@example.com Liam Moss", "mia@example.com mia@example.com" },
+				Rows("SELECT Email, Name FROM Addresses WHERE ListName = 'Customers' ORDER BY ID"));
+		}
+
+		// Import > Outlook: every address list with its Internet addresses.
+		[Fact]
+		public void OutlookImportReadsEveryAddressList()
+		{
+			Environment.SetEnvironmentVariable("OUTLOOK_CONTACTS", Write("outlook.txt", "Ivy Hill <ivy@example.com>\n[Suppliers]\nkim@example.org\n"));
+
+			global::Import.ImportAddresses.AddressLists addressLists = new global::Import.ImportAddresses().GetAddressLists();
+
+			Assert.Equal(new[] { "Contacts: Ivy Hill ivy@example.com", "Suppliers: kim@example.org kim@example.org" },
+				Enumerable.Range(0, addressLists.Count).SelectMany(i => Enumerable.Range(0, addressLists[i].Count)
+				.Select(j => addressLists[i].Name + ": " + addressLists[i][j].Name + " " + addressLists[i][j].Address)));
+		}
+
+		// Import > Database: a table of an Access database, mapped.
+		[Fact]
+		public void DatabaseImportReadsTheTable()
+		{
+			string file = Path.Combine(folder, "Outside.mdb");
+			File.Copy(Lists.dbfilename, file);
+			Execute(file, "CREATE TABLE People (Mail TEXT, FullName TEXT)", "INSERT INTO People VALUES ('ann@example.com', 'Ann')");
+			DataSource source = Source(DataSourceFormat.Access, file, "Mail", "FullName");
+			source.TableName = "People";
+
+			Import(source);
+			Assert.Equal(new[] { "ann@example.com Ann" }, Rows("SELECT Email, Name FROM Addresses WHERE ListName = 'Customers'"));
+		}
+
+		// Export > Text file and Excel file read the list's rows from the contacts database.
+		[Fact]
+		public void ExportReadsTheRowsOfTheList()
+		{
+			Fill(3);
+			DataSource source = new DataSource(DataSourceFormat.Dbf, Lists.dbfilename);
+			source.CommandText = "SELECT TOP 2 * FROM Addresses WHERE ListName = 'Customers'";
+			DataSourceIterator records = new DataSourceIterator();
+			records.Open(source);
+
+			Assert.Equal(new[] { "user1@example.com", "user2@example.com" }, records.Cast<Interfaces.iFields>().Select(row => (string)row["Email"].Value));
+			records.Close();
+		}
+
+		// Export > Database, a new table of an Access database: the free version stops at its limit (the wizard's OnPrgs).
+		[Fact]
+		public void DatabaseExportIntoANewTableStopsAtTheFreeLimit()
+		{
+			Fill(StaticLists.TrialEmailsCount + 5);
+			string file = Path.Combine(folder, "Export.mdb");
+			File.Copy(Lists.dbfilename, file);
+			DataSource destination = new DataSource(DataSourceFormat.Access, file);
+			destination.ConnectionString = string.Format(DataConverter.AccessTemplate, file);
+			destination.TableName = "Exported";
+
+			Export(destination, new Builder(new ADODB.ConnectionClass { ConnectionString = destination.ConnectionString }).CreateTableAcces);
+			Assert.Equal(new[] { StaticLists.TrialEmailsCount + " " + StaticLists.TrialEmailsCount + " Customers" }, Rows("SELECT Count(*), Max(ID), Min(ListName) FROM Exported", file));
+		}
+
+		// Export > Database, an existing table of a MySQL database: the mapped columns only.
+		[Fact]
+		public void DatabaseExportIntoAMySqlTableWritesTheMappedColumns()
+		{
+			Dictionary<string, string> server = Script("start");
+			if (!server.ContainsKey("MYSQL_PORT")) return;
+			try
+			{
+				Fill(2);
+				DataSource destination = new DataSource(DataSourceFormat.OleDb, "MySQL");
+				destination.ConnectionString = "Provider=MSDASQL;Driver={MySQL ODBC 8.0 Unicode Driver};Server=127.0.0.1;Port=" + server["MYSQL_PORT"]
+					+ ";Database=contacts;Uid=root;Pwd=";
+				destination.TableName = "Subscribers";
+				destination.ColumnsMapping.Add("Email", "Address");
+				destination.ColumnsMapping.Add("Name", "FullName");
+				destination.ColumnsMapping.Add("URL", "");
+
+				Export(destination, null);
+				ADODB.ConnectionClass cn = new ADODB.ConnectionClass();
+				cn.Open(destination.ConnectionString, "", "", -1);
+				Assert.Equal(new[] { "user1@example.com User 1 ", "user2@example.com User 2 " }, Rows("SELECT Address, FullName, Site FROM Subscribers", cn));
+			}
+			finally
+			{
+				Script("stop " + server["MYSQL_DIR"]);
+			}
+		}
+
+		private DataSource Source(DataSourceFormat format, string name, string email, string contactName, string city = null)
+		{
+			DataSource source = new DataSource(format, name);
+			source.ListName = "Customers";
+			source.ColumnsMapping.Add("Email", email);
+			source.ColumnsMapping.Add("Name", contactName);
+			if (city != null) source.ColumnsMapping.Add("City", city);
+			lists.Add(new List("Customers", ""), false);
+			return source;
+		}
+
+		/// <summary>
+		/// Runs an Importer to its end; the list's rows are added on this thread, as on the program's.
+		/// </summary>
+		private Importer Import(DataSource source)
+		{
+			Importer importer = new Importer(source);
+			bool done = false;
+			importer.Started += delegate { };
+			importer.Progress += delegate { };
+			importer.Completed += delegate { done = true; };
+			importer.Start();
+			for (Stopwatch watch = Stopwatch.StartNew(); !done && watch.ElapsedMilliseconds < 20000; Thread.Sleep(5)) Application.DoEvents();
+			Assert.True(done);
+			return importer;
+		}
+
+		/// <summary>
+		/// Exports the list's rows as the export wizard does: the new table built first, then the rows, stopped when the
+		/// free version's limit is reached.
+		/// </summary>
+		private void Export(DataSource destination, Action<string, ADODB.Fields> createTable)
+		{
+			ADODB.Recordset rs = lists["Customers"].GetRecordset();
+			if (createTable != null) createTable(destination.TableName, rs.Fields);
+			DataConverter converter = new DataConverter();
+			converter.Destination = destination;
+			int count = 0;
+			converter.Error += (sender, args) => Assert.Fail(args.Message);
+			converter.Progress += delegate { if (++count >= StaticLists.TrialEmailsCount && !ListsManager.Registration.CanSave) converter.Close(); };
+			converter.ExportRecordset(rs);
+		}
+
+		private void Fill(int count)
+		{
+			lists.Add(new List("Customers", ""), false);
+			for (int i = 1; i <= count; i++)
+				lists["Customers"].Add(new Recipient { Email = "user" + i + "@example.com", Name = "User " + i });
+		}
+
+		private string Write(string name, string text)
+		{
+			string file = Path.Combine(folder, name);
+			File.WriteAllText(file, text);
+			return file;
+		}
+
+		private static void Execute(string file, params string[] sql)
+		{
+			ADODB.ConnectionClass cn = new ADODB.ConnectionClass();
+			cn.Open(string.Format(DataConverter.AccessTemplate, file), "", "", -1);
+			foreach (string statement in sql) Common.Data.DBTools.Execute(cn, statement);
+			cn.Close();
+		}
+
+		private string[] Rows(string sql, string file = null)
+		{
+			ADODB.ConnectionClass cn = new ADODB.ConnectionClass();
+			cn.Open(string.Format(DataConverter.AccessTemplate, file ?? Lists.dbfilename), "", "", -1);
+			return Rows(sql, cn);
+		}
+
+		private static string[] Rows(string sql, ADODB.ConnectionClass cn)
+		{
+			List<string> rows = new List<string>();
+			ADODB.Recordset rs = Common.Data.DBTools.GetRecordset(cn, sql);
+			for (; !rs.EOF; rs.MoveNext())
+				rows.Add(string.Join(" ", rs.Fields.Cast<ADODB.Field>().Select(field => Convert.ToString(field.Value))));
+			cn.Close();
+			return rows.ToArray();
+		}
+
+		private static Dictionary<string, string> Script(string arguments)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("bash", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../mariadb.sh") + " " + arguments);
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			using (Process process = Process.Start(info))
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return output.Split('\n').Where(line => line.Contains("=")).ToDictionary(line => line.Substring(0, line.IndexOf('=')), line => line.Substring(line.IndexOf('=') + 1).Trim());
+			}
+		}
+	}
+}
