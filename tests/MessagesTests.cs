@@ -182,6 +182,46 @@ namespace Tests
 			File.Delete(file);
 		}
 
+		// The contacts tab lists the autoresponder's contacts; the next follow-up message chosen for one is stored with it.
+		[Fact]
+		public void ContactsNextFollowupIsSet()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			autoresponder.Messages.Add(new AutoresponderMessage(autoresponder));
+			autoresponder.Messages.Add(new AutoresponderMessage(autoresponder));
+			Contact contact = new Contact();
+			contact.Email = "ann@example.com";
+			autoresponder.Contacts.Add(contact);
+			using (Form form = new Form())
+			{
+				MailContactsBox box = new MailContactsBox();
+				form.Controls.Add(box);
+				form.Show();
+				box.Bind(autoresponder);
+				DataGridView grid = (DataGridView)box.Controls.Find("gridContacts", true)[0];
+				Assert.Equal(1, grid.Rows.Count);
+				grid.Rows[0].Selected = true;
+				Timer timer = new Timer();
+				timer.Tick += delegate
+				{
+					foreach (Form open in Application.OpenForms)
+					{
+						if (open is SetFollowupDlg)
+						{
+							timer.Stop();
+							((ComboBox)open.Controls.Find("comboBoxNextFollowup", true)[0]).SelectedIndex = 2;
+							Click(open, "buttonOK");
+							break;
+						}
+					}
+				};
+				timer.Start();
+				((ToolStrip)box.Controls.Find("toolStripContacts", true)[0]).Items["buttonSetFollowup"].PerformClick();
+			}
+			Assert.Equal(2, autoresponder.Contacts.GetContactByEmail("ann@example.com").FollowUp);
+			autoresponder.DeleteDirectory();
+		}
+
 		// A plain-text message is sent as text only, in ascii while it holds no other character.
 		[Fact]
 		public void TextMessageIsTextOnlyInTheNarrowestCharset()
