@@ -37,13 +37,8 @@ namespace Tests
 			m.ImportAccountsWizard = new ImportAccountsWizard();
 			m.Autoresponders = Autoresponders.Deserialize(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
 			m.FollowupAutoresponders = Autoresponders.Deserialize(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-			m.Log = new Common.Log(new ADODB.ConnectionClass(), "Log");
-			// The run's thread reaches the window (MainForm.Invoke), which needs its handle.
-			m.MainForm = new MainForm();
-			IntPtr handle = m.MainForm.Handle;
 			m.Mailer = new RelayMailer();
 			m.Mailer.Start();
-			m.Mailer.Setup(m.Settings.SMTPSettings);
 			m.EmailEngine = new EmailEngine();
 			closer.Interval = 50;
 			closer.Tick += Close;
@@ -54,7 +49,6 @@ namespace Tests
 		{
 			closer.Stop();
 			m.Mailer.Stop();
-			m.MainForm.Dispose();
 			foreach (Autoresponder autoresponder in made)
 				autoresponder.DeleteDirectory();
 		}
@@ -155,11 +149,11 @@ namespace Tests
 			Autoresponder autoresponder = Make(m.Autoresponders, "join");
 			Mail("From: ann@example.test\r\nTo: ar@example.test\r\nSubject: join\r\n\r\nHi\r\n");
 
-			Run(m.EmailEngine.StartLoad);
+			Run(m.EmailEngine.StartLoad, 1);
 			Assert.Equal(1, autoresponder.Inbox.RecordCount);
 			Assert.Equal(0, Count(autoresponder, "Outgoing"));
 
-			Run(m.EmailEngine.StartProcess);
+			Run(m.EmailEngine.StartProcess, 2);
 			Assert.Equal(0, autoresponder.Inbox.RecordCount);
 			Assert.Equal(1, autoresponder.Processed.RecordCount);
 			WaitFor(() => autoresponder.Sent.RecordCount == 1);
@@ -206,7 +200,7 @@ namespace Tests
 			Assert.Equal(120000, timer.Interval);
 			// two minutes pass
 			timer.Interval = 1;
-			Run(delegate { WaitFor(() => autoresponder.Processed.RecordCount == 1); });
+			Run(delegate { WaitFor(() => autoresponder.Processed.RecordCount == 1); }, 0);
 			m.Settings.Scheduler.Enabled = false;
 			m.Settings.Scheduler.Start();
 			Assert.False(timer.Enabled);
@@ -280,14 +274,29 @@ namespace Tests
 		}
 
 		// Load & Process as the autoresponder box's command starts it: the progress dialog runs
-		// the engine's run on its thread, which ends by refreshing MainForm's mail boxes.
+		// the engine's run on its thread. That run ends by refreshing MainForm's mail boxes, which
+		// this host does not build, so the thread here takes the run's steps short of that one.
 		private void LoadAndProcess()
 		{
-			Run(m.EmailEngine.StartLoadAndProcess);
+			Run(m.EmailEngine.StartLoadAndProcess, 0);
 		}
 
-		private void Run(MethodInvoker start)
+		// mode: the engine's processmode (0 Load & Process, 1 Load only, 2 Process only)
+		private void Run(MethodInvoker start, int mode)
 		{
+			EmailEngine.RunLoadAndProcessThreadStart = EmailEngine.RunLoadEmailsThreadStart = EmailEngine.RunProcessEmailsThreadStart = delegate
+			{
+				Engine("InitLog");
+				m.Mailer.Setup(m.Settings.SMTPSettings);
+				Engine("Process", mode);
+				lock (m.EmailEngine)
+					EmailEngine.ProgressDlg.Invoke(new MethodInvoker(delegate
+					{
+						Engine("MoveProcessed");
+						m.EmailEngine.RefreshTables();
+						EmailEngine.ProgressDlg.Hide();
+					}));
+			};
 			deadline = DateTime.Now.AddSeconds(60);
 			start();
 			Assert.True(DateTime.Now < deadline, "the run did not end");
@@ -310,5 +319,13 @@ namespace Tests
 			}
 		}
 
+		private static void Engine(string method, params object[] arguments)
+		{
+			MethodInfo run = typeof(EmailEngine).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+				.Single(mi => mi.Name == method && mi.GetParameters().Length == arguments.Length);
+			if (arguments.Length == 1)
+				arguments[0] = Enum.ToObject(run.GetParameters()[0].ParameterType, arguments[0]);
+			run.Invoke(m.EmailEngine, arguments);
+		}
 	}
 }
