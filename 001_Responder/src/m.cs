@@ -302,6 +302,11 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
             ContactLists.StaticLists.SendingResults = SendingResults;
 			ContactLists.StaticLists.Databases = Databases;
 			ContactLists.StaticLists.cultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
+
+			// Unsubscribing from contact lists (UnsubscribeDlg) works on the shared contacts database in Folders.Database.
+			ContactLists.ContactsDatabases contactsDatabases = ContactLists.ContactsDatabases.Deserialize(Folders.Database + "\\ContactsDatabases.bin");
+			contactsDatabases.Open(Folders.Database, "ContactsDatabases.bin");
+			new ContactLists.Lists().Open(contactsDatabases.Current);
         }
 
 		public static void Stop()
