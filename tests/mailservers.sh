@@ -14,6 +14,7 @@ start)
 	# dovecot serves no mailbox as root: as root, the mailbox belongs to nobody, and both servers may write it
 	chmod 755 "$dir"; chmod 777 "$dir/Maildir" "$dir/Maildir/"*
 	muid=$(id -u); mgid=$(id -g); [ "$muid" != 0 ] || { muid=$(id -u nobody); mgid=$(id -g nobody); }
+	# as any other user, dovecot runs all its services (without chroot) as that user
 	pop3=$(freeport); smtp=$(freeport)
 	while [ "$smtp" = "$pop3" ]; do smtp=$(freeport); done
 	echo "responder:{PLAIN}responder" > "$dir/passwd"
@@ -27,9 +28,11 @@ ssl = no
 disable_plaintext_auth = no
 auth_mechanisms = plain
 auth_failure_delay = 0
+$([ "$(id -u)" = 0 ] || printf "default_login_user = %s\ndefault_internal_user = %s\ndefault_internal_group = %s" "$(id -un)" "$(id -un)" "$(id -gn)")
 mail_location = maildir:$dir/Maildir
 pop3_uidl_format = %08Xu%08Xv
 service pop3-login {
+  chroot =
   inet_listener pop3 {
     address = 127.0.0.1
     port = $pop3
