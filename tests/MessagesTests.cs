@@ -182,7 +182,8 @@ namespace Tests
 			File.Delete(file);
 		}
 
-		// The contacts tab lists the autoresponder's contacts; the next follow-up message chosen for one is stored with it.
+		// The contacts tab lists the autoresponder's contacts in the columns of its view, also when bound before it is
+		// shown; the next follow-up message chosen for one is stored with it.
 		[Fact]
 		public void ContactsNextFollowupIsSet()
 		{
@@ -192,14 +193,20 @@ namespace Tests
 			Contact contact = new Contact();
 			contact.Email = "ann@example.com";
 			autoresponder.Contacts.Add(contact);
+			Common.TableViewInfo view = Contacts.TableViewInfo;
+			Contacts.TableViewInfo = new Common.TableViewInfo();
+			Contacts.TableViewInfo.Add("Email", true);
 			using (Form form = new Form())
 			{
 				MailContactsBox box = new MailContactsBox();
 				form.Controls.Add(box);
-				form.Show();
 				box.Bind(autoresponder);
+				form.Show();
+				((TabControl)box.Controls.Find("tabControl", true)[0]).SelectedIndex = 6;
 				DataGridView grid = (DataGridView)box.Controls.Find("gridContacts", true)[0];
 				Assert.Equal(1, grid.Rows.Count);
+				Assert.False(grid.Columns["Id"].Visible);
+				Assert.True(grid.Columns["Email"].Visible);
 				grid.Rows[0].Selected = true;
 				Timer timer = new Timer();
 				timer.Tick += delegate
@@ -218,6 +225,7 @@ namespace Tests
 				timer.Start();
 				((ToolStrip)box.Controls.Find("toolStripContacts", true)[0]).Items["buttonSetFollowup"].PerformClick();
 			}
+			Contacts.TableViewInfo = view;
 			Assert.Equal(2, autoresponder.Contacts.GetContactByEmail("ann@example.com").FollowUp);
 			autoresponder.DeleteDirectory();
 		}

@@ -114,6 +114,7 @@ namespace Responder
 			this.gridContacts.ReadOnly = true;
 			this.gridContacts.RowHeadersVisible = false;
 			this.gridContacts.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.gridContacts.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.gridContacts_DataBindingComplete);
 			// 
 			// MailContactsBox
 			// 
@@ -164,9 +165,6 @@ namespace Responder
 			LoadContacts();
 		}
 
-		/// <summary>
-		/// The columns shown are those of the contacts view of the autoresponder's kind.
-		/// </summary>
 		private void LoadContacts()
 		{
 			try
@@ -174,19 +172,6 @@ namespace Responder
 				gridContacts.DataSource = null;
 				autoresponder.Contacts.LoadAllRecords();
 				gridContacts.DataSource = autoresponder.Contacts.dataTable;
-				TableViewInfo view = autoresponder.Type == AutoresponderType.Followup ? Contacts.TableViewInfoFollowUp : Contacts.TableViewInfo;
-				if (view == null)
-					return;
-				foreach (DataGridViewColumn column in gridContacts.Columns)
-				{
-					column.Visible = false;
-				}
-				for (int i = 0; i < view.Count; i++)
-				{
-					DataGridViewColumn column = gridContacts.Columns[view[i].Name];
-					if (column != null)
-						column.Visible = view[i].Visible;
-				}
 			}
 			catch (Exception ex)
 			{
@@ -195,6 +180,27 @@ namespace Responder
 		}
 
 		#region Events processing
+		/// <summary>
+		/// The columns shown are those of the contacts view of the autoresponder's kind. The grid
+		/// makes its columns anew each time it binds, also when it is first shown.
+		/// </summary>
+		private void gridContacts_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+		{
+			TableViewInfo view = autoresponder == null ? null : autoresponder.Type == AutoresponderType.Followup ? Contacts.TableViewInfoFollowUp : Contacts.TableViewInfo;
+			if (view == null)
+				return;
+			foreach (DataGridViewColumn column in gridContacts.Columns)
+			{
+				column.Visible = false;
+			}
+			for (int i = 0; i < view.Count; i++)
+			{
+				DataGridViewColumn column = gridContacts.Columns[view[i].Name];
+				if (column != null)
+					column.Visible = view[i].Visible;
+			}
+		}
+
 		private void buttonImport_Click(object sender, EventArgs e)
 		{
 			if (autoresponder != null && autoresponder.Contacts.ImportFromTextFile() == DialogResult.OK)
