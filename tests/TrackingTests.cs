@@ -155,6 +155,40 @@ namespace Tests
 			}
 		}
 
+		// The open Statistics page shows the opens of the autoresponder shown, also when another is shown while it is open.
+		[Fact]
+		public void TheStatisticsPageShowsTheAutoresponderShown()
+		{
+			AutoresponderMessage message = NewMessage(), other = NewMessage();
+			Form host = new Form();
+			try
+			{
+				Record(message, "", "ann@example.com");
+				AutoresponderBox box = new AutoresponderBox();
+				box.Init();
+				host.Controls.Add(box);
+				host.Show();
+				box.Bind(message.Autoresponder);
+				TabControl tabs = (TabControl)box.Controls.Find("tabControl", true)[0];
+				tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(page => page.Text == "Statistics");
+				OpenStatisticsBox opens = tabs.SelectedTab.Controls.OfType<OpenStatisticsBox>().Single();
+				Assert.Single(opens.Table.Rows);
+
+				box.Bind(other.Autoresponder);
+
+				Assert.Empty(opens.Table.Rows);
+			}
+			finally
+			{
+				host.Close();
+				foreach (AutoresponderMessage each in new[] { message, other })
+				{
+					each.DeleteDirectory();
+					each.Autoresponder.DeleteDirectory();
+				}
+			}
+		}
+
 		// Unsubscribes Statistics > Unsubscribe from Contact lists > OK: the addresses the tracking reports as unsubscribed
 		// are marked so in the contact lists, and the report shows them confirmed.
 		[Fact]

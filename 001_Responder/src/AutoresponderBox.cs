@@ -278,6 +278,8 @@ namespace Responder
 				FillAccounts();
 				FillMessages(0);
 				mailContactsBox.Bind(autoresponder);
+				// An open Statistics page shows this autoresponder's message, not the one shown before.
+				tabControl_SelectedIndexChanged(this, EventArgs.Empty);
 			}
 			catch (Exception ex)
 			{
