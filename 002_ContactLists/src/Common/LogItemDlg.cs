@@ -41,12 +41,14 @@ namespace Common
 			this.labelSource.Location = new System.Drawing.Point(12, 32);
 			this.labelSource.Name = "labelSource";
 			this.labelSource.Size = new System.Drawing.Size(456, 18);
+			this.labelSource.UseMnemonic = false;
 			// 
 			// labelAction
 			// 
 			this.labelAction.Location = new System.Drawing.Point(12, 52);
 			this.labelAction.Name = "labelAction";
 			this.labelAction.Size = new System.Drawing.Size(456, 18);
+			this.labelAction.UseMnemonic = false;
 			// 
 			// textBoxText
 			// 
