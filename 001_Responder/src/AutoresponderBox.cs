@@ -137,6 +137,7 @@ namespace Responder
 			// tabPageAdvanced
 			// 
 			this.checkBoxForwardAll = PlaceCheckBox(tabPageAdvanced, "Forward the mail no condition applies to, to:", 8);
+			this.checkBoxForwardAll.Width = 270;
 			this.textBoxForwardAllTo = Place(tabPageAdvanced, new TextBox(), "", 280, 8, 168, 21);
 			this.textBoxForwardAllTo.TextChanged += new System.EventHandler(this.Control_Changed);
 			this.checkBoxReturnedMessageHandling = PlaceCheckBox(tabPageAdvanced, "File returned mail (bounces) in Bounce, unanswered", 34);
