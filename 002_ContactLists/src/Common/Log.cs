@@ -26,7 +26,7 @@ namespace Common
 		{
 			try
 			{
-				Run(string.Format("INSERT INTO [{0}] ([Date], Source, Action, Text) VALUES (?, ?, ?, ?)", tableName), DateTime.Now, source, action, text);
+				Data.DBTools.Execute(cn, string.Format("INSERT INTO [{0}] ([Date], Source, Action, Text) VALUES (?, ?, ?, ?)", tableName), DateTime.Now, source, action, text);
 			}
 			catch (Exception)
 			{
@@ -40,7 +40,7 @@ namespace Common
 		{
 			try
 			{
-				Run(string.Format("DELETE FROM [{0}] WHERE [Date] < ?", tableName), DateTime.Now - age);
+				Data.DBTools.Execute(cn, string.Format("DELETE FROM [{0}] WHERE [Date] < ?", tableName), DateTime.Now - age);
 			}
 			catch (Exception ex)
 			{
@@ -54,15 +54,6 @@ namespace Common
 		public DataTable GetTable()
 		{
 			return Data.DBTools.GetDataTable(cn, string.Format("SELECT * FROM [{0}] ORDER BY [Date] DESC", tableName));
-		}
-
-		void Run(string sql, params object[] values)
-		{
-			Command command = new Command();
-			command.ActiveConnection = cn;
-			command.CommandText = sql;
-			object recordsAffected, parameters = values;
-			command.Execute(out recordsAffected, ref parameters, (int)ExecuteOptionEnum.adExecuteNoRecords);
 		}
 	}
 }

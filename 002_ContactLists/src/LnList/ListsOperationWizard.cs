@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ADODB;
+using Common.Data;
 using ContactLists;
 using ContactLists.Properties;
 
@@ -165,9 +165,9 @@ namespace LnList
 					string copy = "INSERT INTO Addresses (ListName" + columns + ") SELECT ?" + columns + " FROM Addresses WHERE ListName = ?";
 					string inOther = " AND Email IN (SELECT Email FROM Addresses WHERE ListName = ?)";
 					string notInOther = " AND Email NOT IN (SELECT Email FROM Addresses WHERE ListName = ?)";
-					if (kind == OperationKind.Intersection) result.Count = Run(copy + inOther, name, first, second);
-					else if (kind == OperationKind.Substract) result.Count = Run(copy + notInOther, name, first, second);
-					else result.Count = Run(copy, name, first) + Run(copy + notInOther, name, second, first);
+					if (kind == OperationKind.Intersection) result.Count = DBTools.Execute(Lists.cn, copy + inOther, name, first, second);
+					else if (kind == OperationKind.Substract) result.Count = DBTools.Execute(Lists.cn, copy + notInOther, name, first, second);
+					else result.Count = DBTools.Execute(Lists.cn, copy, name, first) + DBTools.Execute(Lists.cn, copy + notInOther, name, second, first);
 					result.needRefresh = true;
 					StaticLists.ListManager.SelectedList = result;
 
@@ -177,19 +177,6 @@ namespace LnList
 					done = true;
 					break;
 			}
-		}
-
-		/// <summary>
-		/// Runs an action query on the lists' database; the number of rows it changed.
-		/// </summary>
-		private static int Run(string sql, params object[] values)
-		{
-			CommandClass command = new CommandClass();
-			command.ActiveConnection = Lists.cn;
-			command.CommandText = sql;
-			object recordsAffected, parameters = values;
-			command.Execute(out recordsAffected, ref parameters, (int) ExecuteOptionEnum.adExecuteNoRecords);
-			return Convert.ToInt32(recordsAffected);
 		}
 	}
 }

@@ -17,6 +17,19 @@ namespace Common.Data
 		}
 
 		/// <summary>
+		/// Runs a statement whose ? marks take the values in order; the number of rows it changed.
+		/// </summary>
+		public static int Execute(Connection cn, string sql, params object[] values)
+		{
+			Command command = new CommandClass();
+			command.ActiveConnection = cn;
+			command.CommandText = sql;
+			object recordsAffected, parameters = values;
+			command.Execute(out recordsAffected, ref parameters, (int)ExecuteOptionEnum.adExecuteNoRecords);
+			return Convert.ToInt32(recordsAffected);
+		}
+
+		/// <summary>
 		/// The first value of the first row, for a "SELECT Count(...) ..." query.
 		/// </summary>
 		public static int GetCount(Connection cn, string sql)
