@@ -165,9 +165,12 @@ namespace Common
 
 		private void grid_SelectionChanged(object sender, EventArgs e)
 		{
-			ArrayList items = GetSelectedItems();
-			MemField log = items.Count == 0 ? null : ((MemFields) items[0])[fieldMappings["Log"].TableField];
-			textBoxLog.Text = log == null ? "" : Convert.ToString(log.Value);
+			// The log of the first selected row alone is shown: the other rows are not read.
+			textBoxLog.Text = "";
+			if (grid.SelectedRows.Count == 0) return;
+			DataRow row = ((DataRowView) grid.SelectedRows[0].DataBoundItem).Row;
+			string column = fieldMappings["Log"].TableField;
+			if (row.Table.Columns.Contains(column)) textBoxLog.Text = Convert.ToString(row[column]);
 		}
 	}
 }
