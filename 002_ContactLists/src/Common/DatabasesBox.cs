@@ -110,8 +110,7 @@ namespace Common
 			if (listView.SelectedItems.Count == 0)
 				return;
 			Database database = databases[listView.SelectedItems[0].Text];
-			if (database.cn != null)
-				Tools.Close(database.cn);
+			Tools.Close(database.cn);
 			databases.Remove(database);
 			databases.Serialize();
 			Open(databases);
