@@ -85,9 +85,10 @@ namespace Responder.TrackingService
 			lock (sync)
 			{
 				List<string[]> unsubscribed = Read(UnsubscribedFile(clientID));
+				HashSet<string> confirmed = Unsubscribed(unsubscribed, messageID);
 				foreach (string email in emails)
 				{
-					if (!Unsubscribed(unsubscribed, messageID).Contains(email)) unsubscribed.Add(new string[] { messageID.ToString(), email });
+					if (confirmed.Add(email)) unsubscribed.Add(new string[] { messageID.ToString(), email });
 				}
 				Write(UnsubscribedFile(clientID), unsubscribed);
 			}
