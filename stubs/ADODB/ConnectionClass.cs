@@ -160,7 +160,7 @@ namespace ADODB
 					while (reader.Read())
 					{
 						object[] row = new object[names.Length];
-						for (int i = 0; i < row.Length; i++) row[i] = Value(reader, i);
+						for (int i = 0; i < row.Length; i++) row[i] = Value(reader, i, types[i]);
 						rows.Add(row);
 					}
 					return rows;
@@ -187,7 +187,7 @@ namespace ADODB
 		/// A column's value as ADO gives it from Jet: Long Integers as int, and a date stored from text the way Jet reads
 		/// text into a date (in the current culture, as the code writes DateTime.Now into its SQL).
 		/// </summary>
-		static object Value(DbDataReader reader, int i)
+		static object Value(DbDataReader reader, int i, string type)
 		{
 			if (reader.IsDBNull(i)) return DBNull.Value;
 			object value;
@@ -200,7 +200,7 @@ namespace ADODB
 				value = reader.GetString(i);
 			}
 			DateTime date;
-			if (value is string && Field.TypeOf(reader.GetDataTypeName(i), value) == DataTypeEnum.adDate && DateTime.TryParse((string)value, out date)) return date;
+			if (value is string && Field.TypeOf(type, value) == DataTypeEnum.adDate && DateTime.TryParse((string)value, out date)) return date;
 			if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue) return (int)(long)value;
 			return value;
 		}
