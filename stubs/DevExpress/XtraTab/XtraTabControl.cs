@@ -1,4 +1,4 @@
-// Stands in for DevExpress XtraTabControl (not served): a TabControl that raises SelectedPageChanged with the page left and the page shown.
+// Stands in for DevExpress XtraTabControl (not served): a TabControl that raises SelectedPageChanged with the page shown.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -9,7 +9,6 @@ namespace DevExpress.XtraTab
 	{
 		private XtraTabPageCollection tabPages;
 		private XtraTabPage pendingPage;
-		private XtraTabPage shownPage;
 
 		public event TabPageChangedEventHandler SelectedPageChanged;
 
@@ -56,17 +55,14 @@ namespace DevExpress.XtraTab
 				SelectedTab = pendingPage;
 				pendingPage = null;
 			}
-			shownPage = SelectedTabPage;
 		}
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
-			XtraTabPage prevPage = shownPage;
-			shownPage = SelectedTabPage;
 			if (SelectedPageChanged != null)
 			{
-				SelectedPageChanged(this, new TabPageChangedEventArgs(prevPage, shownPage));
+				SelectedPageChanged(this, new TabPageChangedEventArgs(null, SelectedTabPage));
 			}
 		}
 	}
