@@ -26,11 +26,10 @@ namespace Outlook
 					list = new AddressList(section.Success ? section.Groups[1].Value : "Contacts");
 					session.AddressLists.Add(list);
 				}
-				Match contact = Regex.Match(line, @"^\s*(?:(.*?)\s*<([^>]*)>|(\S+))\s*$");
-				if (!section.Success && contact.Success)
+				string[] contact = WABHelper.WABAccess.Contact(line);
+				if (!section.Success && contact != null)
 				{
-					string address = contact.Groups[2].Success ? contact.Groups[2].Value : contact.Groups[3].Value;
-					list.AddressEntries.Add(new AddressEntry(contact.Groups[2].Success ? contact.Groups[1].Value : address, address));
+					list.AddressEntries.Add(new AddressEntry(contact[0], contact[1]));
 				}
 			}
 		}

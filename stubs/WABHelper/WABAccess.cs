@@ -18,11 +18,21 @@ namespace WABHelper
 			current = 0;
 			foreach (string line in File.ReadAllLines(fileName))
 			{
-				Match contact = Regex.Match(line, @"^\s*(?:(.*?)\s*<([^>]*)>|(\S+))\s*$");
-				if (!contact.Success) continue;
-				string address = contact.Groups[2].Success ? contact.Groups[2].Value : contact.Groups[3].Value;
-				contacts.Add(new string[] { contact.Groups[2].Success ? contact.Groups[1].Value : address, address });
+				string[] contact = Contact(line);
+				if (contact != null) contacts.Add(contact);
 			}
+		}
+
+		/// <summary>
+		/// The name and address of a contact line, "Name <address>" or the address alone (which is then its name too);
+		/// null for a line that is no contact. The Outlook stand-in reads its contacts file the same way.
+		/// </summary>
+		internal static string[] Contact(string line)
+		{
+			Match contact = Regex.Match(line, @"^\s*(?:(.*?)\s*<([^>]*)>|(\S+))\s*$");
+			if (!contact.Success) return null;
+			string address = contact.Groups[2].Success ? contact.Groups[2].Value : contact.Groups[3].Value;
+			return new string[] { contact.Groups[2].Success ? contact.Groups[1].Value : address, address };
 		}
 
 		public void Close()
