@@ -15,16 +15,8 @@ namespace Responder
 		{
 			foreach (Condition condition in this)
 			{
-				string text;
-				switch (condition.field)
-				{
-					case "From": text = email.From; break;
-					case "To": text = email.Message.To; break;
-					case "Subject": text = email.Subject; break;
-					default: text = email.Body; break;
-				}
 				// Contains is the only type: the word is looked for in the field, ignoring case.
-				if (str.con(text, condition.word))
+				if (str.con(email.GetField(condition.field), condition.word))
 					return true;
 			}
 			return false;

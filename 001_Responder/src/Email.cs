@@ -60,6 +60,24 @@ namespace Responder
 			CustomFields = new Hashtable();
 		}
 
+		/// <summary>
+		/// The field that a condition or a search names: From, To, Subject, or else the body.
+		/// </summary>
+		public string GetField(string field)
+		{
+			switch (field)
+			{
+				case "From":
+					return From;
+				case "To":
+					return Message.To;
+				case "Subject":
+					return Subject;
+				default:
+					return Body;
+			}
+		}
+
 		public void GetCustomFields()
 		{
 			if (Message == null)

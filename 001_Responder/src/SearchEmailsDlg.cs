@@ -120,7 +120,7 @@ namespace Responder
 				for (folder.MoveFirst(); !folder.EOF; folder.MoveNext())
 				{
 					Email email = folder.GetEmail();
-					if (email.Message == null || FieldOf(email, field).IndexOf(text, StringComparison.OrdinalIgnoreCase) < 0)
+					if (email.Message == null || email.GetField(field).IndexOf(text, StringComparison.OrdinalIgnoreCase) < 0)
 						continue;
 					found.AddNew();
 					found.SetEmail(email);
@@ -128,21 +128,6 @@ namespace Responder
 				}
 			}
 			return count;
-		}
-
-		private static string FieldOf(Email email, string field)
-		{
-			switch (field)
-			{
-				case "From":
-					return email.From;
-				case "To":
-					return email.Message.To;
-				case "Subject":
-					return email.Subject;
-				default:
-					return email.Body;
-			}
 		}
 	}
 }
