@@ -12,9 +12,8 @@ namespace Responder
 	/// </summary>
 	public class EmailMessageViewBox : UserControl
 	{
-		public AxSHDocVw.AxWebBrowser axWebBrowser;
+		private IExplorerBox iExplorerBox;
 		private Label labelHeader;
-		private object emptyPrm = new object();
 
 		public EmailMessageViewBox()
 		{
@@ -25,8 +24,7 @@ namespace Responder
 		private void InitializeComponent()
 		{
 			this.labelHeader = new System.Windows.Forms.Label();
-			this.axWebBrowser = new AxSHDocVw.AxWebBrowser();
-			((System.ComponentModel.ISupportInitialize)(this.axWebBrowser)).BeginInit();
+			this.iExplorerBox = new Responder.IExplorerBox();
 			this.SuspendLayout();
 			// 
 			// labelHeader
@@ -36,21 +34,28 @@ namespace Responder
 			this.labelHeader.Padding = new System.Windows.Forms.Padding(4);
 			this.labelHeader.Size = new System.Drawing.Size(500, 36);
 			// 
-			// axWebBrowser
+			// iExplorerBox
 			// 
-			this.axWebBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.axWebBrowser.Name = "axWebBrowser";
+			this.iExplorerBox.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.iExplorerBox.Name = "iExplorerBox";
 			// 
 			// EmailMessageViewBox
 			// 
-			this.Controls.Add(this.axWebBrowser);
+			this.Controls.Add(this.iExplorerBox);
 			this.Controls.Add(this.labelHeader);
 			this.Name = "EmailMessageViewBox";
 			this.Size = new System.Drawing.Size(500, 300);
-			((System.ComponentModel.ISupportInitialize)(this.axWebBrowser)).EndInit();
 			this.ResumeLayout(false);
 		}
 		#endregion
+
+		/// <summary>
+		/// The browser of the box, which MainForm takes over when it closes.
+		/// </summary>
+		public AxSHDocVw.AxWebBrowser axWebBrowser
+		{
+			get { return iExplorerBox.axWebBrowser; }
+		}
 
 		/// <summary>
 		/// A page is shown from the message's html folder, a text from the preview file.
@@ -66,8 +71,7 @@ namespace Responder
 					fileName = FileNames.EmailPreviewHtml;
 					File.WriteAllText(fileName, "<pre>" + WebUtility.HtmlEncode(message.Message.TextBody) + "</pre>");
 				}
-				object url = "file:///" + fileName;
-				axWebBrowser.Navigate2(ref url, ref emptyPrm, ref emptyPrm, ref emptyPrm, ref emptyPrm);
+				iExplorerBox.Bind(fileName);
 			}
 			catch (Exception ex)
 			{
