@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Common;
 using Responder;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -16,7 +17,7 @@ namespace Tests
 	{
 		public AutorespondersTests()
 		{
-			FileNames.AutoresponderDBTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Autoresponder.mdb");
+			FileNames.AutoresponderDBTemplate = Seed("Autoresponder.mdb");
 			m.Settings = new Settings();
 			m.TrackProxy = new TrackProxy();
 			m.Autoresponders = new Autoresponders { fileName = Path.GetTempFileName() };
@@ -173,15 +174,6 @@ namespace Tests
 			timer.Stop();
 			timer.Dispose();
 			Assert.Empty(queue);
-		}
-
-		private static void Type(Control parent, string name, string text)
-		{
-			Control control = parent.Controls.Find(name, true)[0];
-			if (control is NumericUpDown)
-				((NumericUpDown)control).Value = int.Parse(text);
-			else
-				control.Text = text;
 		}
 
 		// A button by its name or, in a message box, by its text.

@@ -5,6 +5,7 @@ using Common;
 using ContactLists;
 using Responder;
 using Xunit;
+using static Tests.TestTools;
 
 // The tests open forms; Windows Forms under Mono takes them one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,16 +14,6 @@ namespace Tests
 {
 	public class CommonTests
 	{
-		static T Find<T>(Control form, string name) where T : Control
-		{
-			return (T)form.Controls.Find(name, true)[0];
-		}
-
-		static void Click(Control form, string name)
-		{
-			Find<Button>(form, name).PerformClick();
-		}
-
 		// Next and Back reach the wizard's Do as its own step names (New, Next, Prev), and Go shows
 		// the page it names.
 		[Fact]

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Common.Data;
 using ContactLists;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -16,7 +17,7 @@ namespace Tests
 		{
 			string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 			Directory.CreateDirectory(folder);
-			ContactsDatabase.TemplDatabaseFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ContactLists.mdb");
+			ContactsDatabase.TemplDatabaseFileName = Seed("ContactLists.mdb");
 			ContactsDatabases databases = ContactsDatabases.Deserialize(folder + "\\ContactsDatabases.bin");
 			databases.Open(folder, "ContactsDatabases.bin");
 			Lists lists = new Lists();
@@ -57,11 +58,6 @@ namespace Tests
 		static int Count(string where)
 		{
 			return DBTools.GetCount(Lists.cn, "SELECT Count(*) FROM Addresses WHERE " + where);
-		}
-
-		static T Find<T>(Control form, string name) where T : Control
-		{
-			return (T)form.Controls.Find(name, true)[0];
 		}
 
 		// Runs show while a timer acts once on the dialog of type T and closes each message box, keeping its text; a

@@ -9,6 +9,7 @@ using Common;
 using Common.Data;
 using Responder;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -35,13 +36,6 @@ namespace Tests
 		static int Count(Connection cn, string sql)
 		{
 			return DBTools.GetCount(cn, sql);
-		}
-
-		// The seed databases the build makes: under the test host, Application.StartupPath is the host's folder, not the
-		// build output where the program finds them.
-		static string Seed(string name)
-		{
-			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
 		}
 
 		static Autoresponder NewAutoresponder()

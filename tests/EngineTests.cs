@@ -10,6 +10,7 @@ using Common.Data;
 using Network.SMTP;
 using Responder;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -33,7 +34,7 @@ namespace Tests
 			m.Registration = new Common.Registration("vendor-site.example", "ea", "autoresponder", m.HKEY);
 			m.CheckRegistration();
 			m.TrackProxy = new TrackProxy();
-			FileNames.AutoresponderDBTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Autoresponder.mdb");
+			FileNames.AutoresponderDBTemplate = Seed("Autoresponder.mdb");
 			m.ImportAccountsWizard = new ImportAccountsWizard();
 			m.Autoresponders = Autoresponders.Deserialize(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
 			m.FollowupAutoresponders = Autoresponders.Deserialize(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Common;
 using ContactLists;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -30,7 +31,7 @@ namespace Tests
 		{
 			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			Directory.CreateDirectory(folder);
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ContactLists.mdb"), Path.Combine(folder, "Test.mdb"));
+			File.Copy(Seed("ContactLists.mdb"), Path.Combine(folder, "Test.mdb"));
 			Lists lists = new Lists();
 			lists.Open(new ContactsDatabase("Test", folder));
 			ListsManager manager = new ListsManager();
@@ -62,11 +63,6 @@ namespace Tests
 			foreach (DataRow row in Common.Data.DBTools.GetDataTable(Lists.cn, "SELECT " + column + " FROM Addresses WHERE ListName = '" + listName + "' ORDER BY ID").Rows)
 				values += (values.Length == 0 ? "" : ",") + (row[0] is bool ? Convert.ToInt32(row[0]) : row[0]);
 			return values;
-		}
-
-		static T Find<T>(Control form, string name) where T : Control
-		{
-			return (T)form.Controls.Find(name, true)[0];
 		}
 
 		// Runs a menu command that opens a wizard: fill sets the wizard's first page, then Next is pressed whenever it

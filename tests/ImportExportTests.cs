@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using ContactLists;
 using DataConversion;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -25,7 +26,7 @@ namespace Tests
 		{
 			Directory.CreateDirectory(folder);
 			ContactsDatabase database = new ContactsDatabase("Contacts", folder);
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ContactLists.mdb"), database.FileName);
+			File.Copy(Seed("ContactLists.mdb"), database.FileName);
 			lists.Open(database);
 			ListsManager.Lists = lists;
 			IntPtr handle = form.Handle;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Responder;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -11,27 +12,13 @@ namespace Tests
 	{
 		static Autoresponder NewAutoresponder()
 		{
-			FileNames.AutoresponderDBTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Autoresponder.mdb");
+			FileNames.AutoresponderDBTemplate = Seed("Autoresponder.mdb");
 			m.Settings = new Settings();
 			m.TrackProxy = new TrackProxy();
 			Autoresponders autoresponders = new Autoresponders { fileName = Path.GetTempFileName() };
 			Autoresponder autoresponder = new Autoresponder(autoresponders);
 			autoresponders.Add(autoresponder);
 			return autoresponder;
-		}
-
-		static void Type(Control box, string name, object value)
-		{
-			Control control = box.Controls.Find(name, true)[0];
-			if (control is NumericUpDown)
-				((NumericUpDown)control).Value = Convert.ToDecimal(value);
-			else
-				control.Text = (string)value;
-		}
-
-		static void Click(Control box, string name)
-		{
-			((Button)box.Controls.Find(name, true)[0]).PerformClick();
 		}
 
 		// Through the message wizard: the message page, Next, the interval page, Finish.

@@ -3,6 +3,7 @@ using System.IO;
 using Microsoft.Win32;
 using Responder;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -13,7 +14,7 @@ namespace Tests
 		[Fact]
 		public void ExitSavesSettingsAndBothListsAndTheNextStartLoadsThem()
 		{
-			FileNames.AutoresponderDBTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Autoresponder.mdb");
+			FileNames.AutoresponderDBTemplate = Seed("Autoresponder.mdb");
 			m.TrackProxy = new TrackProxy();
 			m.Log = new Common.Log(new ADODB.ConnectionClass(), "Log");
 			m.Settings = Settings.Load(FileNames.Settings);
@@ -44,7 +45,7 @@ namespace Tests
 		{
 			Common.Database saved = new Common.Database();
 			saved.DatabaseName = "Contacts";
-			saved.cnstring = string.Format(m.cnstringTemplate, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ContactLists.mdb"));
+			saved.cnstring = string.Format(m.cnstringTemplate, Seed("ContactLists.mdb"));
 			Common.Databases databases = new Common.Databases();
 			databases.Add(saved);
 			Common.BinarySerializer.Serialize(FileNames.Databases, databases);

@@ -7,6 +7,7 @@ using Common;
 using Network.SMTP;
 using Responder;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -19,11 +20,6 @@ namespace Tests
 		{
 			this.servers = servers;
 			servers.Clear();
-		}
-
-		static T Find<T>(Control form, string name) where T : Control
-		{
-			return (T)form.Controls.Find(name, true)[0];
 		}
 
 		// Once a dialog of type T opens (modal, from the click that follows), act on it.
@@ -138,7 +134,7 @@ namespace Tests
 		public void LogTabListsEntriesAndClearEmptiesIt()
 		{
 			string fileName = Path.GetTempFileName();
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "log.mdb"), fileName, true);
+			File.Copy(Seed("log.mdb"), fileName, true);
 			ConnectionClass cn = new ConnectionClass();
 			cn.Open(string.Format(m.cnstringTemplate, fileName), "", "", -1);
 			Log log = new Log(cn, "Log");

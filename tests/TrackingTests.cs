@@ -8,6 +8,7 @@ using Microsoft.Win32;
 using Responder;
 using Responder.TrackingService;
 using Xunit;
+using static Tests.TestTools;
 
 namespace Tests
 {
@@ -27,11 +28,6 @@ namespace Tests
 			return new Autoresponder(new Autoresponders { fileName = Path.GetTempFileName() }).Messages[0];
 		}
 
-		static string Seed(string name)
-		{
-			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
-		}
-
 		// What the tracking server records when a recipient opens the message (link "") or clicks one of its links.
 		static void Record(AutoresponderMessage message, string link, string email)
 		{
@@ -41,11 +37,6 @@ namespace Tests
 		static string TrackedLink(AutoresponderMessage message, string link)
 		{
 			return string.Format("<a href=\"http://track.example/?m={0}&url={1}\">{1}</a>", message.TrackID, Uri.EscapeDataString(link));
-		}
-
-		static void Click(Form form, string button)
-		{
-			((Button)form.Controls.Find(button, true)[0]).PerformClick();
 		}
 
 		// Init creates the tracking account once and keeps its ID for the next start; each new autoresponder and message takes
