@@ -104,7 +104,7 @@ namespace ContactLists
 		/// </summary>
 		public void Add(List list, bool raiseChanged)
 		{
-			Run("INSERT INTO Lists (Name, Comments) VALUES (?, ?)", list.Name, list.Comments);
+			Common.Data.DBTools.Execute(cn, "INSERT INTO Lists (Name, Comments) VALUES (?, ?)", list.Name, list.Comments);
 			Load(list);
 			if (raiseChanged) RaiseChanged();
 		}
@@ -114,8 +114,8 @@ namespace ContactLists
 		/// </summary>
 		public void Remove(string name)
 		{
-			Run("DELETE FROM Addresses WHERE ListName = ?", name);
-			Run("DELETE FROM Lists WHERE Name = ?", name);
+			Common.Data.DBTools.Execute(cn, "DELETE FROM Addresses WHERE ListName = ?", name);
+			Common.Data.DBTools.Execute(cn, "DELETE FROM Lists WHERE Name = ?", name);
 			lists.Remove(this[name]);
 			RaiseChanged();
 		}
@@ -157,15 +157,6 @@ namespace ContactLists
 		private void RaiseChanged()
 		{
 			if (Changed != null) Changed();
-		}
-
-		private static void Run(string sql, params object[] values)
-		{
-			CommandClass command = new CommandClass();
-			command.ActiveConnection = cn;
-			command.CommandText = sql;
-			object recordsAffected, parameters = values;
-			command.Execute(out recordsAffected, ref parameters, (int) ExecuteOptionEnum.adExecuteNoRecords);
 		}
 	}
 }
