@@ -23,7 +23,6 @@ namespace CDO
 		/// </summary>
 		public static bool AddSrcFromServers;
 
-		private static Regex regexSource = new Regex(@"((?:src|background)\s*=\s*[""']?)([^""'\s>]+)", RegexOptions.IgnoreCase);
 		private static Regex regexScheme = new Regex(@"^[a-zA-Z][a-zA-Z0-9+.\-]*:");
 
 		private MimeMessage mime = NewMime();
@@ -221,7 +220,7 @@ namespace CDO
 			if (document.BaseUrl != null && document.BaseUrl.Length > 0)
 				baseUri = new Uri(document.BaseUrl);
 
-			HTMLBody = regexSource.Replace(htmlBody, delegate(Match match)
+			HTMLBody = Common.HTMLBuilder.regexSource.Replace(htmlBody, delegate(Match match)
 			{
 				string src = match.Groups[2].Value;
 				Uri uri;
@@ -260,7 +259,7 @@ namespace CDO
 		public void AddPrefixForRelativeSourcesInHTML(string baseUrl)
 		{
 			Uri baseUri = new Uri(baseUrl);
-			HTMLBody = regexSource.Replace(htmlBody, delegate(Match match)
+			HTMLBody = Common.HTMLBuilder.regexSource.Replace(htmlBody, delegate(Match match)
 			{
 				string src = match.Groups[2].Value;
 				if (regexScheme.IsMatch(src) || src.StartsWith("#"))

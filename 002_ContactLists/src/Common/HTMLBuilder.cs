@@ -15,7 +15,7 @@ namespace Common
 		public const string FileName = "Message.htm";
 
 		private static Regex regexScript = new Regex(@"<script\b.*?</script\s*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-		private static Regex regexSource = new Regex(@"((?:src|background)\s*=\s*[""']?)([^""'\s>]+)", RegexOptions.IgnoreCase);
+		public static Regex regexSource = new Regex(@"((?:src|background)\s*=\s*[""']?)([^""'\s>]+)", RegexOptions.IgnoreCase);
 
 		private string dirName;
 		private HtmlEditorDocument document;
