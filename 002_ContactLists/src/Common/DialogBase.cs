@@ -6,7 +6,7 @@ namespace Common
 	/// Base of the program's dialogs: a fixed frame centred on its owner, without minimize and
 	/// maximize boxes and without a taskbar button.
 	/// </summary>
-	public class DialogBase : Form
+	public class DialogBase : DevExpress.XtraEditors.XtraForm
 	{
 		public DialogBase()
 		{

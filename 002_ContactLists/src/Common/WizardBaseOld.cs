@@ -7,7 +7,7 @@ namespace Common
 	/// <summary>
 	/// The older wizard base, over a WinForms TabControl; it works as WizardBase does.
 	/// </summary>
-	public class WizardBaseOld : Form
+	public class WizardBaseOld : DevExpress.XtraEditors.XtraForm
 	{
 		/// <summary>
 		/// The steps Do is called with: a page was entered (None, Show), Next was pressed, Back was

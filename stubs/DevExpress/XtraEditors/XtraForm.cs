@@ -17,5 +17,16 @@ namespace DevExpress.XtraEditors
 		{
 			get { return appearance; }
 		}
+
+		// Mono's MessageBox leaves its form to the garbage collector, owned by the form it was shown over; once both are
+		// dropped, the Form.Dispose(false) of either one's finalizer clears that Owner, which lays this form out on the finalizer
+		// thread, where its fonts may be finalized already. An owned form is no child, so its coming or going needs no layout.
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			if (!(e.AffectedComponent is Form) || e.AffectedComponent == this)
+			{
+				base.OnLayout(e);
+			}
+		}
 	}
 }
