@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using System.IO;
 using System.Windows.Forms;
 using System.Web;
+using System.Text.RegularExpressions;
 using Common;
 
 namespace Responder
@@ -408,6 +409,18 @@ namespace Responder
 				}
 			}
 
+			// The links go through the tracking address, and with TrackOpens an open image is added, after the related parts
+			// so that the image is not loaded into the message; the recipient's field is filled in at sending.
+			if(document.IsHtml && m.Settings.TrackEnabled)
+			{
+				string call=string.Format("{0}/?client={1}&campaign={2}&message={3}&email=[{4}]",m.TrackProxy.Autourl,m.TrackProxy.ClientID,Autoresponder.TrackID,TrackID,m.EmailFieldsFollowUp[0]);
+				string html=regexLink.Replace(Message.HTMLBody,delegate(Match match)
+				{
+					return string.Format("<a{0} {1}href=\"{2}&url={3}\">",match.Groups[3].Value,match.Groups[1].Value,call,HttpUtility.UrlEncode(HttpUtility.HtmlDecode(match.Groups[2].Value)));
+				});
+				Message.HTMLBody=TrackOpens ? html+string.Format("<img src=\"{0}\" width=\"1\" height=\"1\">",call) : html;
+			}
+
 			//Priority
 			if(Priority=="High")
 				Message.Priority=CDO.cdoPriorityValues.cdoHigh;
@@ -456,6 +469,7 @@ namespace Responder
 		}
 
 		private static MyMatch matchTrackURL=new MyMatch("url=","\">");
+		private static Regex regexLink=new Regex("<a\\s([^>]*?)href=\"(http[^\"]*)\"([^>]*)>",RegexOptions.IgnoreCase);
 
 		/// <summary>
 		/// Rebuilds TrackLinkCalls from url= links in the HTML body, then deletes the link reports

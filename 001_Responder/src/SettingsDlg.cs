@@ -236,6 +236,9 @@ namespace Responder
 			smtp.HideToTray = checkBoxHideToTray.Checked;
 			// The timer takes the new interval now.
 			m.Settings.Scheduler.Start();
+			// Tracking turned on has its account now, which the tracked links of the messages saved from now on name.
+			if (m.Settings.TrackEnabled)
+				m.TrackProxy.Init();
 		}
 		#endregion
 	}
