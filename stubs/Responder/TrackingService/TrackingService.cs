@@ -1,8 +1,10 @@
 // Stands in for the vendor's tracking web service (a SOAP web reference): it keeps its accounts and the opens, clicks and
 // unsubscribes it records in text files in Folder, and answers the client's calls from them. What a tracking server records
-// when a recipient opens a message or clicks one of its links is recorded here by Record.
+// when a recipient opens a message or clicks one of its links is recorded here by Record, which Main calls for the requests of the
+// tracked links and open images of sent mail.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -32,6 +34,32 @@ namespace Responder.TrackingService
 				int id = calls.Count == 0 ? 1 : int.Parse(calls[calls.Count - 1][ID]) + 1;
 				calls.Add(new string[] { id.ToString(), campaignID.ToString(), messageID.ToString(), link, email, DateTime.Now.ToString("s") });
 				Write(CallsFile(clientID), calls);
+			}
+		}
+
+		/// <summary>
+		/// Serves the tracked links and open images of sent mail at the address given (the user's own tracking domain, such as
+		/// http://127.0.0.1:8090): a request with url= is a click on that link, answered with a redirect to it; one without is an open.
+		/// </summary>
+		public static void Main(string[] args)
+		{
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add(args[0].TrimEnd('/') + "/");
+			listener.Start();
+			while (true)
+			{
+				HttpListenerContext context = listener.GetContext();
+				NameValueCollection query = context.Request.QueryString;
+				try
+				{
+					new TrackingService().Record(int.Parse(query["client"]), int.Parse(query["campaign"]), int.Parse(query["message"]), query["url"] ?? "", query["email"]);
+					if (query["url"] != null) context.Response.Redirect(query["url"]);
+				}
+				catch (Exception)
+				{
+					context.Response.StatusCode = 400;
+				}
+				context.Response.Close();
 			}
 		}
 
