@@ -136,8 +136,8 @@ namespace Tests
 
 			Email[] received = Received(2);
 			Assert.Equal(new[] { "ann@example.test", "bob@example.test" }, received.Select(e => e.Message.To).OrderBy(to => to));
-			Assert.All(received, e => Assert.Equal("Step two for " + e.Message.To, e.Message.TextBody.Trim()));
-			Assert.Contains("[From-Email]", next.Message.Data);
+			Assert.All(received, e => Assert.Equal("Step two, on a line long enough that its encoding breaks the field in " + e.Message.To + " there.", e.Message.TextBody.Trim()));
+			Assert.Contains("[From-Email]", next.Message.TextBody);
 			Assert.Equal(2, autoresponder.Contacts.GetContactByEmail("bob@example.test").FollowUp);
 			Assert.Equal(1, autoresponder.Contacts.GetContactByEmail("cy@example.test").FollowUp);
 			WaitFor(() => autoresponder.Sent.RecordCount == 2);
@@ -248,7 +248,7 @@ namespace Tests
 				CDO.Message next = autoresponder.Messages[1].Message;
 				next.From = "ar@example.test";
 				next.Subject = "Step two";
-				next.TextBody = "Step two for [From-Email]";
+				next.TextBody = "Step two, on a line long enough that its encoding breaks the field in [From-Email] there.";
 			}
 			list.Add(autoresponder);
 			return autoresponder;

@@ -783,15 +783,15 @@ namespace Responder
                                 message.To = contact.Email;
 
                                 #region // fields replacement
-                                // {Email} -> contact email
-                                string fieldEmail = m.EmailFieldsFollowUp[0];
+                                // {Email} -> contact email, {Name} -> contact name, in the subject and the bodies
+                                // rather than in the encoded MIME text, where a long line's break can split a field.
                                 // Placeholders are field names in square brackets, taken from
                                 // m.EmailFieldsFollowUp[0] and [1].
-                                message.Data = message.Data.Replace(string.Format("[{0}]", fieldEmail), contact.Email);
-
-                                // {Name} -> contact name
-                                string fieldName = m.EmailFieldsFollowUp[1];
-                                message.Data = message.Data.Replace(string.Format("[{0}]", fieldName), contact.Name);
+                                string fieldEmail = string.Format("[{0}]", m.EmailFieldsFollowUp[0]);
+                                string fieldName = string.Format("[{0}]", m.EmailFieldsFollowUp[1]);
+                                message.Subject = message.Subject.Replace(fieldEmail, contact.Email).Replace(fieldName, contact.Name);
+                                message.TextBody = message.TextBody.Replace(fieldEmail, contact.Email).Replace(fieldName, contact.Name);
+                                message.HTMLBody = message.HTMLBody.Replace(fieldEmail, contact.Email).Replace(fieldName, contact.Name);
                                 #endregion
 
 
