@@ -413,12 +413,8 @@ namespace Responder
 			// so that the image is not loaded into the message; the recipient's field is filled in at sending.
 			if(document.IsHtml && m.Settings.TrackEnabled)
 			{
-				string call=string.Format("{0}/?client={1}&campaign={2}&message={3}&email=[{4}]",m.TrackProxy.Autourl,m.TrackProxy.ClientID,Autoresponder.TrackID,TrackID,m.EmailFieldsFollowUp[0]);
-				string html=regexLink.Replace(Message.HTMLBody,delegate(Match match)
-				{
-					return string.Format("<a{0} {1}href=\"{2}&url={3}\">",match.Groups[3].Value,match.Groups[1].Value,call,HttpUtility.UrlEncode(HttpUtility.HtmlDecode(match.Groups[2].Value)));
-				});
-				Message.HTMLBody=TrackOpens ? html+string.Format("<img src=\"{0}\" width=\"1\" height=\"1\">",call) : html;
+				string html=regexLink.Replace(Message.HTMLBody,new MatchEvaluator(TrackLink));
+				Message.HTMLBody=TrackOpens ? html+string.Format("<img src=\"{0}\" width=\"1\" height=\"1\">",TrackCall) : html;
 			}
 
 			//Priority
@@ -470,6 +466,25 @@ namespace Responder
 
 		private static MyMatch matchTrackURL=new MyMatch("url=","\">");
 		private static Regex regexLink=new Regex("<a\\s([^>]*?)href=\"(http[^\"]*)\"([^>]*)>",RegexOptions.IgnoreCase);
+
+		/// <summary>
+		/// The tracking address of this message for the recipient that the engine fills in at sending.
+		/// </summary>
+		private string TrackCall
+		{
+			get
+			{
+				return string.Format("{0}/?client={1}&campaign={2}&message={3}&email=[{4}]",m.TrackProxy.Autourl,m.TrackProxy.ClientID,Autoresponder.TrackID,TrackID,m.EmailFieldsFollowUp[0]);
+			}
+		}
+
+		/// <summary>
+		/// A link through the tracking address, ending in url= its original link, as FindTrackLinkCall reads it.
+		/// </summary>
+		private string TrackLink(Match match)
+		{
+			return string.Format("<a{0} {1}href=\"{2}&url={3}\">",match.Groups[3].Value,match.Groups[1].Value,TrackCall,HttpUtility.UrlEncode(HttpUtility.HtmlDecode(match.Groups[2].Value)));
+		}
 
 		/// <summary>
 		/// Rebuilds TrackLinkCalls from url= links in the HTML body, then deletes the link reports
