@@ -82,7 +82,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		private void Grid_CurrentCellChanged(object sender, EventArgs e)
 		{
 			int rowHandle = Grid.CurrentCell == null ? -1 : Grid.CurrentCell.RowIndex;
-			if (rowHandle != focusedRowHandle)
+			// Only rows with data are reported: removing a bound row, the grid first moves the focus onto the row after it, whose data is already gone.
+			if (rowHandle != focusedRowHandle && (rowHandle < 0 || GetRow(rowHandle) != null))
 			{
 				int prevFocusedRowHandle = focusedRowHandle;
 				focusedRowHandle = rowHandle;
