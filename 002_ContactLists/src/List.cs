@@ -849,6 +849,7 @@ namespace ContactLists
                 Lists.cn.Execute(query, out recordsAffected, 1);
                 Count = 0;
             }
+            needRefresh = true;
 
             RaiseListChanged();
         }
