@@ -26,6 +26,22 @@ namespace DevExpress.XtraGrid
 
 		public object MenuManager { get; set; }
 
+		/// <summary>
+		/// Binding focuses the first row when none is focused, as DevExpress does; Mono's grid leaves none after the bound rows were cleared and added again.
+		/// </summary>
+		public new object DataSource
+		{
+			get { return base.DataSource; }
+			set
+			{
+				base.DataSource = value;
+				if (CurrentCell == null && mainView is ColumnView)
+				{
+					((ColumnView)mainView).FocusedRowHandle = 0;
+				}
+			}
+		}
+
 		public ControlNavigator EmbeddedNavigator
 		{
 			get { return embeddedNavigator; }
