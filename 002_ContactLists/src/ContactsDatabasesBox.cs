@@ -426,7 +426,11 @@ namespace ContactLists
 						{
 							ContactsDatabases[index].RestoreDatabase();
 						}
-						if (db.IsCurrent) StaticLists.Lists.Open(db);
+						if (db.IsCurrent)
+						{
+							StaticLists.Lists.Open(db);
+							StaticLists.Lists.ContactListsBox.Bind(StaticLists.Lists);
+						}
 						listView.Items[index].SubItems[2].Text = ContactsDatabases[index].Size.ToString();
 					}
 				}
