@@ -28,6 +28,14 @@ namespace ContactListsExample
 			ADODB.ConnectionClass cnLog = new ADODB.ConnectionClass();
 			cnLog.Open(string.Format(ContactsDatabase.cnstringTemplate, logFile), "", "", -1);
 
+			// The contacts' columns as the column editor saved them last; the defaults while the file is empty.
+			Common.TableViewInfo listsView = Common.TableViewInfo.Deserialize(folder + "\\ListsView.bin");
+			if (listsView.Count == 0)
+			{
+				for (int n = 0; n < List.TableViewInfo.Count; n++) listsView.Add(List.TableViewInfo[n].Name, List.TableViewInfo[n].Visible);
+			}
+			List.TableViewInfo = listsView;
+
 			ContactsDatabases databases = ContactsDatabases.Deserialize(folder + "\\ContactsDatabases.bin");
 			databases.Open(folder, "ContactsDatabases.bin");
 			Lists lists = new Lists();
