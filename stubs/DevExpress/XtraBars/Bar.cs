@@ -1,4 +1,4 @@
-// Stands in for DevExpress Bar (not served): a toolbar of item links, shown as a ToolStrip in its manager's dock control.
+// Stands in for DevExpress Bar (not served): a toolbar of item links, shown as a ToolStrip in its manager's dock control, in as many rows as they need.
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -13,6 +13,8 @@ namespace DevExpress.XtraBars
 		public Bar()
 		{
 			Strip.GripStyle = ToolStripGripStyle.Hidden;
+			// Items that do not fit wrap into a new row: Mono's overflow drop-down does not open for them.
+			Strip.LayoutStyle = ToolStripLayoutStyle.Flow;
 			itemLinks = new BarItemLinkCollection(Strip.Items);
 			linksPersistInfo = new LinksInfo(itemLinks);
 		}

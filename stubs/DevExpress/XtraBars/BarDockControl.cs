@@ -1,4 +1,5 @@
 // Stands in for DevExpress BarDockControl (not served): the strip along one edge of a form that holds the bars docked there.
+using System;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -14,7 +15,7 @@ namespace DevExpress.XtraBars
 			int size = 0;
 			foreach (Control bar in Controls)
 			{
-				size += vertical ? bar.PreferredSize.Width : bar.PreferredSize.Height;
+				size += vertical ? bar.PreferredSize.Width : bar.Height;
 			}
 			if (vertical)
 			{
@@ -24,6 +25,20 @@ namespace DevExpress.XtraBars
 			{
 				Height = size;
 			}
+		}
+
+		/// <summary>
+		/// A bar grows or shrinks by a row as its items wrap to the control's width, and the control with it.
+		/// </summary>
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			e.Control.SizeChanged += new EventHandler(Bar_SizeChanged);
+		}
+
+		private void Bar_SizeChanged(object sender, EventArgs e)
+		{
+			FitBars();
 		}
 	}
 }
