@@ -32,7 +32,10 @@ namespace ContactListsExample
 			Common.TableViewInfo listsView = Common.TableViewInfo.Deserialize(folder + "\\ListsView.bin");
 			if (listsView.Count == 0)
 			{
-				for (int n = 0; n < List.TableViewInfo.Count; n++) listsView.Add(List.TableViewInfo[n].Name, List.TableViewInfo[n].Visible);
+				for (int n = 0; n < List.TableViewInfo.Count; n++)
+				{
+					listsView.Add(List.TableViewInfo[n].Name, List.TableViewInfo[n].Visible);
+				}
 			}
 			List.TableViewInfo = listsView;
 
