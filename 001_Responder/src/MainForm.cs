@@ -133,7 +133,7 @@ namespace Responder
         {
             StaticLists.MainForm = this;
             StaticCommon.MainForm = this;
-            Contacts.Registration.CanSave = m.Registration.Registered;
+            Contacts.Registration.CanSave = true;
 
             // An empty result means no saved layout exists yet, so default columns are added. A
             // saved layout is used exactly as it was stored.
