@@ -132,7 +132,7 @@ namespace Tests
 		}
 
 		// The import as the contacts' text import wizard starts it: each line with a valid address becomes a contact with its
-		// name (a separator between qualifiers is part of the name); a line without one is counted bad.
+		// name (a separator between qualifiers is part of the name) and status; a line without one is counted bad.
 		[Fact]
 		public void ContactsAreImportedFromATextFile()
 		{
@@ -140,11 +140,12 @@ namespace Tests
 			string file = Path.GetTempFileName();
 			using (Form form = new Form())
 			{
-				File.WriteAllText(file, "Email,Name\r\nann@example.com,\"Smith, Ann\"\r\n\r\nnot an address,Eve\r\nbob@example.com,Bob\r\n");
+				File.WriteAllText(file, "Email,Name,Status\r\nann@example.com,\"Smith, Ann\",0\r\n\r\nnot an address,Eve\r\nbob@example.com,Bob,1\r\n");
 				DataConversion.DataSource source = new DataConversion.DataSource(DataConversion.DataSourceFormat.txt, file);
 				source.txtFormat = new DataConversion.TextFormat { FieldSeparator = ',', HaveTextQualifier = true, IncludeFieldName = true };
 				source.ColumnsMapping.Add("Email", "Email");
 				source.ColumnsMapping.Add("Name", "Name");
+				source.ColumnsMapping.Add("SubscriptionStatus", "Status");
 				Common.StaticCommon.MainForm = form;
 				form.Show();
 				ContactLists.StaticLists.cultureInfo = System.Globalization.CultureInfo.CurrentCulture;
@@ -163,6 +164,7 @@ namespace Tests
 				Assert.Equal(1, import.BadEmailsCount);
 				Assert.Equal(2, autoresponder.Contacts.GetContactsCount());
 				Assert.Equal("Smith, Ann", autoresponder.Contacts.GetContactByEmail("ann@example.com").Name);
+				Assert.False(autoresponder.Contacts.GetContactByEmail("ann@example.com").Active);
 				Assert.True(autoresponder.Contacts.GetContactByEmail("bob@example.com").Active);
 			}
 			autoresponder.DeleteDirectory();

@@ -252,13 +252,14 @@ namespace Responder
 		}
 
 		/// <summary>
-		/// A row of an import: its e-mail address and name.
+		/// A row of an import: its e-mail address, name and status.
 		/// </summary>
 		void Interfaces.iContacts.ThreadSafeAdd( ContactLists.Recipient recipient )
 		{
 			Contact contact = new Contact();
 			contact.Email = recipient.Email;
 			contact.Name = recipient.Name;
+			contact.Active = recipient.SubscriptionStatus;
 			ThreadSafeAdd( contact );
 		}
 

@@ -640,7 +640,7 @@ namespace Responder
 							if(!cbName.Text.Equals(""))
 								source.ColumnsMapping.Add("Name", cbName.SelectedItem.ToString());
 							if(!cbStatus.Text.Equals(""))
-								source.ColumnsMapping.Add("Active", cbStatus.SelectedItem.ToString());
+								source.ColumnsMapping.Add("SubscriptionStatus", cbStatus.SelectedItem.ToString());
 							Go("Progress");
 							break;
 					}

@@ -96,8 +96,11 @@ namespace ContactLists
 								key = Source.ColumnsMapping[R.Fields[i].Name];
 								if (key != null)
 								{
-									R.Fields[i].Value = Convert
-										.ChangeType(fields[(string) key].Value, R.Fields[i].Type);
+									object value = fields[(string) key].Value;
+									// A status of 0 or 1 reads as false or true; Convert takes only the words.
+									if (R.Fields[i].Type == typeof(bool) && ("0".Equals(value) || "1".Equals(value)))
+										value = "1".Equals(value);
+									R.Fields[i].Value = Convert.ChangeType(value, R.Fields[i].Type);
 								}
 							}
 							catch (Exception)
