@@ -208,8 +208,9 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
 			}
 
              // The log database must exist before it is opened below. CheckDatabase copies a
-             // starting copy into place when it is absent.
+             // starting copy into place when it is absent; it is compacted while it is not open.
              CheckDatabase();
+             DatabaseMaintenance();
 
             try
             {
