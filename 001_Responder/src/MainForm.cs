@@ -169,6 +169,8 @@ namespace Responder
 
 
             InitMouseEvent(Controls);
+            // Mono raises no move when the window is minimized, only Resize.
+            Resize += new EventHandler(MainForm_LocationChanged);
 
             // The designer selects this page before it attaches the SelectedPageChanged handler,
             // so no event is raised for the first page. Calling the handler here binds the
@@ -454,7 +456,7 @@ namespace Responder
         }
 
         /// <summary>
-        /// LocationChanged also fires when the window is minimized, which is how minimize-to-tray
+        /// LocationChanged or Resize fires when the window is minimized, which is how minimize-to-tray
         /// is detected here. The tray icon is shown or hidden on every move to follow the current
         /// setting.
         /// </summary>
@@ -477,12 +479,15 @@ namespace Responder
         private void notifyIcon_Click(object sender, EventArgs e)
         {
             // A click toggles the window. A minimized window is restored only when the click makes
-            // it visible, so hiding leaves the state unchanged.
+            // it visible, so hiding leaves the state unchanged. Showing it raises Resize while it is
+            // still minimized, which must not hide it again.
+            Resize -= new EventHandler(MainForm_LocationChanged);
             Visible = !Visible;
             if (WindowState == FormWindowState.Minimized && Visible)
             {
                 WindowState = FormWindowState.Normal;
             }
+            Resize += new EventHandler(MainForm_LocationChanged);
         }
 
         #region "Dispose"
