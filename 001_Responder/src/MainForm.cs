@@ -176,8 +176,9 @@ namespace Responder
             // so no event is raised for the first page. Calling the handler here binds the
             // autoresponder list at startup. The null sender is never read.
             this.xtraTabControl_SelectedPageChanged(null, new TabPageChangedEventArgs(null, this.xtraTabPagAutoresponders));
-            // Skin applied at startup, the same one the designer sets.
+            // Skin applied at startup, the same one the designer sets, then the one stored when there is one.
             defaultLookAndFeel.LookAndFeel.SkinName = "Office 2007 Blue";
+            SetLookAndFeelStyle(m.Settings.SkinName);
         }
 
         private void InitMouseEvent(Control.ControlCollection controls)
