@@ -36,6 +36,7 @@ namespace Responder
         private TemplateBox templateBox;
         private BarSubItem barSubItemFile;
         private BarButtonItem barButtonItemSettings;
+        private BarButtonItem barButtonItemSubscription;
         private BarSubItem barSubItemHelp;
         private BarButtonItem barButtonItemEnglishLang;
         private BarButtonItem barButtonItemGermanLang;
@@ -388,6 +389,12 @@ namespace Responder
             return res;
         }
 
+        private void barButtonItemSubscription_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            using (SubscriptionWizard wizard = new SubscriptionWizard())
+                wizard.Open();
+        }
+
         private void barButtonItemExit_ItemClick(object sender, ItemClickEventArgs e)
         {
             Close();
@@ -517,6 +524,7 @@ namespace Responder
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.barSubItemFile = new DevExpress.XtraBars.BarSubItem();
             this.barButtonItemSettings = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemSubscription = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemExit = new DevExpress.XtraBars.BarButtonItem();
             this.barSubItemHelp = new DevExpress.XtraBars.BarSubItem();
             this.barButtonItemHelp = new DevExpress.XtraBars.BarButtonItem();
@@ -592,6 +600,7 @@ namespace Responder
             this.barSubItemFile,
             this.barSubItemHelp,
             this.barButtonItemSettings,
+            this.barButtonItemSubscription,
             this.barButtonItemEnglishLang,
             this.barButtonItemGermanLang,
             this.barButtonItemFrenchLang,
@@ -629,7 +638,7 @@ namespace Responder
             this.barCheckItemSpanishLang,
             this.barCheckItemPortuguseLang});
             this.ribbonControl.Location = new System.Drawing.Point(0, 0);
-            this.ribbonControl.MaxItemId = 69;
+            this.ribbonControl.MaxItemId = 70;
             this.ribbonControl.Name = "ribbonControl";
             this.ribbonControl.PageHeaderItemLinks.Add(this.barSubItemHelp);
             this.ribbonControl.ShowToolbarCustomizeItem = false;
@@ -645,6 +654,7 @@ namespace Responder
             this.barSubItemFile.Id = 3;
             this.barSubItemFile.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItemSettings),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItemSubscription),
             new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItemExit, true)});
             this.barSubItemFile.Name = "barSubItemFile";
             // 
@@ -654,6 +664,13 @@ namespace Responder
             this.barButtonItemSettings.Id = 5;
             this.barButtonItemSettings.Name = "barButtonItemSettings";
             this.barButtonItemSettings.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemSettings_ItemClick);
+            // 
+            // barButtonItemSubscription
+            // 
+            this.barButtonItemSubscription.Caption = "Subscription...";
+            this.barButtonItemSubscription.Id = 69;
+            this.barButtonItemSubscription.Name = "barButtonItemSubscription";
+            this.barButtonItemSubscription.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemSubscription_ItemClick);
             // 
             // barButtonItemExit
             // 
