@@ -82,7 +82,7 @@ namespace Tests
 		}
 
 		// Mail from a mailer daemon goes to Bounce, mail that carries the X-Loop header goes to
-		// Loop, and neither is answered.
+		// Loop, and neither is answered; mail no rule applies to stays in Inbox.
 		[Fact]
 		public void BouncesAndLoopsAreFiledAndNotAnswered()
 		{
@@ -90,9 +90,11 @@ namespace Tests
 			autoresponder.LoopingProtection.XLoop = true;
 			Mail("From: MAILER-DAEMON@example.test\r\nTo: ar@example.test\r\nSubject: join failed\r\n\r\nNo such user.\r\n");
 			Mail("From: ann@example.test\r\nTo: ar@example.test\r\nX-Loop: ar@example.test\r\nSubject: join\r\n\r\nHi\r\n");
+			Mail("From: bob@example.test\r\nTo: ar@example.test\r\nSubject: A question\r\n\r\nHow much?\r\n");
 
 			LoadAndProcess();
 
+			Assert.Equal(1, autoresponder.Inbox.RecordCount);
 			Assert.Equal(1, autoresponder.Bounce.RecordCount);
 			Assert.Equal(1, autoresponder.Loop.RecordCount);
 			Assert.Equal(0, autoresponder.Processed.RecordCount);

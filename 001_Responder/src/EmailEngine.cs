@@ -594,8 +594,9 @@ namespace Responder
         }
 
         /// <summary>
-        /// Returns 1 for opt-in, opt-out or a mail no rule applies to, 2 for a loop and 3 for a
-        /// bounce. Loop takes precedence over bounce. An exception gives 0.
+        /// Returns 0 when nothing applied, 1 for opt-in, opt-out or a mail just forwarded as
+        /// unprocessed, 2 for a loop and 3 for a bounce. Loop takes precedence over bounce. An
+        /// exception gives 0.
         /// </summary>
         private int ProcessEmailInAutoresponder(Autoresponder autoresponder, Email sourceEmail)
         {
@@ -729,10 +730,11 @@ namespace Responder
 
                 // re-send all unprocessed messages
                 if (autoresponder.AdvancedOptions.ForwardAllUnprocessedMessages == true && EmailProecssed == 0)
+                {
                     ForwardMessage(sourceEmail, 0, autoresponder.AdvancedOptions.ForwardAllUnprocessedMessagesTo, autoresponder);                    
-                // It is filed in Processed as well, so it is not forwarded again by the next run.
-                if (EmailProecssed == 0)
+                    // It is filed in Processed, so it is not forwarded again by the next run.
                     EmailProecssed = 1;
+                }
                 
 
                 #endregion
