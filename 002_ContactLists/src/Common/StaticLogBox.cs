@@ -14,7 +14,7 @@ namespace Common
 		private ToolStripButton buttonRefresh;
 		private ToolStripButton buttonOpen;
 		private ToolStripButton buttonClear;
-		private DataGridView grid;
+		private DevExpress.XtraGrid.GridControl grid;
 
 		private Log log;
 		private LogItemDlg logItemDlg;
@@ -32,7 +32,7 @@ namespace Common
 			this.buttonRefresh = new System.Windows.Forms.ToolStripButton();
 			this.buttonOpen = new System.Windows.Forms.ToolStripButton();
 			this.buttonClear = new System.Windows.Forms.ToolStripButton();
-			this.grid = new System.Windows.Forms.DataGridView();
+			this.grid = new DevExpress.XtraGrid.GridControl();
 			((System.ComponentModel.ISupportInitialize)(this.grid)).BeginInit();
 			this.SuspendLayout();
 			// 

@@ -68,5 +68,20 @@ namespace DevExpress.XtraGrid
 				e.FormattingApplied = true;
 			}
 		}
+
+		/// <summary>
+		/// A cell's text is drawn as it is: Mono's cells take an &amp; for a mnemonic and leave it out.
+		/// </summary>
+		protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+		{
+			base.OnCellPainting(e);
+			string text = e.FormattedValue as string;
+			if (e.Handled || e.RowIndex < 0 || text == null || text.IndexOf('&') < 0)
+				return;
+			e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+			Color color = (e.State & DataGridViewElementStates.Selected) != 0 ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor;
+			TextRenderer.DrawText(e.Graphics, text, e.CellStyle.Font, e.CellBounds, color, TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+			e.Handled = true;
+		}
 	}
 }
