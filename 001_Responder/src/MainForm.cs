@@ -36,6 +36,7 @@ namespace Responder
         private TemplateBox templateBox;
         private BarSubItem barSubItemFile;
         private BarButtonItem barButtonItemSettings;
+        private BarButtonItem barButtonItemSubscription;
         private BarSubItem barSubItemHelp;
         private BarButtonItem barButtonItemEnglishLang;
         private BarButtonItem barButtonItemGermanLang;
@@ -133,7 +134,7 @@ namespace Responder
         {
             StaticLists.MainForm = this;
             StaticCommon.MainForm = this;
-            Contacts.Registration.CanSave = m.Registration.Registered;
+            Contacts.Registration.CanSave = true;
 
             // An empty result means no saved layout exists yet, so default columns are added. A
             // saved layout is used exactly as it was stored.
@@ -169,13 +170,16 @@ namespace Responder
 
 
             InitMouseEvent(Controls);
+            // Mono raises no move when the window is minimized, only Resize.
+            Resize += new EventHandler(MainForm_LocationChanged);
 
             // The designer selects this page before it attaches the SelectedPageChanged handler,
             // so no event is raised for the first page. Calling the handler here binds the
             // autoresponder list at startup. The null sender is never read.
             this.xtraTabControl_SelectedPageChanged(null, new TabPageChangedEventArgs(null, this.xtraTabPagAutoresponders));
-            // Skin applied at startup, the same one the designer sets.
+            // Skin applied at startup, the same one the designer sets, then the one stored when there is one.
             defaultLookAndFeel.LookAndFeel.SkinName = "Office 2007 Blue";
+            SetLookAndFeelStyle(m.Settings.SkinName);
         }
 
         private void InitMouseEvent(Control.ControlCollection controls)
@@ -385,6 +389,12 @@ namespace Responder
             return res;
         }
 
+        private void barButtonItemSubscription_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            using (SubscriptionWizard wizard = new SubscriptionWizard())
+                wizard.Open();
+        }
+
         private void barButtonItemExit_ItemClick(object sender, ItemClickEventArgs e)
         {
             Close();
@@ -454,7 +464,7 @@ namespace Responder
         }
 
         /// <summary>
-        /// LocationChanged also fires when the window is minimized, which is how minimize-to-tray
+        /// LocationChanged or Resize fires when the window is minimized, which is how minimize-to-tray
         /// is detected here. The tray icon is shown or hidden on every move to follow the current
         /// setting.
         /// </summary>
@@ -477,12 +487,15 @@ namespace Responder
         private void notifyIcon_Click(object sender, EventArgs e)
         {
             // A click toggles the window. A minimized window is restored only when the click makes
-            // it visible, so hiding leaves the state unchanged.
+            // it visible, so hiding leaves the state unchanged. Showing it raises Resize while it is
+            // still minimized, which must not hide it again.
+            Resize -= new EventHandler(MainForm_LocationChanged);
             Visible = !Visible;
             if (WindowState == FormWindowState.Minimized && Visible)
             {
                 WindowState = FormWindowState.Normal;
             }
+            Resize += new EventHandler(MainForm_LocationChanged);
         }
 
         #region "Dispose"
@@ -511,6 +524,7 @@ namespace Responder
             this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.barSubItemFile = new DevExpress.XtraBars.BarSubItem();
             this.barButtonItemSettings = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemSubscription = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemExit = new DevExpress.XtraBars.BarButtonItem();
             this.barSubItemHelp = new DevExpress.XtraBars.BarSubItem();
             this.barButtonItemHelp = new DevExpress.XtraBars.BarButtonItem();
@@ -586,6 +600,7 @@ namespace Responder
             this.barSubItemFile,
             this.barSubItemHelp,
             this.barButtonItemSettings,
+            this.barButtonItemSubscription,
             this.barButtonItemEnglishLang,
             this.barButtonItemGermanLang,
             this.barButtonItemFrenchLang,
@@ -623,7 +638,7 @@ namespace Responder
             this.barCheckItemSpanishLang,
             this.barCheckItemPortuguseLang});
             this.ribbonControl.Location = new System.Drawing.Point(0, 0);
-            this.ribbonControl.MaxItemId = 69;
+            this.ribbonControl.MaxItemId = 70;
             this.ribbonControl.Name = "ribbonControl";
             this.ribbonControl.PageHeaderItemLinks.Add(this.barSubItemHelp);
             this.ribbonControl.ShowToolbarCustomizeItem = false;
@@ -639,6 +654,7 @@ namespace Responder
             this.barSubItemFile.Id = 3;
             this.barSubItemFile.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItemSettings),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItemSubscription),
             new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItemExit, true)});
             this.barSubItemFile.Name = "barSubItemFile";
             // 
@@ -648,6 +664,13 @@ namespace Responder
             this.barButtonItemSettings.Id = 5;
             this.barButtonItemSettings.Name = "barButtonItemSettings";
             this.barButtonItemSettings.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemSettings_ItemClick);
+            // 
+            // barButtonItemSubscription
+            // 
+            this.barButtonItemSubscription.Caption = "Subscription...";
+            this.barButtonItemSubscription.Id = 69;
+            this.barButtonItemSubscription.Name = "barButtonItemSubscription";
+            this.barButtonItemSubscription.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemSubscription_ItemClick);
             // 
             // barButtonItemExit
             // 
