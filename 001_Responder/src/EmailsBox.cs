@@ -19,7 +19,7 @@ namespace Responder
 		private ToolStripButton buttonOpen;
 		private ToolStripButton buttonRefresh;
 		private SplitContainer splitContainer;
-		private DataGridView grid;
+		private DevExpress.XtraGrid.GridControl grid;
 
 		private Autoresponder autoresponder;
 		private Emails emails;
@@ -39,7 +39,7 @@ namespace Responder
 			this.buttonClear = new System.Windows.Forms.ToolStripButton();
 			this.buttonRefresh = new System.Windows.Forms.ToolStripButton();
 			this.splitContainer = new System.Windows.Forms.SplitContainer();
-			this.grid = new System.Windows.Forms.DataGridView();
+			this.grid = new DevExpress.XtraGrid.GridControl();
 			this.processedEmailBox = new Responder.ProcessedEmailBox();
 			((System.ComponentModel.ISupportInitialize)(this.grid)).BeginInit();
 			this.splitContainer.Panel1.SuspendLayout();

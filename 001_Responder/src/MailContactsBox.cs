@@ -20,7 +20,7 @@ namespace Responder
 		private ToolStripButton buttonExport;
 		private ToolStripButton buttonSetFollowup;
 		private ToolStripButton buttonRefresh;
-		private DataGridView gridContacts;
+		private DevExpress.XtraGrid.GridControl gridContacts;
 
 		private Autoresponder autoresponder;
 
@@ -45,7 +45,7 @@ namespace Responder
 			this.buttonExport = new System.Windows.Forms.ToolStripButton();
 			this.buttonSetFollowup = new System.Windows.Forms.ToolStripButton();
 			this.buttonRefresh = new System.Windows.Forms.ToolStripButton();
-			this.gridContacts = new System.Windows.Forms.DataGridView();
+			this.gridContacts = new DevExpress.XtraGrid.GridControl();
 			((System.ComponentModel.ISupportInitialize)(this.gridContacts)).BeginInit();
 			this.tabControl.SuspendLayout();
 			this.tabPageContacts.SuspendLayout();
