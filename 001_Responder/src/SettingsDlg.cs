@@ -23,8 +23,6 @@ namespace Responder
 		private CheckBox checkBoxUseRelay;
 		private TextBox textBoxRelayHost;
 		private NumericUpDown numericRelayPort;
-		private TextBox textBoxRelayUser;
-		private TextBox textBoxRelayPassword;
 		private NumericUpDown numericThreadsCount;
 		private CheckBox checkBoxDnsFromTcpIp;
 		private TextBox textBoxPrimaryDNS;
@@ -60,9 +58,6 @@ namespace Responder
 			this.checkBoxUseRelay = AddCheckBox(tabPageSMTP, "checkBoxUseRelay", "Send through a relay server");
 			this.textBoxRelayHost = AddTextBox(tabPageSMTP, "textBoxRelayHost", "Relay server:");
 			this.numericRelayPort = AddNumeric(tabPageSMTP, "numericRelayPort", "Port:", 1, 65535);
-			this.textBoxRelayUser = AddTextBox(tabPageSMTP, "textBoxRelayUser", "User (when the relay asks to sign in):");
-			this.textBoxRelayPassword = AddTextBox(tabPageSMTP, "textBoxRelayPassword", "Password:");
-			this.textBoxRelayPassword.PasswordChar = '*';
 			this.numericThreadsCount = AddNumeric(tabPageSMTP, "numericThreadsCount", "Messages sent at the same time:", 1, 1);
 			this.checkBoxDnsFromTcpIp = AddCheckBox(tabPageDNS, "checkBoxDnsFromTcpIp", "Take the DNS servers from the network settings at start");
 			this.textBoxPrimaryDNS = AddTextBox(tabPageDNS, "textBoxPrimaryDNS", "Primary DNS server:");
@@ -189,8 +184,6 @@ namespace Responder
 			checkBoxUseRelay.Checked = smtp.UseRelay;
 			textBoxRelayHost.Text = smtp.RelayHost;
 			numericRelayPort.Value = smtp.RelayPort;
-			textBoxRelayUser.Text = smtp.RelayUser;
-			textBoxRelayPassword.Text = smtp.RelayPassword;
 			// m.Start has capped the count at this limit.
 			numericThreadsCount.Maximum = smtp.MaxThreadsLimit;
 			numericThreadsCount.Value = smtp.ThreadsCount;
@@ -217,8 +210,6 @@ namespace Responder
 			smtp.UseRelay = checkBoxUseRelay.Checked;
 			smtp.RelayHost = textBoxRelayHost.Text.Trim();
 			smtp.RelayPort = (int)numericRelayPort.Value;
-			smtp.RelayUser = textBoxRelayUser.Text;
-			smtp.RelayPassword = textBoxRelayPassword.Text;
 			smtp.ThreadsCount = (int)numericThreadsCount.Value;
 			smtp.DnsFromTcpIp = checkBoxDnsFromTcpIp.Checked;
 			smtp.PrimaryDNS = textBoxPrimaryDNS.Text.Trim();

@@ -13,11 +13,6 @@ namespace Network.SMTP
 		public string RelayHost = "";
 		public int RelayPort = 25;
 		/// <summary>
-		/// When set, the mailer signs in to the relay (AUTH PLAIN) with this user and password.
-		/// </summary>
-		public string RelayUser = "";
-		public string RelayPassword = "";
-		/// <summary>
 		/// How many messages are sent at the same time.
 		/// </summary>
 		public int ThreadsCount = 5;

@@ -77,12 +77,6 @@ namespace Network.SMTP
 				if (Command(reader, writer, task, "EHLO " + task.DomainForHELO, null) != "250"
 					&& Command(reader, writer, task, "HELO " + task.DomainForHELO, null) != "250")
 					return;
-				if (settings.UseRelay && settings.RelayUser.Length > 0)
-				{
-					string plain = Convert.ToBase64String(Encoding.UTF8.GetBytes("\0" + settings.RelayUser + "\0" + settings.RelayPassword));
-					if (Command(reader, writer, task, "AUTH PLAIN " + plain, "AUTH PLAIN ********") != "235")
-						return;
-				}
 				if (Command(reader, writer, task, "MAIL FROM:<" + task.From + ">", null) != "250")
 					return;
 				string code = Command(reader, writer, task, "RCPT TO:<" + task.Rcpt + ">", null);
