@@ -210,8 +210,8 @@ namespace Tests
 			Assert.Equal("See the prices.", parsed.TextBody);
 			Assert.Matches("^<p>See <img src=\"cid:[^\"]+\"> <img src='http://example.test/x.gif'></p>$", parsed.HTMLBody);
 			Assert.Single(parsed.Attachments);
-			Assert.Equal(CDO.cdoPriorityValues.cdoHigh, parsed.Priority);
-			Assert.Equal("Disposition-Notification-To: zoe@example.test", parsed.Notification);
+			Assert.Contains("\r\nX-Priority: 2 (High)\r\n", message.Data);
+			Assert.Contains("\r\nDisposition-Notification-To: zoe@example.test\r\n", message.Data);
 			Assert.Equal("", parsed.XLoop);
 
 			parsed.MimeFormatted = false;

@@ -107,7 +107,6 @@ namespace Responder
 
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			condition.Type = ConditionType.Contains;
 			condition.field = (string)comboBoxField.SelectedItem;
 			condition.word = textBoxWord.Text;
 		}

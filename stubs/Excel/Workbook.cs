@@ -6,7 +6,7 @@ using ExcelDataReader;
 
 namespace Excel
 {
-	public class Workbook : _Workbook
+	public class Workbook
 	{
 		readonly Sheets worksheets = new Sheets();
 

@@ -3,7 +3,7 @@ using System;
 
 namespace Outlook
 {
-	public class NameSpace : _NameSpace
+	public class NameSpace
 	{
 		readonly AddressLists addressLists = new AddressLists();
 

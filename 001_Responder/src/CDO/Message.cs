@@ -84,14 +84,13 @@ namespace CDO
 		public string To { get { return GetHeader("To"); } set { SetHeader("To", value); } }
 		public string CC { get { return GetHeader("Cc"); } set { SetHeader("Cc", value); } }
 		public string Sender { get { return GetHeader("Sender"); } set { SetHeader("Sender", value); } }
-		public string ReplyTo { get { return GetHeader("Reply-To"); } set { SetHeader("Reply-To", value); } }
+		public string ReplyTo { set { SetHeader("Reply-To", value); } }
 		public string Subject { get { return GetHeader("Subject"); } set { SetHeader("Subject", value); } }
 		public string XLoop { get { return GetHeader("X-Loop"); } set { SetHeader("X-Loop", value); } }
 		public string FEAXLoop { get { return GetHeader("X-FEA-Loop"); } set { SetHeader("X-FEA-Loop", value); } }
 
 		public DateTime Date
 		{
-			get { return mime.Date.LocalDateTime; }
 			set { mime.Date = value; }
 		}
 
@@ -101,11 +100,6 @@ namespace CDO
 		/// </summary>
 		public string Notification
 		{
-			get
-			{
-				string to = GetHeader("Disposition-Notification-To");
-				return to.Length == 0 ? "" : "Disposition-Notification-To: " + to;
-			}
 			set
 			{
 				mime.Headers.Remove("Disposition-Notification-To");
@@ -119,12 +113,6 @@ namespace CDO
 
 		public cdoPriorityValues Priority
 		{
-			get
-			{
-				if (mime.XPriority == XMessagePriority.Normal)
-					return cdoPriorityValues.cdoNormal;
-				return mime.XPriority < XMessagePriority.Normal ? cdoPriorityValues.cdoHigh : cdoPriorityValues.cdoLow;
-			}
 			set
 			{
 				if (value == cdoPriorityValues.cdoHigh)

@@ -71,7 +71,6 @@ namespace Common
 
 		public bool LogVisible
 		{
-			get { return textBoxLog.Visible; }
 			set { textBoxLog.Visible = splitter.Visible = value; }
 		}
 

@@ -41,7 +41,6 @@ namespace Common
 
 		public bool SetCheckBoxes
 		{
-			get { return listView.CheckBoxes; }
 			set { listView.CheckBoxes = value; }
 		}
 
