@@ -41,8 +41,12 @@ namespace Common
 				comboBox.Bounds = new Rectangle(150, top, 280, 21);
 				comboBox.Items.Add("");
 				comboBox.Items.AddRange(fields.ToArray());
-				string column = fields.Contains(mapping.TableField) ? mapping.TableField
-					: fields.Find(field => string.Equals(field, mapping.Name, StringComparison.OrdinalIgnoreCase)) ?? "";
+				string column = "";
+				foreach (string field in fields)
+				{
+					if (field == mapping.TableField || column.Length == 0 && string.Equals(field, mapping.Name, StringComparison.OrdinalIgnoreCase))
+						column = field;
+				}
 				mapping.TableField = column;
 				comboBox.SelectedItem = column;
 				comboBox.Tag = mapping;

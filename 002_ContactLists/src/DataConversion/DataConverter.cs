@@ -76,14 +76,18 @@ namespace DataConversion
 				}
 				ADODB.CommandClass command = new ADODB.CommandClass();
 				command.ActiveConnection = cn;
+				string marks = "?";
+				for (int i = 1; i < columns.Count; i++) marks += ", ?";
 				command.CommandText = string.Format("INSERT INTO [{0}] ([{1}]) VALUES ({2})", Destination.TableName,
-					string.Join("], [", columns), string.Join(", ", columns.ConvertAll(column => "?")));
+					string.Join("], [", columns), marks);
 
 				if (InitProgress != null) InitProgress(this, new InitProgressEventArgs(0, rs.RecordCount));
 				for (; !rs.EOF && !cancel; rs.MoveNext())
 				{
 					object affected;
-					object values = fields.ConvertAll(field => rs.Fields[field].Value).ToArray();
+					object[] row = new object[fields.Count];
+					for (int i = 0; i < fields.Count; i++) row[i] = rs.Fields[fields[i]].Value;
+					object values = row;
 					command.Execute(out affected, ref values, (int)ADODB.CommandTypeEnum.adCmdText);
 					if (Progress != null) Progress(this, new ProgressEventArgs(1));
 				}

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using System.Linq;
+using System.Collections.Generic;
 using System.Net;
 using DnsClient;
 using DnsClient.Protocol;
@@ -38,13 +38,30 @@ namespace Network.DNS
 		/// </summary>
 		public string[] GetMailExchangers(string domain)
 		{
-			NameServer[] servers = DnsServers.Where(s => s != null && s.Length > 0).Select(s => new NameServer(IPAddress.Parse(s))).ToArray();
-			if (servers.Length == 0)
+			ArrayList servers = new ArrayList();
+			foreach (string server in DnsServers)
+			{
+				if (server != null && server.Length > 0)
+					servers.Add(new NameServer(IPAddress.Parse(server)));
+			}
+			if (servers.Count == 0)
 				throw new Exception("No DNS server is set.");
-			LookupClient client = new LookupClient(new LookupClientOptions(servers) { UseCache = false });
-			string[] hosts = client.Query(domain, QueryType.MX).Answers.MxRecords()
-				.OrderBy(r => r.Preference).Select(r => r.Exchange.Value.TrimEnd('.')).ToArray();
-			return hosts.Length > 0 ? hosts : new string[] { domain };
+			LookupClientOptions options = new LookupClientOptions((NameServer[])servers.ToArray(typeof(NameServer)));
+			options.UseCache = false;
+			List<int> preferences = new List<int>();
+			List<string> hosts = new List<string>();
+			foreach (DnsResourceRecord record in new LookupClient(options).Query(domain, QueryType.MX).Answers)
+			{
+				MxRecord mx = record as MxRecord;
+				if (mx != null)
+				{
+					preferences.Add(mx.Preference);
+					hosts.Add(mx.Exchange.Value.TrimEnd('.'));
+				}
+			}
+			string[] sorted = hosts.ToArray();
+			Array.Sort(preferences.ToArray(), sorted);
+			return sorted.Length > 0 ? sorted : new string[] { domain };
 		}
 	}
 }
