@@ -8,15 +8,21 @@ namespace Common
 	[Serializable]
 	public class MemField : Interfaces.iField
 	{
-		public object Value { get; set; }
 		public string Name;
 		public Type Type;
+		private object value;
 
 		public MemField(string name, object value)
 		{
 			Name = name;
-			Value = value;
+			this.value = value;
 			Type = value == null ? typeof(object) : value.GetType();
+		}
+
+		public object Value
+		{
+			get { return value; }
+			set { this.value = value; }
 		}
 	}
 }

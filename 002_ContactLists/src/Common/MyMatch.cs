@@ -12,14 +12,13 @@ namespace Common
 		private string end;
 		private string text;
 		private int position;
+		public bool Success;
 
 		public MyMatch(string start, string end)
 		{
 			this.start = start;
 			this.end = end;
 		}
-
-		public bool Success { get; private set; }
 
 		public string Match(string text)
 		{

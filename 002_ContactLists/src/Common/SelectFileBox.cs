@@ -56,7 +56,7 @@ namespace Common
 			set { textBoxFileName.Text = value; }
 		}
 
-		public string Filter { get; set; }
+		public string Filter;
 
 		private void buttonBrowse_Click(object sender, EventArgs e)
 		{
