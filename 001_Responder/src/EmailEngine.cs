@@ -266,7 +266,9 @@ namespace Responder
         {
             // OnSent, on the mailer's threads, adds to the Sent recordsets that this requeries.
             lock (this)
+            {
                 m.MainForm.Invoke(new MainForm.OnUpdateDelegate(RefreshTables));
+            }
         }
         /// <summary>
         /// Requery reloads each recordset so the grids show rows added or moved during the run. It
@@ -881,6 +883,7 @@ namespace Responder
             // Waits for a run under way: it adds the row to Outgoing after queueing the send, and
             // walks the same recordsets.
             lock (this)
+            {
             try
             {
                 EmailInfo emailInfo = (EmailInfo)smtpTask.Tag;
@@ -935,6 +938,7 @@ namespace Responder
             catch (Exception ex)
             {
                 ExMgr.Alert(ex);
+            }
             }
         }
      
