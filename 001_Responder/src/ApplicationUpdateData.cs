@@ -1,10 +1,6 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
-using System;
-
 namespace Responder
 {
-    public partial class ApplicationUpdateData { }
+	public class ApplicationUpdateData
+	{
+	}
 }

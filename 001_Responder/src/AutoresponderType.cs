@@ -1,4 +1,4 @@
 namespace Responder
 {
-    public enum AutoresponderType { Simple, Followup }
+	public enum AutoresponderType { Simple, Followup }
 }

@@ -1,10 +1,4 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Windows.Forms;
-using System;
-
 namespace Responder
 {
-    public enum RecipientsSourceType { Group, Query, Collection, TextFile, WAB, Outlook }
+	public enum RecipientsSourceType { Group, Query, Collection, TextFile, WAB, Outlook }
 }

@@ -1,9 +1,4 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
 namespace ContactLists
 {
-    public enum SubscriptionScope { List, AllLists }
+	public enum SubscriptionScope { List, AllLists }
 }

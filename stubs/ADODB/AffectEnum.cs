@@ -1,8 +1,5 @@
 // Stands in for ADO's AffectEnum (COM type library): the members the code names.
-using System;
-using System.Runtime.InteropServices;
-
 namespace ADODB
 {
-    public enum AffectEnum { adAffectCurrent=1 }
+	public enum AffectEnum { adAffectCurrent=1 }
 }

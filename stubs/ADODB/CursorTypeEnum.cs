@@ -1,8 +1,5 @@
 // Stands in for ADO's CursorTypeEnum (COM type library): the members the code names.
-using System;
-using System.Runtime.InteropServices;
-
 namespace ADODB
 {
-    public enum CursorTypeEnum { adOpenKeyset=1, adOpenDynamic=2 }
+	public enum CursorTypeEnum { adOpenKeyset=1, adOpenDynamic=2 }
 }

@@ -1,8 +1,5 @@
 // Stands in for ADO's ExecuteOptionEnum (COM type library): the members the code names.
-using System;
-using System.Runtime.InteropServices;
-
 namespace ADODB
 {
-    public enum ExecuteOptionEnum { adExecuteNoRecords=128 }
+	public enum ExecuteOptionEnum { adExecuteNoRecords=128 }
 }

@@ -1,8 +1,5 @@
 // Stands in for ADO's LockTypeEnum (COM type library): the members the code names.
-using System;
-using System.Runtime.InteropServices;
-
 namespace ADODB
 {
-    public enum LockTypeEnum { adLockReadOnly=1, adLockOptimistic=3 }
+	public enum LockTypeEnum { adLockReadOnly=1, adLockOptimistic=3 }
 }

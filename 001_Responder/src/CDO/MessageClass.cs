@@ -1,9 +1,6 @@
-using System;
-using System.Runtime.InteropServices;
-
 namespace CDO
 {
-    public partial class MessageClass : Message
-    {
-    }
+	public class MessageClass : Message
+	{
+	}
 }

@@ -1,7 +1,4 @@
-using System;
-using System.Runtime.InteropServices;
-
 namespace CDO
 {
-    public enum cdoPriorityValues { cdoLow=-1, cdoNormal=0, cdoHigh=1 }
+	public enum cdoPriorityValues { cdoLow=-1, cdoNormal=0, cdoHigh=1 }
 }

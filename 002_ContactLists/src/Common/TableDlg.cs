@@ -1,12 +1,6 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
-using System;
-
 namespace Common
 {
-    public partial class TableDlg : Form { }
+	public class TableDlg
+	{
+	}
 }

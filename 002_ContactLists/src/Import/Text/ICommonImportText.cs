@@ -1,9 +1,6 @@
-using System.Collections;
-using System.ComponentModel;
-using System.Windows.Forms;
-using System;
-
 namespace ContactLists.Import.Text
 {
-    public partial interface ICommonImportText { }
+	public interface ICommonImportText
+	{
+	}
 }
