@@ -139,7 +139,7 @@ namespace Tests
 		public void DatabaseExportIntoAMySqlTableWritesTheMappedColumns()
 		{
 			Dictionary<string, string> server = Script("start");
-			if (!server.ContainsKey("MYSQL_PORT")) return;
+			Assert.True(server.ContainsKey("MYSQL_PORT"), "MariaDB did not start");
 			try
 			{
 				Fill(2);
