@@ -4,9 +4,11 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ContactLists;
+using ContactLists.Export.Db;
 using DataConversion;
 using Xunit;
 using static Tests.TestTools;
@@ -119,7 +121,7 @@ namespace Tests
 			records.Close();
 		}
 
-		// Export > Database, a new table of an Access database: the free version stops at its limit (the wizard's OnPrgs).
+		// Export > Database, a new table of an Access database: the free version stops at its limit, and says so.
 		[Fact]
 		public void DatabaseExportIntoANewTableStopsAtTheFreeLimit()
 		{
@@ -130,7 +132,7 @@ namespace Tests
 			destination.ConnectionString = string.Format(DataConverter.AccessTemplate, file);
 			destination.TableName = "Exported";
 
-			Export(destination, new Builder(new ADODB.ConnectionClass { ConnectionString = destination.ConnectionString }).CreateTableAcces);
+			Assert.Equal("You can't save more emails in the free version", Export(destination, true));
 			Assert.Equal(new[] { StaticLists.TrialEmailsCount + " " + StaticLists.TrialEmailsCount + " Customers" }, Rows("SELECT Count(*), Max(ID), Min(ListName) FROM Exported", file));
 		}
 
@@ -151,7 +153,7 @@ namespace Tests
 				destination.ColumnsMapping.Add("Name", "FullName");
 				destination.ColumnsMapping.Add("URL", "");
 
-				Export(destination, null);
+				Assert.Null(Export(destination, false));
 				ADODB.ConnectionClass cn = new ADODB.ConnectionClass();
 				cn.Open(destination.ConnectionString, "", "", -1);
 				Assert.Equal(new[] { "user1@example.com User 1 ", "user2@example.com User 2 " }, Rows("SELECT Address, FullName, Site FROM Subscribers", cn));
@@ -190,19 +192,35 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Exports the list's rows as the export wizard does: the new table built first, then the rows, stopped when the
-		/// free version's limit is reached.
+		/// Exports the list's rows through the export wizard's own steps (the new table built first), on this thread; the
+		/// message the wizard shows, if any, is closed and returned.
 		/// </summary>
-		private void Export(DataSource destination, Action<string, ADODB.Fields> createTable)
+		private string Export(DataSource destination, bool newTable)
 		{
-			ADODB.Recordset rs = lists["Customers"].GetRecordset();
-			if (createTable != null) createTable(destination.TableName, rs.Fields);
-			DataConverter converter = new DataConverter();
-			converter.Destination = destination;
-			int count = 0;
-			converter.Error += (sender, args) => Assert.Fail(args.Message);
-			converter.Progress += delegate { if (++count >= StaticLists.TrialEmailsCount && !ListsManager.Registration.CanSave) converter.Close(); };
-			converter.ExportRecordset(rs);
+			string message = null;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open.GetType().Name == "MessageBoxForm")
+					{
+						message = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+						open.Close();
+						return;
+					}
+			};
+			destination.ListName = "Customers";
+			using (DatabaseExportWizard wizard = new DatabaseExportWizard())
+			{
+				IntPtr handle = wizard.Handle;
+				typeof(DatabaseExportWizard).GetField("source", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, destination);
+				wizard.execute = true;
+				timer.Start();
+				if (newTable) Assert.True((bool)typeof(DatabaseExportWizard).GetMethod("CreateNewTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null));
+				wizard.Export();
+			}
+			timer.Dispose();
+			return message;
 		}
 
 		private void Fill(int count)
