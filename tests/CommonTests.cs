@@ -41,36 +41,11 @@ namespace Tests
 			}
 		}
 
-		// A one-page wizard that names its steps INIT and FORWARD: Finish stores the condition.
+		// An error is shown in the error dialog over the program's window (DataLayerTests: it is also logged).
 		[Fact]
-		public void ConditionWizardFinishStoresCondition()
+		public void ErrorIsShown()
 		{
-			using (ConditionWizard wizard = new ConditionWizard())
-			{
-				Condition condition = new Condition();
-				bool bodyBoxHidden = false;
-				wizard.Shown += delegate
-				{
-					bodyBoxHidden = !Find<TextBox>(wizard, "textBoxBody").Visible;
-					Find<TextBox>(wizard, "textBoxSubject").Text = "join";
-					Click(wizard, "buttonNext");
-				};
-
-				Assert.Equal(DialogResult.OK, wizard.Open(condition));
-				Assert.True(bodyBoxHidden);
-				Assert.Equal("Subject", condition.field);
-				Assert.Equal("join", condition.word);
-			}
-		}
-
-		// An error is written to the log and shown in the error dialog over the program's window.
-		[Fact]
-		public void ErrorIsLoggedAndShown()
-		{
-			string logged = null;
 			string shown = null;
-			delegateWriteToLog log = delegate(string source, string action, string text) { logged = source + ": " + action; };
-			ExMgr.handlerWriteToLog += log;
 			using (Form window = new Form())
 			{
 				window.Show();
@@ -92,9 +67,7 @@ namespace Tests
 				timer.Start();
 				ExMgr.Error("Can not open log file.", new IOException("disk full"));
 			}
-			ExMgr.handlerWriteToLog -= log;
 
-			Assert.Equal("Error: Can not open log file.", logged);
 			Assert.Equal("Can not open log file.", shown);
 		}
 

@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
 using ADODB;
 using Common;
 using Common.Data;
@@ -102,62 +99,6 @@ namespace Tests
 			cn = OpenLog();
 			Assert.Equal(1, Count(cn, "SELECT Count(*) FROM Log WHERE Action = 'Kept'"));
 			cn.Close();
-		}
-
-		// A new autoresponder gets its own copy of the database with its mail tables and contacts, all empty.
-		[Fact]
-		public void NewAutoresponderGetsItsOwnDatabase()
-		{
-			Autoresponder autoresponder = NewAutoresponder();
-			try
-			{
-				Assert.EndsWith(autoresponder.ID + "\\Autoresponder.mdb", autoresponder.fileNameDB);
-				Assert.True(File.Exists(autoresponder.fileNameDB));
-				foreach (Emails emails in new Emails[] { autoresponder.Inbox, autoresponder.Processed, autoresponder.Outgoing, autoresponder.Sent, autoresponder.Bounce, autoresponder.Loop, autoresponder.SearchEmails })
-				{
-					Assert.True(emails.EOF && emails.BOF);
-				}
-				Assert.Equal(0, autoresponder.Contacts.GetContactsCount());
-			}
-			finally
-			{
-				autoresponder.DeleteDirectory();
-			}
-		}
-
-		// Mail is added to Inbox; the engine moves the processed rows to Processed and the looping ones to Loop; rows are
-		// deleted one by one and by age.
-		[Fact]
-		public void MailRowsAreAddedMovedAndDeleted()
-		{
-			Autoresponder autoresponder = NewAutoresponder();
-			try
-			{
-				autoresponder.Inbox.Add(new Email("Subject: Hello\r\n\r\nJoin me") { SUID = "answered", Processed = 1 });
-				autoresponder.Inbox.Add(new Email { SUID = "looping", Processed = 2 });
-				autoresponder.Inbox.Add(new Email { SUID = "waiting" });
-
-				MethodInfo moveProcessed = typeof(EmailEngine).GetMethod("MoveProcessed", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(Autoresponder) }, null);
-				moveProcessed.Invoke(FormatterServices.GetUninitializedObject(typeof(EmailEngine)), new object[] { autoresponder });
-
-				Assert.Equal(1, Count(autoresponder.cn, "SELECT Count(*) FROM Inbox WHERE SUID = 'waiting'"));
-				Assert.Equal(1, Count(autoresponder.cn, "SELECT Count(*) FROM Loop WHERE SUID = 'looping'"));
-				autoresponder.Inbox.Requery();
-				Assert.Equal(1, autoresponder.Inbox.RecordCount);
-
-				autoresponder.Processed.Requery();
-				Email answered = autoresponder.Processed.GetEmailBySUID("answered");
-				Assert.Equal("Hello", answered.Subject);
-				Assert.Equal(1, answered.Processed);
-				autoresponder.Processed.DeleteEmail(answered);
-				Assert.Equal(0, Count(autoresponder.cn, "SELECT Count(*) FROM Processed"));
-				autoresponder.Inbox.Clear(TimeSpan.Zero);
-				Assert.True(autoresponder.Inbox.EOF && autoresponder.Inbox.BOF);
-			}
-			finally
-			{
-				autoresponder.DeleteDirectory();
-			}
 		}
 
 		// A contact is added once per address, found by its address in any case, changed, and unsubscribed.

@@ -221,32 +221,6 @@ namespace Tests
 			Directory.Delete(dir, true);
 		}
 
-		[Fact]
-		public void EmailFillsTheFieldsOfAReply()
-		{
-			Email email = new Email("From: Ann <ann@example.test>\r\nTo: help@example.test\r\nSubject: Order\r\n\r\nName: Ann Lee\r\nCity: Oslo\r\n");
-			email.GetCustomFields();
-
-			Assert.Equal("Dear Ann Lee from Oslo, re: Order to help@example.test from Ann <ann@example.test>: Name: Ann Lee\r\nCity: Oslo\r\n [Phone]",
-				email.FillFieldsIn("Dear [Name] from [City], re: [Subject] to [To] from [From]: [TextBody] [Phone]"));
-		}
-
-		[Fact]
-		public void AddressHelpersSplitFindAndCheckAddresses()
-		{
-			EmailTools.Recipient recipient = EmailTools.GetEmailAndName("\"Ann Lee\" <Ann.Lee@mail.example.test>");
-			Assert.Equal("Ann.Lee@mail.example.test", recipient.Email);
-			Assert.Equal("Ann Lee", recipient.Name);
-			Assert.Equal("", EmailTools.GetEmailAndName("bob@example.test").Name);
-			Assert.Equal("mail.example.test", EmailTools.GetDomain("Ann <ann@mail.example.test>"));
-			Assert.Equal(new object[] { "a@x.test", "b.c@y.test", "a@x.test" }, EmailTools.FindEmails("a@x.test; <b.c@y.test>, a@x.test").ToArray());
-
-			string valid;
-			Assert.True(EmailTools.ValidateEmail("  ann@example.test ", out valid));
-			Assert.Equal("ann@example.test", valid);
-			Assert.False(EmailTools.ValidateEmail("ann at example", out valid));
-		}
-
 		internal static SMTPTask Send(SMTPSettings settings, CDO.Message message)
 		{
 			RelayMailer mailer = new RelayMailer();

@@ -131,8 +131,8 @@ namespace Tests
 			}
 		}
 
-		// The import as the contacts' text import wizard starts it: each line with a valid address becomes a contact with its
-		// name (a separator between qualifiers is part of the name); a line without one is counted bad.
+		// The import as the contacts' text import wizard starts it: the rows go into the autoresponder's contacts, not into a
+		// contact list (ImportExportTests: how the rows are read).
 		[Fact]
 		public void ContactsAreImportedFromATextFile()
 		{
@@ -140,9 +140,9 @@ namespace Tests
 			string file = Path.GetTempFileName();
 			using (Form form = new Form())
 			{
-				File.WriteAllText(file, "Email,Name\r\nann@example.com,\"Smith, Ann\"\r\n\r\nnot an address,Eve\r\nbob@example.com,Bob\r\n");
+				File.WriteAllText(file, "Email,Name\r\nann@example.com,Ann\r\n");
 				DataConversion.DataSource source = new DataConversion.DataSource(DataConversion.DataSourceFormat.txt, file);
-				source.txtFormat = new DataConversion.TextFormat { FieldSeparator = ',', HaveTextQualifier = true, IncludeFieldName = true };
+				source.txtFormat = new DataConversion.TextFormat { FieldSeparator = ',', IncludeFieldName = true };
 				source.ColumnsMapping.Add("Email", "Email");
 				source.ColumnsMapping.Add("Name", "Name");
 				Common.StaticCommon.MainForm = form;
@@ -160,10 +160,8 @@ namespace Tests
 					Application.DoEvents();
 				}
 
-				Assert.Equal(1, import.BadEmailsCount);
-				Assert.Equal(2, autoresponder.Contacts.GetContactsCount());
-				Assert.Equal("Smith, Ann", autoresponder.Contacts.GetContactByEmail("ann@example.com").Name);
-				Assert.True(autoresponder.Contacts.GetContactByEmail("bob@example.com").Active);
+				Assert.Equal("Ann", autoresponder.Contacts.GetContactByEmail("ann@example.com").Name);
+				Assert.True(autoresponder.Contacts.GetContactByEmail("ann@example.com").Active);
 			}
 			autoresponder.DeleteDirectory();
 			File.Delete(file);

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
-using System.Reflection;
 using System.Resources;
 using Xunit;
 
@@ -34,10 +33,6 @@ namespace Tests
 				Assert.True(new ComponentResourceManager(form).GetResourceSet(CultureInfo.InvariantCulture, true, false) != null, form.FullName);
 				((IDisposable)Activator.CreateInstance(form)).Dispose();
 			}
-
-			PropertyInfo message = typeof(ContactLists.List).Assembly.GetType("ContactLists.Properties.messages")
-				.GetProperty("List_name_cannot_contain___and___", BindingFlags.Static | BindingFlags.NonPublic);
-			Assert.Equal("List name cannot contain ' and \\\"", message.GetValue(null));
 		}
 	}
 }

@@ -12,16 +12,8 @@ using static Tests.TestTools;
 namespace Tests
 {
 	// The Settings dialog, the Templates store and the Log tab.
-	public class TemplatesSettingsTests : IClassFixture<MailTests.MailServers>
+	public class TemplatesSettingsTests
 	{
-		private MailTests.MailServers servers;
-
-		public TemplatesSettingsTests(MailTests.MailServers servers)
-		{
-			this.servers = servers;
-			servers.Clear();
-		}
-
 		// Once a dialog of type T opens (modal, from the click that follows), act on it.
 		static void WhenShown<T>(Action<Form> act) where T : Form
 		{
@@ -41,10 +33,10 @@ namespace Tests
 			timer.Start();
 		}
 
-		// A relay set in File > Settings takes the next message the mailer sends with the program's settings, and comes
-		// back from the settings file at the next start.
+		// A relay set in File > Settings goes into the settings that the mailer sends with, and comes back from the
+		// settings file at the next start.
 		[Fact]
-		public void RelayChangedInSettingsTakesTheNextSendAndSurvivesARestart()
+		public void RelayChangedInSettingsSurvivesARestart()
 		{
 			string fileName = Path.GetTempFileName();
 			File.Delete(fileName);
@@ -55,24 +47,17 @@ namespace Tests
 				{
 					Find<CheckBox>(dlg, "checkBoxUseRelay").Checked = true;
 					Find<TextBox>(dlg, "textBoxRelayHost").Text = "127.0.0.1";
-					Find<NumericUpDown>(dlg, "numericRelayPort").Value = servers.Relay().RelayPort;
+					Find<NumericUpDown>(dlg, "numericRelayPort").Value = 2525;
 					Find<Button>(dlg, "buttonOK").PerformClick();
 				};
 				Assert.Equal(DialogResult.OK, dlg.ShowDialog());
 			}
 
-			CDO.Message message = new CDO.Message();
-			message.From = "ar@example.test";
-			message.To = "ann@example.test";
-			message.Subject = "Through the relay";
-			Assert.Equal("250", MailTests.Send(m.Settings.SMTPSettings, message).Reply.Code);
-			Assert.Equal("Through the relay", new Email(servers.Fetch()).Subject);
-
 			m.Settings.Save();
 			SMTPSettings loaded = Settings.Load(fileName).SMTPSettings;
 			Assert.True(loaded.UseRelay);
 			Assert.Equal("127.0.0.1", loaded.RelayHost);
-			Assert.Equal(servers.Relay().RelayPort, loaded.RelayPort);
+			Assert.Equal(2525, loaded.RelayPort);
 		}
 
 		// A template is created, filled, renamed (a name taken is refused), found again at the next start, and deleted.

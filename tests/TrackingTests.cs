@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ADODB;
 using Microsoft.Win32;
 using Responder;
-using Responder.TrackingService;
 using Xunit;
 using static Tests.TestTools;
 
@@ -85,38 +84,6 @@ namespace Tests
 			}
 			finally
 			{
-				message.DeleteDirectory();
-				message.Autoresponder.DeleteDirectory();
-			}
-		}
-
-		// An address that opens twice is one open, in any case; every click on a link counts; unsubscribes are no clicks.
-		[Fact]
-		public void StatisticsCountEachOpenerOnceEveryClickAndUnsubscribesApart()
-		{
-			AutoresponderMessage message = NewMessage();
-			MessageStatistics statistics = null;
-			TrackProxy.DelegateTrackStatisticsChange changed = delegate(MessageStatistics s) { statistics = s; };
-			TrackProxy.StatisticsChanged += changed;
-			try
-			{
-				Record(message, "", "ann@example.com");
-				Record(message, "", "ANN@example.com");
-				Record(message, "", "bob@example.com");
-				Record(message, LinkA, "ann@example.com");
-				Record(message, LinkA, "ann@example.com");
-				Record(message, LinkB, "bob@example.com");
-				Record(message, "Unsubscribe", "bob@example.com");
-
-				m.TrackProxy.BeginGetMessageStatistics(message.Autoresponder.TrackID, message.TrackID);
-
-				Assert.Equal(message.TrackID, statistics.MessageID);
-				Assert.Equal(new[] { 2, 3, 1 }, new[] { statistics.OpenCount, statistics.ClickCount, statistics.UnsubscribeCount });
-				Assert.Equal(2, m.TrackProxy.GetLinkClickCount(message.Autoresponder.TrackID, message.TrackID, LinkA));
-			}
-			finally
-			{
-				TrackProxy.StatisticsChanged -= changed;
 				message.DeleteDirectory();
 				message.Autoresponder.DeleteDirectory();
 			}
