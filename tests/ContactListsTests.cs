@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Common.Data;
@@ -52,12 +54,13 @@ namespace Tests
 
 		static Recipient Get(string email)
 		{
-			return List.GetRecipientByID(DBTools.GetCount(Lists.cn, "SELECT ID FROM Addresses WHERE Email = '" + email + "'"));
+			return List.GetRecipientByID(Convert.ToInt32(Rows("Email", email)[0]["ID"]));
 		}
 
-		static int Count(string where)
+		// The contacts whose column holds the value, picked here so that no value goes into the SQL.
+		static DataRow[] Rows(string column, string value)
 		{
-			return DBTools.GetCount(Lists.cn, "SELECT Count(*) FROM Addresses WHERE " + where);
+			return DBTools.GetDataTable(Lists.cn, "SELECT * FROM Addresses").Rows.Cast<DataRow>().Where(row => value.Equals(row[column])).ToArray();
 		}
 
 		// Runs show while a timer acts once on the dialog of type T and closes each message box, keeping its text; a
@@ -171,7 +174,7 @@ namespace Tests
 			lists.Remove("Customers");
 
 			Assert.Null(Reopen(lists)["Customers"]);
-			Assert.Equal(0, Count("ListName = 'Customers'"));
+			Assert.Empty(Rows("ListName", "Customers"));
 		}
 
 		// RecipientDlg takes only a valid address; what it takes, List.Update stores.
@@ -232,7 +235,7 @@ namespace Tests
 			Assert.Equal(1, lists.Recycle.Count);
 
 			lists.Recycle.Remove(Get("alice@example.com"));
-			Assert.Equal(0, Count("Email = 'alice@example.com'"));
+			Assert.Empty(Rows("Email", "alice@example.com"));
 			Assert.Equal(0, Reopen(lists).Recycle.Count);
 		}
 
@@ -243,11 +246,11 @@ namespace Tests
 			List list = NewList(lists, "Customers", "alice@example.com", "bob@example.com");
 
 			list.Clear();
-			Assert.Equal(2, Count("ListName = 'Recycle'"));
+			Assert.Equal(2, Rows("ListName", "Recycle").Length);
 			Assert.Equal(2, lists.Recycle.Count);
 
 			lists.Recycle.Clear();
-			Assert.Equal(0, Count("1 = 1"));
+			Assert.Equal(0, DBTools.GetCount(Lists.cn, "SELECT Count(*) FROM Addresses"));
 		}
 
 		[Fact]

@@ -60,8 +60,10 @@ namespace Tests
 		static string Column(string column, string listName)
 		{
 			string values = "";
-			foreach (DataRow row in Common.Data.DBTools.GetDataTable(Lists.cn, "SELECT " + column + " FROM Addresses WHERE ListName = '" + listName + "' ORDER BY ID").Rows)
-				values += (values.Length == 0 ? "" : ",") + (row[0] is bool ? Convert.ToInt32(row[0]) : row[0]);
+			// The list is picked here, so that no value goes into the SQL.
+			foreach (DataRow row in Common.Data.DBTools.GetDataTable(Lists.cn, "SELECT ListName, " + column + " FROM Addresses ORDER BY ID").Rows)
+				if (listName.Equals(row[0]))
+					values += (values.Length == 0 ? "" : ",") + (row[1] is bool ? Convert.ToInt32(row[1]) : row[1]);
 			return values;
 		}
 
