@@ -131,8 +131,8 @@ namespace Tests
 			}
 		}
 
-		// The import as the contacts' text import wizard starts it: each line with a valid address becomes a contact with its
-		// name (a separator between qualifiers is part of the name) and status; a line without one is counted bad.
+		// The import as the contacts' text import wizard starts it: the rows go into the autoresponder's contacts, not into a
+		// contact list, each active as its status column says (ImportExportTests: how the rows are read).
 		[Fact]
 		public void ContactsAreImportedFromATextFile()
 		{
@@ -140,9 +140,9 @@ namespace Tests
 			string file = Path.GetTempFileName();
 			using (Form form = new Form())
 			{
-				File.WriteAllText(file, "Email,Name,Status\r\nann@example.com,\"Smith, Ann\",0\r\n\r\nnot an address,Eve\r\nbob@example.com,Bob,1\r\n");
+				File.WriteAllText(file, "Email,Name,Status\r\nann@example.com,Ann,0\r\nbob@example.com,Bob,1\r\n");
 				DataConversion.DataSource source = new DataConversion.DataSource(DataConversion.DataSourceFormat.txt, file);
-				source.txtFormat = new DataConversion.TextFormat { FieldSeparator = ',', HaveTextQualifier = true, IncludeFieldName = true };
+				source.txtFormat = new DataConversion.TextFormat { FieldSeparator = ',', IncludeFieldName = true };
 				source.ColumnsMapping.Add("Email", "Email");
 				source.ColumnsMapping.Add("Name", "Name");
 				source.ColumnsMapping.Add("SubscriptionStatus", "Status");
@@ -161,9 +161,7 @@ namespace Tests
 					Application.DoEvents();
 				}
 
-				Assert.Equal(1, import.BadEmailsCount);
-				Assert.Equal(2, autoresponder.Contacts.GetContactsCount());
-				Assert.Equal("Smith, Ann", autoresponder.Contacts.GetContactByEmail("ann@example.com").Name);
+				Assert.Equal("Ann", autoresponder.Contacts.GetContactByEmail("ann@example.com").Name);
 				Assert.False(autoresponder.Contacts.GetContactByEmail("ann@example.com").Active);
 				Assert.True(autoresponder.Contacts.GetContactByEmail("bob@example.com").Active);
 			}
