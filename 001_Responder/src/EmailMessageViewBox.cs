@@ -33,6 +33,7 @@ namespace Responder
 			this.labelHeader.Name = "labelHeader";
 			this.labelHeader.Padding = new System.Windows.Forms.Padding(4);
 			this.labelHeader.Size = new System.Drawing.Size(500, 36);
+			this.labelHeader.UseMnemonic = false;
 			// 
 			// iExplorerBox
 			// 
