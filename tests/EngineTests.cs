@@ -310,6 +310,8 @@ namespace Tests
 		{
 			EmailEngine.RunLoadAndProcessThreadStart = EmailEngine.RunLoadEmailsThreadStart = EmailEngine.RunProcessEmailsThreadStart = delegate
 			{
+				// Mono takes the run's first Invoke while it still shows the dialog, inside the text box's layout.
+				Thread.Sleep(200);
 				Engine("InitLog");
 				m.Mailer.Setup(m.Settings.SMTPSettings);
 				Engine("Process", mode);
