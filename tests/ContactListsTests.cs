@@ -63,40 +63,6 @@ namespace Tests
 			return DBTools.GetDataTable(Lists.cn, "SELECT * FROM Addresses").Rows.Cast<DataRow>().Where(row => value.Equals(row[column])).ToArray();
 		}
 
-		// Runs show while a timer acts once on the dialog of type T and closes each message box, keeping its text; a
-		// dialog left open after a message is cancelled.
-		static string Answer<T>(Action<T> act, Action show) where T : Form
-		{
-			string message = null;
-			bool acted = false;
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach (Form open in Application.OpenForms)
-				{
-					if (open.GetType().Name == "MessageBoxForm")
-					{
-						message = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
-						open.Close();
-						return;
-					}
-					if (open is T && open.Visible && act != null && (!acted || message != null))
-					{
-						// Acting outside the timer's handler lets the timer close a message box that the action shows.
-						if (acted) open.Close();
-						else open.BeginInvoke(new MethodInvoker(delegate { act((T)open); }));
-						acted = true;
-						return;
-					}
-				}
-			};
-			timer.Start();
-			show();
-			timer.Dispose();
-			return message;
-		}
-
 		static Action<NewListDlg> Enter(string name)
 		{
 			return delegate(NewListDlg dlg)

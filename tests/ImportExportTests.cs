@@ -197,30 +197,18 @@ namespace Tests
 		/// </summary>
 		private string Export(DataSource destination, bool newTable)
 		{
-			string message = null;
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-			timer.Tick += delegate
-			{
-				foreach (Form open in Application.OpenForms)
-					if (open.GetType().Name == "MessageBoxForm")
-					{
-						message = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
-						open.Close();
-						return;
-					}
-			};
 			destination.ListName = "Customers";
-			using (DatabaseExportWizard wizard = new DatabaseExportWizard())
+			return Answer<Form>(null, delegate
 			{
-				IntPtr handle = wizard.Handle;
-				typeof(DatabaseExportWizard).GetField("source", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, destination);
-				wizard.execute = true;
-				timer.Start();
-				if (newTable) Assert.True((bool)typeof(DatabaseExportWizard).GetMethod("CreateNewTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null));
-				wizard.Export();
-			}
-			timer.Dispose();
-			return message;
+				using (DatabaseExportWizard wizard = new DatabaseExportWizard())
+				{
+					IntPtr handle = wizard.Handle;
+					typeof(DatabaseExportWizard).GetField("source", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, destination);
+					wizard.execute = true;
+					if (newTable) Assert.True((bool)typeof(DatabaseExportWizard).GetMethod("CreateNewTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null));
+					wizard.Export();
+				}
+			});
 		}
 
 		private void Fill(int count)

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Tests
 {
-	// What the tests of several areas use: the seed databases the build makes, and a form's controls by name.
+	// What the tests of several areas use: the seed databases the build makes, a form's controls by name, and the message
+	// boxes a step shows.
 	static class TestTools
 	{
 		// Under the test host, Application.StartupPath is the host's folder, not the build output where the program finds
@@ -32,6 +34,40 @@ namespace Tests
 				((NumericUpDown)control).Value = Convert.ToDecimal(value);
 			else
 				control.Text = (string)value;
+		}
+
+		// Runs show while a timer acts once on the dialog of type T and closes each message box, keeping its text; a
+		// dialog left open after a message is cancelled.
+		public static string Answer<T>(Action<T> act, Action show) where T : Form
+		{
+			string message = null;
+			bool acted = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.GetType().Name == "MessageBoxForm")
+					{
+						message = (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+						open.Close();
+						return;
+					}
+					if (open is T && open.Visible && act != null && (!acted || message != null))
+					{
+						// Acting outside the timer's handler lets the timer close a message box that the action shows.
+						if (acted) open.Close();
+						else open.BeginInvoke(new MethodInvoker(delegate { act((T)open); }));
+						acted = true;
+						return;
+					}
+				}
+			};
+			timer.Start();
+			show();
+			timer.Dispose();
+			return message;
 		}
 	}
 }
