@@ -315,6 +315,7 @@ namespace Tests
 				Engine("InitLog");
 				m.Mailer.Setup(m.Settings.SMTPSettings);
 				Engine("Process", mode);
+				m.Mailer.Wait();
 				lock (m.EmailEngine)
 					EmailEngine.ProgressDlg.Invoke(new MethodInvoker(delegate
 					{

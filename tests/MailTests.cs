@@ -165,6 +165,32 @@ namespace Tests
 			Assert.NotEmpty(sent.Reply.Message);
 		}
 
+		// A run waits on its sends before it files and shows them: Wait returns when every task
+		// queued is sent on the mailer's threads and its MessageSent handled.
+		[Fact]
+		public void RelayMailerWaitReturnsOnceEverySendIsHandled()
+		{
+			RelayMailer mailer = new RelayMailer();
+			SMTPSettings settings = servers.Relay();
+			settings.ThreadsCount = 3;
+			mailer.Setup(settings);
+			int handled = 0;
+			mailer.MessageSent += delegate(SMTPTask task) { Thread.Sleep(200); Interlocked.Increment(ref handled); };
+			mailer.Start();
+			for (int i = 0; i < 8; i++)
+			{
+				SMTPTask task = new SMTPTask();
+				task.From = "ar@example.test";
+				task.Rcpt = "ann@example.test";
+				task.DomainForHELO = "example.test";
+				task.Message = "Subject: " + i + "\r\n\r\nHi\r\n";
+				mailer.AddTask(task);
+			}
+			mailer.Wait();
+			Assert.Equal(8, handled);
+			mailer.Stop();
+		}
+
 		[Fact]
 		public void SendBugReportMailsTheLogAndTheSettings()
 		{

@@ -175,8 +175,9 @@ namespace Responder
 
         /// <summary>
         /// The order matters. SMTP settings are applied before Process queues sends. MoveProcessed
-        /// relies on the Processed codes set during Process. The tables are requeried after the
-        /// move, so the grids show the moved rows. The log is saved before the dialog is hidden.
+        /// relies on the Processed codes set during Process. The sends are waited for and the tables
+        /// requeried after the move, so the grids show the sent and moved rows. The log is saved
+        /// before the dialog is hidden.
         /// </summary>
         private void RunLoadAndProcess2()
         {
@@ -184,6 +185,7 @@ namespace Responder
 
             m.Mailer.Setup(m.Settings.SMTPSettings);
             Process(processmode.all);
+            m.Mailer.Wait();
             SafeMoveProcessed();
             
             SafeRefreshTables();
@@ -210,6 +212,7 @@ namespace Responder
         {
             InitLog();
             Process(processmode.process);
+            m.Mailer.Wait();
             SafeMoveProcessed();
             SafeRefreshTables();
             m.MainForm.SafeRefreshMailAndContacts();

@@ -30,13 +30,27 @@ namespace Network.SMTP
 		}
 
 		/// <summary>
-		/// The sends under way finish; the tasks still queued stay unsent.
+		/// Waits for the sends under way to finish; the tasks still queued stay unsent.
 		/// </summary>
 		public void Stop()
 		{
 			lock (tasks)
 			{
 				started = false;
+			}
+			Wait();
+		}
+
+		/// <summary>
+		/// Returns when no thread sends any more: every task queued is sent and its MessageSent
+		/// handled, or, after Stop, the sends under way are.
+		/// </summary>
+		public void Wait()
+		{
+			lock (tasks)
+			{
+				while (threadsCount > 0)
+					Monitor.Wait(tasks);
 			}
 		}
 
@@ -76,6 +90,7 @@ namespace Network.SMTP
 					if (!started || tasks.Count == 0)
 					{
 						threadsCount--;
+						Monitor.PulseAll(tasks);
 						return;
 					}
 					task = (SMTPTask)tasks.Dequeue();
