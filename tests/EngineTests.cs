@@ -146,7 +146,7 @@ namespace Tests
 		}
 
 		// With tracking on, the saved reply's links go through the tracking address and the links found in it are the original
-		// ones; each reply names its own recipient's address in its links and its open image.
+		// ones; each reply names its own recipient's address, URL-encoded, in its links and its open image.
 		[Fact]
 		public void TrackedReplyCarriesItsLinksAndOpenImageForItsRecipient()
 		{
@@ -157,12 +157,12 @@ namespace Tests
 			reply.FromEmail = "ar@example.test";
 			reply.Build("", new HtmlEditorDocument { IsHtml = true, Html = "<a href=\"http://a.example/?q=1&amp;r=2\">A</a>", Text = "A", Charset = "utf-8" }, false);
 			reply.FindTrackLinkCall();
-			Mail("From: \"Ann Lee\" <ann@example.test>\r\nTo: ar@example.test\r\nSubject: join\r\n\r\nHi\r\n");
+			Mail("From: \"Ann Lee\" <ann+news@example.test>\r\nTo: ar@example.test\r\nSubject: join\r\n\r\nHi\r\n");
 
 			LoadAndProcess();
 
 			Assert.Equal("http://a.example/?q=1&r=2", reply.TrackLinkCalls[0].Link);
-			string call = string.Format("http://track.test/?client={0}&campaign={1}&message={2}&email=ann@example.test", m.TrackProxy.ClientID, autoresponder.TrackID, reply.TrackID);
+			string call = string.Format("http://track.test/?client={0}&campaign={1}&message={2}&email=ann%2Bnews%40example.test", m.TrackProxy.ClientID, autoresponder.TrackID, reply.TrackID);
 			Assert.Equal("<a href=\"" + call + "&url=http%3a%2f%2fa.example%2f%3fq%3d1%26r%3d2\">A</a><img src=\"" + call + "\" width=\"1\" height=\"1\">", Received(1)[0].Message.HTMLBody.Trim());
 		}
 

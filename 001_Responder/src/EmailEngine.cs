@@ -787,7 +787,7 @@ namespace Responder
                                 message.To = contact.Email;
 
                                 #region // fields replacement
-                                // {Email} -> contact email, {Name} -> contact name, in the subject and the bodies
+                                // {Email} -> contact email (URL-encoded after the tracking address's email=), {Name} -> contact name, in the subject and the bodies
                                 // rather than in the encoded MIME text, where a long line's break can split a field.
                                 // Placeholders are field names in square brackets, taken from
                                 // m.EmailFieldsFollowUp[0] and [1].
@@ -795,7 +795,7 @@ namespace Responder
                                 string fieldName = string.Format("[{0}]", m.EmailFieldsFollowUp[1]);
                                 message.Subject = message.Subject.Replace(fieldEmail, contact.Email).Replace(fieldName, contact.Name);
                                 message.TextBody = message.TextBody.Replace(fieldEmail, contact.Email).Replace(fieldName, contact.Name);
-                                message.HTMLBody = message.HTMLBody.Replace(fieldEmail, contact.Email).Replace(fieldName, contact.Name);
+                                message.HTMLBody = message.HTMLBody.Replace("email=" + fieldEmail, "email=" + Uri.EscapeDataString(contact.Email)).Replace(fieldEmail, contact.Email).Replace(fieldName, contact.Name);
                                 #endregion
 
 
