@@ -131,14 +131,35 @@ namespace Tests
 			Assert.Equal("People who bought", lists["Clients"].Comments);
 		}
 
+		// Delete on the lists screen, answered Yes, removes the list with its contacts; the screen is then on the list the grid
+		// highlights, the one after it.
 		[Fact]
 		public void RemovedListTakesItsContacts()
 		{
 			Lists lists = OpenLists();
+			NewList(lists, "Alpha", "ann@example.com");
 			NewList(lists, "Customers", "alice@example.com");
+			NewList(lists, "Delta", "dan@example.com");
+			Form form = new Form();
+			ContactListsBox box = new ContactListsBox();
+			form.Controls.Add(box);
+			form.Show();
+			box.Bind(lists);
+			box.SelectList(lists["Customers"]);
+			Timer timer = new Timer();
+			timer.Tick += delegate
+			{
+				Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
+				if (open != null) open.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
+			};
+			timer.Start();
+			Find<MenuStrip>(box, "ribbonControl1").Items.Cast<ToolStripItem>().Single(i => i.Text == "Delete").PerformClick();
+			timer.Dispose();
 
-			lists.Remove("Customers");
-
+			DataGridView grid = Find<DataGridView>(box, "gridControlLists");
+			Assert.Equal("Delta", ((DataRowView)grid.CurrentRow.DataBoundItem)["Name"]);
+			Assert.Equal("Delta", StaticLists.ListManager.SelectedList.Name);
+			form.Close();
 			Assert.Null(Reopen(lists)["Customers"]);
 			Assert.Empty(Rows("ListName", "Customers"));
 		}

@@ -62,6 +62,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.AutoGenerateColumns = false;
 			ShowColumns();
 			Grid.CurrentCellChanged += new EventHandler(Grid_CurrentCellChanged);
+			Grid.RowsRemoved += new DataGridViewRowsRemovedEventHandler(Grid_CurrentCellChanged);
 		}
 
 		internal void ShowColumns()
@@ -82,8 +83,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		private void Grid_CurrentCellChanged(object sender, EventArgs e)
 		{
 			int rowHandle = Grid.CurrentCell == null ? -1 : Grid.CurrentCell.RowIndex;
-			// Only rows with data are reported: removing a bound row, the grid first moves the focus onto the row after it, whose data is already gone.
-			if (rowHandle != focusedRowHandle && (rowHandle < 0 || GetRow(rowHandle) != null))
+			// Rows are reported only while every row has data: removing a bound row, the grid moves the focus onto the row after it while it still holds the removed row, and back without an event once that row is gone, so the focus is checked again then.
+			if (rowHandle != focusedRowHandle && (rowHandle < 0 || GetRow(Grid.Rows.Count - 1) != null))
 			{
 				int prevFocusedRowHandle = focusedRowHandle;
 				focusedRowHandle = rowHandle;
