@@ -92,12 +92,14 @@ namespace Responder
 
 		/// <summary>
 		/// Puts this mail's values in place of the fields in text: [From], [From-Email] (its
-		/// address, URL-encoded after the tracking address's email=), [To], [Subject], the custom fields, [Body] (the HTML or text body) and [TextBody]. The bodies go last, so
-		/// field names inside them are left as they are.
+		/// address, URL-encoded after the tracking address's email=), [To], [Subject], the custom
+		/// fields, [Body] (the HTML or text body) and [TextBody]. The bodies go last, so field names
+		/// inside them are left as they are.
 		/// </summary>
 		public string FillFieldsIn(string text)
 		{
-			text = text.Replace("[From]", From).Replace("email=[From-Email]", "email=" + Uri.EscapeDataString(Common.EmailTools.GetEmail(From))).Replace("[From-Email]", Common.EmailTools.GetEmail(From)).Replace("[To]", Message.To).Replace("[Subject]", Subject);
+			string email = Common.EmailTools.GetEmail(From);
+			text = text.Replace("[From]", From).Replace("email=[From-Email]", "email=" + Uri.EscapeDataString(email)).Replace("[From-Email]", email).Replace("[To]", Message.To).Replace("[Subject]", Subject);
 			foreach (DictionaryEntry field in CustomFields)
 			{
 				text = text.Replace("[" + field.Key + "]", (string)field.Value);

@@ -790,8 +790,9 @@ namespace Responder
                                 message.To = contact.Email;
 
                                 #region // fields replacement
-                                // {Email} -> contact email (URL-encoded after the tracking address's email=), {Name} -> contact name, in the subject and the bodies
-                                // rather than in the encoded MIME text, where a long line's break can split a field.
+                                // {Email} -> contact email (URL-encoded after the tracking address's email=),
+                                // {Name} -> contact name, in the subject and the bodies rather than in the
+                                // encoded MIME text, where a long line's break can split a field.
                                 // Placeholders are field names in square brackets, taken from
                                 // m.EmailFieldsFollowUp[0] and [1].
                                 string fieldEmail = string.Format("[{0}]", m.EmailFieldsFollowUp[0]);
