@@ -158,24 +158,6 @@ namespace Tests
 			Assert.Equal("<html><body>\r\nForwardedHi</body></html>", message.HTMLBody.Trim());
 		}
 
-		// Runs start, which shows dialogs; each step acts on the dialog shown at its turn (one step a tick).
-		private static void Drive(MethodInvoker start, params Action<Form>[] steps)
-		{
-			Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
-			Timer timer = new Timer { Interval = 150 };
-			timer.Tick += delegate
-			{
-				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-				if (form != null && queue.Count > 0)
-					queue.Dequeue()(form);
-			};
-			timer.Start();
-			start();
-			timer.Stop();
-			timer.Dispose();
-			Assert.Empty(queue);
-		}
-
 		// A button by its name or, in a message box, by its text.
 		private static void Click(Form form, string name)
 		{

@@ -146,15 +146,7 @@ namespace Tests
 			form.Show();
 			box.Bind(lists);
 			box.SelectList(lists["Customers"]);
-			Timer timer = new Timer();
-			timer.Tick += delegate
-			{
-				Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
-				if (open != null) open.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
-			};
-			timer.Start();
-			Find<MenuStrip>(box, "ribbonControl1").Items.Cast<ToolStripItem>().Single(i => i.Text == "Delete").PerformClick();
-			timer.Dispose();
+			Drive(Find<MenuStrip>(box, "ribbonControl1").Items.Cast<ToolStripItem>().Single(i => i.Text == "Delete").PerformClick, form => form.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
 
 			DataGridView grid = Find<DataGridView>(box, "gridControlLists");
 			Assert.Equal("Delta", ((DataRowView)grid.CurrentRow.DataBoundItem)["Name"]);

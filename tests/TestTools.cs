@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
 
 namespace Tests
 {
-	// What the tests of several areas use: the seed databases the build makes, a form's controls by name, and the message
-	// boxes a step shows.
+	// What the tests of several areas use: the seed databases the build makes, a form's controls by name, the message
+	// boxes a step shows and the dialogs it is driven through.
 	static class TestTools
 	{
 		// Under the test host, Application.StartupPath is the host's folder, not the build output where the program finds
@@ -68,6 +71,24 @@ namespace Tests
 			show();
 			timer.Dispose();
 			return message;
+		}
+
+		// Runs start, which shows dialogs; each step acts on the dialog shown at its turn (one step a tick).
+		public static void Drive(MethodInvoker start, params Action<Form>[] steps)
+		{
+			Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
+			Timer timer = new Timer { Interval = 150 };
+			timer.Tick += delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+				if (form != null && queue.Count > 0)
+					queue.Dequeue()(form);
+			};
+			timer.Start();
+			start();
+			timer.Stop();
+			timer.Dispose();
+			Assert.Empty(queue);
 		}
 	}
 }
