@@ -183,6 +183,43 @@ namespace Tests
 			WaitFor(() => autoresponder.Sent.RecordCount == 1);
 		}
 
+		// Cancel while the replies are being sent: the run has filed the mail it answered already, so no later run answers
+		// it again.
+		[Fact]
+		public void CancelWhileTheRepliesAreSentLeavesTheMailFiled()
+		{
+			Autoresponder autoresponder = Make(m.Autoresponders, "join");
+			Mail("From: ann@example.test\r\nTo: ar@example.test\r\nSubject: join\r\n\r\nHi\r\n");
+			ManualResetEvent release = new ManualResetEvent(false);
+			DateTime sent = DateTime.MaxValue;
+			// The send is not over until the test is.
+			m.Mailer.MessageSent += delegate { sent = DateTime.Now; release.WaitOne(); };
+			ThreadStart run = EmailEngine.RunLoadAndProcessThreadStart;
+			EmailEngine.RunLoadAndProcessThreadStart = delegate { Thread.Sleep(200); run(); };
+			// The run's Invokes need the main window's handle; the window is not shown.
+			m.MainForm = new MainForm();
+			IntPtr handle = m.MainForm.Handle;
+			closer.Tick += delegate
+			{
+				if (DateTime.Now.AddSeconds(-1) > sent && EmailEngine.ProgressDlg.Visible)
+					Click(EmailEngine.ProgressDlg, "buttonChancel");
+			};
+			deadline = DateTime.Now.AddSeconds(60);
+			try
+			{
+				m.EmailEngine.StartLoadAndProcess();
+			}
+			finally
+			{
+				release.Set();
+				m.MainForm.Dispose();
+				m.MainForm = null;
+			}
+
+			Assert.Equal(0, Count(autoresponder, "Inbox"));
+			Assert.Equal(1, Count(autoresponder, "Processed"));
+		}
+
 		// The Free edition stops loading once the mail it has loaded reaches its limit.
 		[Fact]
 		public void TheFreeEditionStopsAtItsLimit()
@@ -315,14 +352,14 @@ namespace Tests
 				Engine("InitLog");
 				m.Mailer.Setup(m.Settings.SMTPSettings);
 				Engine("Process", mode);
-				m.Mailer.Wait();
 				lock (m.EmailEngine)
 					EmailEngine.ProgressDlg.Invoke(new MethodInvoker(delegate
 					{
 						Engine("MoveProcessed");
 						m.EmailEngine.RefreshTables();
-						EmailEngine.ProgressDlg.Hide();
 					}));
+				m.Mailer.Wait();
+				EmailEngine.ProgressDlg.Invoke(new MethodInvoker(EmailEngine.ProgressDlg.Hide));
 			};
 			deadline = DateTime.Now.AddSeconds(60);
 			start();
@@ -334,7 +371,7 @@ namespace Tests
 		{
 			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
 			{
-				if (form is ProgressDlg) continue;
+				if (form is ProgressDlg || form is MainForm) continue;
 				FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 				shown.Add(text != null ? (string)text.GetValue(form) : form.Text);
 				form.Close();

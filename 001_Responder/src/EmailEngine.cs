@@ -175,9 +175,9 @@ namespace Responder
 
         /// <summary>
         /// The order matters. SMTP settings are applied before Process queues sends. MoveProcessed
-        /// relies on the Processed codes set during Process. The sends are waited for and the tables
-        /// requeried after the move, so the grids show the sent and moved rows. The log is saved
-        /// before the dialog is hidden.
+        /// relies on the Processed codes set during Process. The tables are requeried after the
+        /// move, and the sends are waited for before the grids are reloaded, so the grids show the
+        /// sent and moved rows. The log is saved before the dialog is hidden.
         /// </summary>
         private void RunLoadAndProcess2()
         {
@@ -185,10 +185,10 @@ namespace Responder
 
             m.Mailer.Setup(m.Settings.SMTPSettings);
             Process(processmode.all);
-            m.Mailer.Wait();
             SafeMoveProcessed();
             
             SafeRefreshTables();
+            m.Mailer.Wait();
             m.MainForm.SafeRefreshMailAndContacts();
             m.Log.ThreadSafeAdd("Email Engine", "Load & Process mail", Log.ToString());
             SafeProgressHide();
@@ -212,9 +212,9 @@ namespace Responder
         {
             InitLog();
             Process(processmode.process);
-            m.Mailer.Wait();
             SafeMoveProcessed();
             SafeRefreshTables();
+            m.Mailer.Wait();
             m.MainForm.SafeRefreshMailAndContacts();
             m.Log.ThreadSafeAdd("Email Engine", "Process mail", Log.ToString());
             SafeProgressHide();
@@ -235,7 +235,11 @@ namespace Responder
 
         private void SafeMoveProcessed()
         {
-            m.MainForm.Invoke(new MainForm.OnUpdateDelegate(MoveProcessed));
+            // OnSent, on the mailer's threads, works the same connections.
+            lock (this)
+            {
+                m.MainForm.Invoke(new MainForm.OnUpdateDelegate(MoveProcessed));
+            }
         }
         private void MoveProcessed()
         {
