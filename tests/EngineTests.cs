@@ -194,6 +194,7 @@ namespace Tests
 			DateTime sent = DateTime.MaxValue;
 			// The send is not over until the test is.
 			m.Mailer.MessageSent += delegate { sent = DateTime.Now; release.WaitOne(); };
+			// The program's own run, after the wait that Run takes for Mono's dialog too.
 			ThreadStart run = EmailEngine.RunLoadAndProcessThreadStart;
 			EmailEngine.RunLoadAndProcessThreadStart = delegate { Thread.Sleep(200); run(); };
 			// The run's Invokes need the main window's handle; the window is not shown.
