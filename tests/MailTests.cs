@@ -165,8 +165,8 @@ namespace Tests
 			Assert.NotEmpty(sent.Reply.Message);
 		}
 
-		// A run waits on its sends before it files and shows them: Wait returns when every task
-		// queued is sent on the mailer's threads and its MessageSent handled.
+		// A run waits on its sends before it shows them: Wait returns when every task queued is
+		// sent on the mailer's threads and its MessageSent handled.
 		[Fact]
 		public void RelayMailerWaitReturnsOnceEverySendIsHandled()
 		{
