@@ -57,6 +57,65 @@ namespace Tests
 				"eve@example.com Eve Gray Miami" }, Rows("SELECT Email, Name, City FROM Addresses WHERE ListName = 'Customers' ORDER BY ID"));
 		}
 
+		// The text reader of ContactLists.Import.Text: plain fields stay apart, a quoted value holding the separator stays
+		// whole, and one that goes on over the next lines takes them in.
+		[Fact]
+		public void TextReaderSplitsTheFieldsAndReadsAQuotedValueOverLines()
+		{
+			ContactLists.Import.Text.CommonImportText reader = new ContactLists.Import.Text.CommonImportText();
+			reader.Source = Write("contacts.txt", "Name;E-mail;City\n\"Lee; Ann\";ann@example.com;\"New\nYork\"\nBob Stone;bob@example.com;Denver\n");
+			reader.ReadFormat = new TextFormat { HaveTextQualifier = true };
+
+			Assert.True(System.Threading.Tasks.Task.Run(() => reader.Load()).Wait(10000));
+			Assert.Equal(new[] { "Name|E-mail|City", "\"Lee; Ann\"|ann@example.com|\"New\r\nYork\"", "Bob Stone|bob@example.com|Denver" },
+				reader.Cast<System.Collections.ArrayList>().Select(fields => string.Join("|", fields.Cast<string>())));
+		}
+
+		// Import > Text file, the wizard: the other separator chosen again after a radio one, and Back to the format and
+		// to the list and on again, keep the format shown and the one new list.
+		[Fact]
+		public void TextImportWizardKeepsTheFormatAndTheNewListWhenGoingBack()
+		{
+			ListsManager manager = new ListsManager();
+			manager.Bind(null, lists);
+			char separator = ' ';
+			TextFormat format = null;
+			using (ContactLists.Import.Text.TextImportWizard wizard = new ContactLists.Import.Text.TextImportWizard())
+			{
+				DataSource source = new DataSource(DataSourceFormat.Text, Write("contacts.txt", "Name|E-mail\n\"Lee| Ann\"|ann@example.com\n"));
+				typeof(ContactLists.Import.Text.TextImportWizard).GetField("source", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, source);
+				typeof(ContactLists.Import.Text.TextImportWizard).GetField("ListManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, manager);
+				typeof(Common.WizardBase).GetMethod("Go", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, new object[] { "TextFormat" });
+				Drive(delegate { wizard.ShowDialog(); }, delegate
+				{
+					wizard.RBtnOther.Checked = true;
+					wizard.OtherSep.Text = "|";
+					wizard.RadioBtComma.Checked = true;
+					wizard.RBtnOther.Checked = true;
+					separator = wizard.Format.FieldSeparator;
+					wizard.FirstColNameCheck.Checked = true;
+					wizard.HaveQcheck.Checked = true;
+					Click(wizard, "buttonNext");
+				}, delegate
+				{
+					Find<RadioButton>(wizard, "radioButtonNewList").Checked = true;
+					Type(wizard, "textBoxNewList", "Imported");
+					Click(wizard, "buttonNext");
+				}, delegate
+				{
+					Click(wizard, "buttonPrev");
+					Click(wizard, "buttonPrev");
+					format = wizard.Format;
+					Click(wizard, "buttonNext");
+					Click(wizard, "buttonNext");
+				}, form => form.Close());
+			}
+
+			Assert.Equal('|', separator);
+			Assert.Equal(new object[] { '|', true, true }, new object[] { format.FieldSeparator, format.IncludeFieldName, format.HaveTextQualifier });
+			Assert.Equal(new[] { "Imported" }, Rows("SELECT Name FROM Lists WHERE Name = 'Imported'"));
+		}
+
 		// Import > Excel file: the sheet named, its first row naming the columns.
 		[Fact]
 		public void ExcelImportReadsTheNamedSheet()
@@ -67,6 +126,23 @@ namespace Tests
 			Assert.Equal(0, Import(source).BadEmailsCount);
 			Assert.Equal(new[] { "nora@example.com Nora Park", "owen@example.com Owen Quinn", "pia@example.com Pia Reed" },
 				Rows("SELECT Email, Name FROM Addresses WHERE ListName = 'Customers' ORDER BY ID"));
+		}
+
+		// Import > Excel file: the explorer cleared for another workbook shows nothing of the sheet shown before.
+		[Fact]
+		public void ExcelExplorerClearedShowsNoSheet()
+		{
+			object none = Missing.Value;
+			string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../contacts.xlsx");
+			using (Common.ExcelExplorerBox explorer = new Common.ExcelExplorerBox())
+			{
+				IntPtr handle = explorer.Handle;
+				explorer.Open(new Excel.ApplicationClass().Workbooks.Open(file, none, true, none, none, none, none, none, none, none, none, none, none).Worksheets);
+				Assert.Equal("nora@example.com", ((System.Data.DataTable)explorer.sheetBox.dataGrid.DataSource).Rows[0]["Email"]);
+
+				explorer.Clear();
+				Assert.Empty(((System.Data.DataTable)explorer.sheetBox.dataGrid.DataSource).Rows);
+			}
 		}
 
 		// Import > Windows Address Book: the book's names and addresses, as the wizard maps them.
@@ -182,8 +258,6 @@ namespace Tests
 		{
 			Importer importer = new Importer(source);
 			bool done = false;
-			importer.Started += delegate { };
-			importer.Progress += delegate { };
 			importer.Completed += delegate { done = true; };
 			importer.Start();
 			for (Stopwatch watch = Stopwatch.StartNew(); !done && watch.ElapsedMilliseconds < 20000; Thread.Sleep(5)) Application.DoEvents();

@@ -62,7 +62,7 @@ namespace ContactLists
 				SourceIterator.Open(Source);
 				// Events are raised on the import thread; handlers that touch controls must
 				// marshal to the UI thread.
-				Started(this, new EventArgs());
+				if (Started != null) Started(this, new EventArgs());
 
 				// One Recipient is reused for every row, so fields not mapped keep values from the
 				// previous row.
@@ -114,12 +114,12 @@ namespace ContactLists
 						if (!EmailTools.ValidateEmail(email, out email))
 						{
 							BadEmailsCount++;
-							Progress(this, new EventArgs());
+							if (Progress != null) Progress(this, new EventArgs());
 							continue;
 						}
 
 						R.Email = email;
-						Progress(this, new EventArgs());
+						if (Progress != null) Progress(this, new EventArgs());
 
 						// Add email
 						if (contacts != null)
@@ -134,7 +134,7 @@ namespace ContactLists
 					}
 				}
 				SourceIterator.Close();
-				Completed(this, new EventArgs());
+				if (Completed != null) Completed(this, new EventArgs());
 			}
 			catch (Exception exception)
 			{

@@ -108,9 +108,8 @@ namespace Common
         /// </summary>
         public DataTable getExcelDataTable()
         {
-            // This local table hides the field dt, so the grid is bound to this instance and not
-            // to the one that Clear() empties.
-            DataTable dt = new DataTable();
+            // The field dt is the table the grid shows, so Clear() empties what is on screen.
+            dt = new DataTable();
             dt.Columns.Clear();
 
             int i=1, j=1, count=0;

@@ -128,12 +128,13 @@ namespace Import
 							for (int x=1;x<=adrEnt.Members.Count;x++)
 							{
 								Outlook.AddressEntry o = adrEnt.Members.Item (x);
+								// Each member with an Internet address is kept as an entry of its own.
 								if (o.Type.ToLower ()=="smtp")
 								{
-									item3.Name = adrEnt.Name;
-									item3.Address = adrEnt.Address;
+									item3 = new AddressEntry();
+									item3.Name = o.Name;
+									item3.Address = o.Address;
 									item2.Add(item3);
-									break;
 								}
 							}
 						}

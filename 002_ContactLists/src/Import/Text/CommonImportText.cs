@@ -108,6 +108,7 @@ namespace ContactLists.Import.Text
                 if (campos != null)
                     ItemLines.Add(new ArrayList(campos));
             }
+            readF.Close();
             enumer = ItemLines.GetEnumerator();
             
 			// Read up source lines and populate ArrayList ItemLines
@@ -162,9 +163,14 @@ namespace ContactLists.Import.Text
                 //caso seja a ultima coluna de seguira a regra...
                 if (!endValue.Equals(""))
                 {
+                    // A quoted last value left open takes in the following lines, with their line
+                    // breaks, until it closes; at the end of the file it stays as read.
                     while (endValue[0] == format.TextQualifier && endValue[endValue.Length - 1] != format.TextQualifier)
                     {
-                       
+                            string proxima = GetLine(ref readF);
+                            if (proxima == null)
+                                break;
+                            line = line + "\r\n" + proxima;
                             if (format.FixedWidth)
                             {
                                 string campo = "";
@@ -185,15 +191,16 @@ namespace ContactLists.Import.Text
 
                 //Mapendo os valores
                 ArrayList arr = new ArrayList();
-                // Adjacent non-empty pieces are rejoined with the separator when no qualifier sits
-                // at the joint. Example with ';' and '"': ["a","b","\"c\""] becomes
-                // ["a;b","\"c\""]. Qualifiers are kept in the values.
+                // The pieces of a quoted value that were split on a separator inside it are rejoined
+                // with the separator. Example with ';' and '"': ["a","\"b","c\""] becomes
+                // ["a","\"b;c\""]. Qualifiers are kept in the values.
                 if (elements.Length > 1)
                 {
                     for (int f = 0; f < elements.Length; f++)
                     {
                         string nomeDaCela = elements[f];
-                        while (f < (elements.Length - 1) && !elements[f].Equals("") && !elements[f + 1].Equals("") && elements[f][elements[f].Length - 1] != format.TextQualifier && elements[f + 1][0] != format.TextQualifier)
+                        while (f < (elements.Length - 1) && nomeDaCela.Trim().Length > 0 && nomeDaCela.Trim()[0] == format.TextQualifier
+                            && (nomeDaCela.Trim().Length == 1 || nomeDaCela.Trim()[nomeDaCela.Trim().Length - 1] != format.TextQualifier))
                         {
                             nomeDaCela += format.FieldSeparator.ToString() + elements[f + 1];
                             f++;

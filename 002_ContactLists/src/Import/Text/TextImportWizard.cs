@@ -400,12 +400,14 @@ namespace ContactLists.Import.Text
 							labelStep.Text = messages.File_format;
 							labelDescription.Text = messages.Specify_format_of_the_text_file;
 							buttonPrev.Enabled = false;
-							// A new TextFormat is made each time this step is entered, so its
-							// settings start again from IncludeFieldName false. The radio buttons
-							// and check boxes are not re-read, so the controls can show options
-							// that are not in effect until they are changed.
-							TextFr = new DataConversion.TextFormat();
-							TextFr.IncludeFieldName = false;
+							// The TextFormat is made when this step is first entered, with
+							// IncludeFieldName false as the check box starts; coming back keeps the
+							// choices that the controls still show.
+							if (TextFr == null)
+							{
+								TextFr = new DataConversion.TextFormat();
+								TextFr.IncludeFieldName = false;
+							}
 							// The preview is built before the tab is shown, and failed stops Open
 							// from showing a dialog that has no data.
 							if (!ImportText(false))
@@ -449,11 +451,11 @@ namespace ContactLists.Import.Text
 								Dialogs.ThreadSafeWarning(this, messages.Please_enter_list_name);
 								return;
 							}
-							if (toBox.NewList)
+							// A new list is added to ListsManager.Lists at once; going back and
+							// forward again with NewList set finds it there and takes it.
+							if (toBox.NewList && ListsManager.Lists[toBox.ListName] == null)
 							{
 								list = new List(toBox.ListName, "");
-								// A new list is added to ListsManager.Lists at once. Going back
-								// and forward with NewList set adds it again under the same name.
 								ListsManager.Lists.Add(list, false);
 							}
 							else
@@ -922,14 +924,17 @@ namespace ContactLists.Import.Text
         }
 
         /// <summary>
-        /// This fires for both checking and unchecking. It refreshes with whatever separator was
-        /// last stored, because only typing in OtherSep changes FieldSeparator.
+        /// This fires for both checking and unchecking. Checking it takes the character already in
+        /// OtherSep as the separator again.
         /// </summary>
         private void rbOther_CheckedChanged(object sender, EventArgs e)
         {
             OtherSep.Enabled = RBtnOther.Checked;
-            if (OtherSep.Text.Length != 0)
+            if (RBtnOther.Checked && OtherSep.Text.Length != 0)
+            {
+                TextFr.FieldSeparator = OtherSep.Text[0];
                 RefreshPreview();
+            }
         }
 		
         /// <summary>
