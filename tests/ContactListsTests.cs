@@ -243,6 +243,36 @@ namespace Tests
 			Assert.False(Get("alice@example.com").SubscriptionStatus);
 		}
 
+		// Sort on the contacts' toolbar of the lists screen, old and new: by Email, then None shows them as they were added.
+		[Fact]
+		public void SortNoneShowsTheContactsAsAdded()
+		{
+			Lists lists = OpenLists();
+			List list = NewList(lists, "Customers", "zoe@example.com", "amy@example.com");
+			Form form = new Form();
+			ContactListsBox box = new ContactListsBox();
+			ContactListsBoxOld old = new ContactListsBoxOld();
+			form.Controls.Add(box);
+			form.Controls.Add(old);
+			form.Show();
+			box.Bind(lists);
+			box.SelectList(list);
+			old.Bind(lists);
+			old.SelectList(list);
+			ToolStripMenuItem sort = (ToolStripMenuItem)Find<ToolStrip>(box.contactListBox, "Main menu").Items.Cast<ToolStripItem>().Single(i => i.Text == "Sort");
+			Menu oldSort = Find<ToolBar>(old.contactListBox, "toolBar").Buttons.Cast<ToolBarButton>().Single(b => b.DropDownMenu != null).DropDownMenu;
+			Func<Control, string> emails = delegate(Control contacts)
+			{
+				return string.Join(",", Find<DataGridView>(contacts, "grid").Rows.Cast<DataGridViewRow>().Select(r => ((DataRowView)r.DataBoundItem)["Email"]));
+			};
+
+			foreach (string caption in new string[] { "Email", "None" }) sort.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == caption).PerformClick();
+			Assert.Equal("zoe@example.com,amy@example.com", emails(box.contactListBox));
+			foreach (string caption in new string[] { "Email", "None" }) oldSort.MenuItems.Cast<MenuItem>().Single(i => i.Text == caption).PerformClick();
+			Assert.Equal("zoe@example.com,amy@example.com", emails(old.contactListBox));
+			form.Close();
+		}
+
 		// SearchEmailDlg shows the contacts of the selected list whose field holds the text, and their count.
 		[Fact]
 		public void SearchFindsContactsByField()

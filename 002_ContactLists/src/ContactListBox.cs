@@ -336,7 +336,11 @@ namespace ContactLists
                 // A caption that matches no column, such as the leading "None" entry, clears the
                 // ordering. Matching is by caption, so two columns with the same caption always
                 // sort by the first one.
-                if (!needRefresh) list.orderBy = "";
+                if (!needRefresh)
+                {
+                    list.orderBy = "";
+                    list.needRefresh = true;
+                }
                 emailListBox.Bind(list.GetTable(conditions), List.TableViewInfo, List.FieldMappings);
             }
             catch (Exception ex)

@@ -590,6 +590,7 @@ namespace ContactLists
 				if(!found)
 				{
 					list.orderBy = "";
+					list.needRefresh = true;
 				}
 
 				emailListBox.Bind(list.GetTable(conditions), List.TableViewInfo, List.FieldMappings);
