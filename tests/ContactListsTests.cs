@@ -203,6 +203,24 @@ namespace Tests
 			Assert.Equal(1, Reopen(lists)["Prospects"].Count);
 		}
 
+		// With no list but Recycle, Move opens with no list to pick, and the contact goes into a new list.
+		[Fact]
+		public void MovedContactGoesIntoNewListWhenRecycleIsTheOnlyList()
+		{
+			Lists lists = OpenLists();
+			NewList(lists, "Customers", "bob@example.com").RemoveToRecycle(Get("bob@example.com"));
+			lists.Remove("Customers");
+
+			Answer<MoveRecipientsDlg>(delegate(MoveRecipientsDlg open)
+			{
+				Find<RadioButton>(open, "radioButtonMoveToNewList").Checked = true;
+				Find<TextBox>(open, "textBoxNewList").Text = "Clients";
+				Find<Button>(open, "buttonOK").PerformClick();
+			}, delegate { new MoveRecipientsDlg().Open(new Recipient[] { Get("bob@example.com") }, lists.Recycle); });
+
+			Assert.Equal("Clients", Get("bob@example.com").ListName);
+		}
+
 		[Fact]
 		public void DeletedContactGoesToRecycleThenForGood()
 		{

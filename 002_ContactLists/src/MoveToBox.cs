@@ -202,9 +202,9 @@ namespace ContactLists
 					comboBoxList.Items.Add(lists[i].Name);
 				}
 			}
-			// Throws if every list was filtered out or there are none, because the combo box is
-			// then empty.
-			comboBoxList.SelectedIndex = 0;
+			// With no list but Recycle the combo box stays empty and nothing is selected.
+			if (comboBoxList.Items.Count > 0)
+				comboBoxList.SelectedIndex = 0;
 		}
 		#endregion
 
