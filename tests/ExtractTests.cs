@@ -249,6 +249,20 @@ namespace Tests
 
 			Assert.Equal("0,1,0,1,0,1,1,0", Column("SubscriptionStatus", "Clients"));
 			Assert.Equal("0,1", Column("SubscriptionStatus", "Others"));
+
+			// With no list but Recycle, the wizard still opens, and subscribes in all lists.
+			ListsManager.Lists["Clients"].Clear();
+			ListsManager.Lists.Remove("Clients");
+			ListsManager.Lists.Remove("Others");
+			Run(manager.ManageSubscription, delegate(Form form)
+			{
+				SubscriptionWizard wizard = (SubscriptionWizard)form;
+				wizard.radioButtonSubscribe.Checked = true;
+				wizard.radioButtonList.Checked = true;
+				Find<ContactLists.Subscription.SubscriptionScopeBox>(wizard, "subscriptionScopeBox").radioButtonGlobal.Checked = true;
+				Find<TextBox>(wizard, "textBoxList").Text = "ann@alpha.com";
+			});
+			Assert.Equal("1,1,1,1,0,1,1,0", Column("SubscriptionStatus", "Recycle"));
 		}
 
 		// The autoresponder's subscription wizard marks addresses in the contact lists' own columns, in all lists or in one.

@@ -134,9 +134,9 @@ namespace ContactLists.Subscription
                 if (ListsManager.Lists[i].Name != "Recycle")
                     comboBoxLists.Items.Add(ListsManager.Lists[i].Name);
 
-			// Index 0 requires at least one list other than "Recycle"; with none, this assignment
-			// throws.
-			comboBoxLists.SelectedIndex = 0;
+			// With no list but "Recycle" the combo box stays empty and nothing is selected.
+			if (comboBoxLists.Items.Count > 0)
+				comboBoxLists.SelectedIndex = 0;
 		}
 
 		private void radioButtonGlobal_CheckedChanged(object sender, System.EventArgs e)
