@@ -12,6 +12,8 @@ namespace ADODB
 		string source, table;
 		List<object[]> rows;
 		bool[] changed;
+		// The current row as it was before the columns set since the last Update.
+		object[] original;
 		int position;
 		internal string[] names, types;
 		// An updatable recordset reads each row's SQLite rowid as column 0, which Fields does not show (DBNull: a row added
@@ -113,6 +115,15 @@ namespace ADODB
 			rows[position] = cn.Read(string.Format("SELECT rowid, * FROM {0} WHERE rowid = ?", table), new object[] { rowid }, out n, out t)[0];
 		}
 
+		/// <summary>
+		/// Drops the columns set since the last Update: the current row has its values back.
+		/// </summary>
+		public virtual void CancelUpdate()
+		{
+			if (changed != null) rows[position] = original;
+			changed = null;
+		}
+
 		public virtual void Delete(AffectEnum AffectRecords = AffectEnum.adAffectCurrent)
 		{
 			cn.Run(string.Format("DELETE FROM {0} WHERE rowid = ?", table), new object[] { rows[position][0] });
@@ -142,8 +153,12 @@ namespace ADODB
 		internal void SetValue(int index, object value)
 		{
 			GetValue(index);
+			if (changed == null)
+			{
+				changed = new bool[names.Length];
+				original = (object[])rows[position].Clone();
+			}
 			rows[position][index] = value ?? DBNull.Value;
-			if (changed == null) changed = new bool[names.Length];
 			changed[index] = true;
 		}
 	}

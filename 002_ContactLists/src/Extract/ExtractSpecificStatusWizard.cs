@@ -341,6 +341,7 @@ namespace ContactLists.Extract
 					catch( Exception ex )
 					{
 						ExMgr.Alert( ex );
+						rs.CancelUpdate();
 					}
 					// Advances for every row, whether it matched, was skipped or failed, so the
 					// bar ends at the row count.

@@ -303,6 +303,7 @@ namespace ContactLists.Extract {
                         }
                     } catch (Exception exc) {
                         Common.ExMgr.Alert(exc);
+                        rs.CancelUpdate();
                     }
                     progressBox.ValueTS = ++i;
                     rs.MoveNext();

@@ -335,6 +335,7 @@ namespace ContactLists.Extract {
 						
 					} catch (Exception exc) {
 						Common.ExMgr.Alert(exc);
+						rs.CancelUpdate();
 					}
 					progressBox.ValueTS = ++i;
 					PrevEmail = CurrentEmail;
@@ -390,6 +391,7 @@ namespace ContactLists.Extract {
 						}
 					} catch (Exception exc) {
 						Common.ExMgr.Alert(exc);
+						rs.CancelUpdate();
 					}
 					progressBox.ValueTS = ++i;
 					rs.MoveNext();
