@@ -308,6 +308,8 @@ namespace ContactLists.Extract
 		private void ExtractSpecificStatus()
 		{
 			int count = 0;
+			ADODB.ConnectionClass cn = null;
+			ADODB.RecordsetClass rs = null;
 			try
 			{
 				progressBox.StatusTS = messages.Processing___;
@@ -316,8 +318,8 @@ namespace ContactLists.Extract
 				progressBox.MaximumTS = SourceList.GetCleanCount();
 				int value = progressBox.ValueTS = 0;
 
-				ADODB.ConnectionClass cn = SourceList.GetConnection();
-				ADODB.RecordsetClass rs = new RecordsetClass();
+				cn = SourceList.GetConnection();
+				rs = new RecordsetClass();
 				// Single quotes in the list name are doubled so a name such as O'Neil stays inside
 				// the SQL string literal.
 				string strSQL = "select * from Addresses where (ListName = '" + SourceList.Name.Replace( "'", "''" ) + "')";
@@ -356,13 +358,15 @@ namespace ContactLists.Extract
 
 				StaticLists.Lists[SourceList.Name].needRefresh = true;
 				StaticLists.Lists[ResultList.Name].needRefresh = true;
-
-				Tools.Close( rs );
-				Tools.Close( cn );
 			}
 			catch( Exception ex )
 			{
 				ExMgr.Error( ex );
+			}
+			finally
+			{
+				Tools.Close( rs );
+				Tools.Close( cn );
 			}
 			
 			// Runs even when the move failed part way, so the source count is always treated as

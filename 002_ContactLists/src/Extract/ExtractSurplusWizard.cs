@@ -262,6 +262,7 @@ namespace ContactLists.Extract {
 
         public void ExtractSurplus() {
             int counter = 0;
+            RecordsetClass rs = null;
             try {
                 progressBox.StatusTS = Properties.messages.Processing___;
                 progressBox.MaximumTS = SourceList.GetCleanCount();
@@ -273,7 +274,7 @@ namespace ContactLists.Extract {
                 int Limit = (int)this.numericUpDown.Value;
                 cn = SourceList.GetConnection();
 
-                RecordsetClass rs = new RecordsetClass();
+                rs = new RecordsetClass();
                 string command = "select * from Addresses where ListName='" + SourceList.Name.Replace("'", "''") + "'";
                 rs.Open(
                     command,
@@ -312,11 +313,11 @@ namespace ContactLists.Extract {
                 StaticLists.Lists[ResultList.Name].Count += counter;
                 StaticLists.Lists[SourceList.Name].needRefresh = true;
                 StaticLists.Lists[ResultList.Name].needRefresh = true;
-
-                Common.Tools.Close(rs);
-                Common.Tools.Close(cn);
             } catch (Exception exc) {
                 Common.ExMgr.Error(exc);
+            } finally {
+                Common.Tools.Close(rs);
+                Common.Tools.Close(cn);
             }
             SourceList.cleanCount = false;
             progressBox.StatusTS = Properties.messages.Process_is_completed;

@@ -304,13 +304,14 @@ namespace ContactLists.Extract {
 
 		public void ExtractDublicates() {
 			int counter = 0;
+			RecordsetClass rs = null;
 			try{
 				progressBox.StatusTS = Properties.messages.Processing___;
 				progressBox.MaximumTS = SourceList.GetCleanCount();
 				int i = progressBox.ValueTS = 0;
 				cn = SourceList.GetConnection();
 				
-				RecordsetClass rs = new RecordsetClass();
+				rs = new RecordsetClass();
 				string command = "select * from Addresses where ListName='" + SourceList.Name.Replace("'", "''") + "'order by email, Id";
 				rs.Open(
 					command,
@@ -345,12 +346,13 @@ namespace ContactLists.Extract {
 				StaticLists.Lists[ResultList.Name].Count+=counter;
 				StaticLists.Lists[SourceList.Name].needRefresh = true;
 				StaticLists.Lists[ResultList.Name].needRefresh = true;
-
-				Common.Tools.Close(rs);
-				Common.Tools.Close(cn);
 			}
 			catch(Exception exc) {
 				Common.ExMgr.Error(exc);
+			}
+			finally {
+				Common.Tools.Close(rs);
+				Common.Tools.Close(cn);
 			}
 			SourceList.cleanCount = false;
 			progressBox.StatusTS = Properties.messages.Process_is_completed;
@@ -367,13 +369,15 @@ namespace ContactLists.Extract {
 		}
 		private void Extract() {
 			int counter = 0;
+			ConnectionClass cn = null;
+			RecordsetClass rs = null;
 			try {
 				progressBox.StatusTS = Properties.messages.Processing___;
 				progressBox.MaximumTS = SourceList.GetCleanCount();
 				int i = progressBox.ValueTS = 0;
-				ConnectionClass cn = SourceList.GetConnection();
+				cn = SourceList.GetConnection();
 				
-				RecordsetClass rs = new RecordsetClass();
+				rs = new RecordsetClass();
 				string command = "select * from Addresses where (ListName= '" + SourceList.Name.Replace("'", "''") + "')";
 				rs.Open(
 					command,
@@ -400,12 +404,13 @@ namespace ContactLists.Extract {
 				StaticLists.Lists[ResultList.Name].Count+=counter;
 				StaticLists.Lists[SourceList.Name].needRefresh = true;
 				StaticLists.Lists[ResultList.Name].needRefresh = true;
-
-				Common.Tools.Close(rs);
-				Common.Tools.Close(cn);
 			}
 			catch(Exception exc) {
 				Common.ExMgr.Error( exc );
+			}
+			finally {
+				Common.Tools.Close(rs);
+				Common.Tools.Close(cn);
 			}
 			SourceList.cleanCount = false;
 			progressBox.StatusTS = Properties.messages.Process_is_completed;
