@@ -492,8 +492,9 @@ namespace ContactLists
         {
             try
             {
-                // Every button does nothing when no list is selected in the list manager.
-                if (StaticLists.ListManager.SelectedList == null)
+                // Every button but the log toggle does nothing when no list is selected in the list
+                // manager.
+                if (StaticLists.ListManager.SelectedList == null && e.Item != barCheckItemViewLog)
                     return;
 
                 if (e.Item == this.barButtonItemAddEmail)

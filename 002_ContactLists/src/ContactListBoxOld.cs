@@ -404,9 +404,9 @@ namespace ContactLists
 		{
 			try
 			{
-				// With no list selected, every button does nothing, including the log toggle and
-				// search.
-				if(StaticLists.ListManager.SelectedList==null) return;
+				// With no list selected, every button but the log toggle does nothing, search
+				// included.
+				if(StaticLists.ListManager.SelectedList==null && e.Button!=ToolBarButtonViewLog) return;
 
 				if(e.Button==ToolBarButtonAddEmail)
 				{

@@ -1005,7 +1005,7 @@ namespace ContactLists
 			if (list == null) return;
 			for (int n = 0; n < dtLists.Rows.Count; n++)
 			{
-				if (dtLists.Rows[n]["Name"] == list.Name)
+				if (list.Name.Equals(dtLists.Rows[n]["Name"]))
 				{
 					gridViewLists.FocusedRowHandle = n;
 					return;

@@ -777,6 +777,7 @@ namespace ContactLists
 				if (e.Label != null)
 				{
 					SelectedList.Rename(e.Label, "");
+					selectedListName = SelectedList.Name;
 				}
 			}
 		}
