@@ -205,7 +205,7 @@ namespace ContactLists.Import.DB
 								Dialogs.ThreadSafeWarning(this, messages.Please_enter_list_name);
 								return;
 							}
-							if (toBox.NewList)
+							if (toBox.NewList && ListsManager.Lists[toBox.ListName] == null)
 							{
 								list = new List(toBox.ListName, "");
 								ListsManager.Lists.Add(list, false);
