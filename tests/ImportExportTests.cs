@@ -58,16 +58,16 @@ namespace Tests
 		}
 
 		// The text reader of ContactLists.Import.Text: plain fields stay apart, a quoted value holding the separator stays
-		// whole, and one that goes on over the next lines takes them in.
+		// whole, and one that goes on over the next lines takes them in, up to a separator that ends the line.
 		[Fact]
 		public void TextReaderSplitsTheFieldsAndReadsAQuotedValueOverLines()
 		{
 			ContactLists.Import.Text.CommonImportText reader = new ContactLists.Import.Text.CommonImportText();
-			reader.Source = Write("contacts.txt", "Name;E-mail;City\n\"Lee; Ann\";ann@example.com;\"New\nYork\"\nBob Stone;bob@example.com;Denver\n");
+			reader.Source = Write("contacts.txt", "Name;E-mail;City\n\"Lee; Ann\";ann@example.com;\"New\nYork\"\nBob Stone;bob@example.com;Denver\nCy Lin;cy@example.com;\"Old\nTown\";\n");
 			reader.ReadFormat = new TextFormat { HaveTextQualifier = true };
 
 			Assert.True(System.Threading.Tasks.Task.Run(() => reader.Load()).Wait(10000));
-			Assert.Equal(new[] { "Name|E-mail|City", "\"Lee; Ann\"|ann@example.com|\"New\r\nYork\"", "Bob Stone|bob@example.com|Denver" },
+			Assert.Equal(new[] { "Name|E-mail|City", "\"Lee; Ann\"|ann@example.com|\"New\r\nYork\"", "Bob Stone|bob@example.com|Denver", "Cy Lin|cy@example.com|\"Old\r\nTown\"|" },
 				reader.Cast<System.Collections.ArrayList>().Select(fields => string.Join("|", fields.Cast<string>())));
 		}
 

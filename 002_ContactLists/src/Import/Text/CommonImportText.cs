@@ -165,7 +165,7 @@ namespace ContactLists.Import.Text
                 {
                     // A quoted last value left open takes in the following lines, with their line
                     // breaks, until it closes; at the end of the file it stays as read.
-                    while (endValue[0] == format.TextQualifier && endValue[endValue.Length - 1] != format.TextQualifier)
+                    while (endValue.Length > 0 && endValue[0] == format.TextQualifier && endValue[endValue.Length - 1] != format.TextQualifier)
                     {
                             string proxima = GetLine(ref readF);
                             if (proxima == null)

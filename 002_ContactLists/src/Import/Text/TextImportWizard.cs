@@ -801,7 +801,7 @@ namespace ContactLists.Import.Text
                     // Continuation lines are appended without a line break, so a quoted multi-line
                     // value is joined into one line. If the file ends inside the quote, the partly
                     // split data is returned as is.
-                    while (value[0] == format.TextQualifier && (value[value.Length - 1] != format.TextQualifier))
+                    while (value.Length > 0 && value[0] == format.TextQualifier && (value[value.Length - 1] != format.TextQualifier))
                     {
                         to_add = rd.ReadLine();
                         if (to_add == null)
