@@ -78,6 +78,23 @@ namespace Tests
 			}
 		}
 
+		// A page whose base is a web address, built without loading its pictures, takes each relative source from there.
+		[Fact]
+		public void PageWithAWebBaseTakesItsRelativeSourcesFromThere()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			try
+			{
+				AutoresponderMessage message = autoresponder.Messages[0];
+				message.Build("", new Common.HtmlEditorDocument { IsHtml = true, Html = "<p>News</p><img src=\"images/logo.png\">", Text = "News", Charset = "utf-8", BaseUrl = "http://www.example.com/news/" }, false);
+				Assert.Contains("<img src=\"http://www.example.com/news/images/logo.png\">", message.Message.HTMLBody);
+			}
+			finally
+			{
+				autoresponder.DeleteDirectory();
+			}
+		}
+
 		// A mail in each folder is listed in that folder's tab and shown when selected; a search over all folders finds the
 		// mails that hold the text in the field asked, in any case, and keeps each as it was; a folder's mail received before
 		// the day chosen is cleared.

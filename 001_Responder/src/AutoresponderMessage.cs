@@ -368,7 +368,8 @@ namespace Responder
 				BaseUrl=document.BaseUrl;
 				if(BaseUrl!=null && BaseUrl.Length > 0)
 				{
-					if(BaseUrl.IndexOf("file:///")==-1)
+					// A local folder takes the file prefix; a URL such as http://... keeps its own.
+					if(BaseUrl.IndexOf("://")==-1)
 					BaseUrl="file:///"+BaseUrl;
 					
 					//Call AddSrcFromServers before AddRelatedBodyParts
