@@ -39,6 +39,36 @@ namespace Tests
 			m.DeleteTrashDirectories();
 		}
 
+		// A follow-up list file that can't be read is kept as .bak when the empty list that takes its place is saved, and
+		// while it is kept, the start deletes none of the autoresponders' folders.
+		[Fact]
+		public void AnUnreadableListIsKeptWithItsAutorespondersFolders()
+		{
+			FileNames.AutoresponderDBTemplate = Seed("Autoresponder.mdb");
+			m.TrackProxy = new TrackProxy();
+			m.Settings = new Settings();
+			m.Autoresponders = Autoresponders.Deserialize(FileNames.Autoresponders);
+			m.FollowupAutoresponders = Autoresponders.Deserialize(FileNames.FollowupAutoresponders);
+			Autoresponder followup = new Autoresponder(m.FollowupAutoresponders);
+			m.FollowupAutoresponders.Add(followup);
+			followup.CloseDatabase();
+			byte[] saved = File.ReadAllBytes(FileNames.FollowupAutoresponders);
+			File.WriteAllText(FileNames.FollowupAutoresponders, "unreadable");
+
+			m.FollowupAutoresponders = Autoresponders.Deserialize(FileNames.FollowupAutoresponders);
+			m.DeleteTrashDirectories();
+			m.FollowupAutoresponders.Serialize();
+
+			Assert.Empty(m.FollowupAutoresponders);
+			Assert.True(Directory.Exists(followup.dirName));
+			Assert.Equal("unreadable", File.ReadAllText(FileNames.FollowupAutoresponders + ".bak"));
+			File.WriteAllBytes(FileNames.FollowupAutoresponders, saved);
+			File.Delete(FileNames.FollowupAutoresponders + ".bak");
+			m.FollowupAutoresponders = Autoresponders.Deserialize(FileNames.FollowupAutoresponders);
+			m.FollowupAutoresponders.RemoveAt(m.FollowupAutoresponders.Count - 1);
+			m.DeleteTrashDirectories();
+		}
+
 		// The outside databases saved in databases.bin are opened at start, and their tables are listed for the export.
 		[Fact]
 		public void SavedDatabaseOpensAtStartAndListsItsTables()

@@ -82,10 +82,12 @@ namespace Responder
 			catch(Exception exc)
 			{
 				ExMgr.Error(exc);
+				// The unreadable file is kept as .bak, as the empty set below is saved in its place.
+				System.IO.File.Copy(fileName, fileName + ".bak", true);
 			}
 
 			// A missing or unreadable file yields an empty set instead of null, so callers can
-			// always use the result; the error is only logged.
+			// always use the result; the error is only reported.
 			if (result == null)
 				result = new Autoresponders();
 			// Set after loading because Serialize writes to fileName, and the loaded or new set

@@ -529,12 +529,16 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
 		/// Deletes each folder under Folders.Autoresponders whose name parses as an ID that matches
 		/// no regular or follow-up autoresponder. A folder whose name is not a number throws in
 		/// Convert.ToInt32 and is reported and kept, not deleted. This must run after both
-		/// autoresponder lists are loaded, or every numbered folder would be removed.
+		/// autoresponder lists are loaded, or every numbered folder would be removed. While a list
+		/// that could not be read is kept as .bak (Autoresponders.Deserialize), nothing is deleted,
+		/// as a folder may be one of that list's autoresponders.
 		/// </summary>
 		public static void DeleteTrashDirectories()
 		{
 			try
 			{
+				if (File.Exists(FileNames.Autoresponders + ".bak") || File.Exists(FileNames.FollowupAutoresponders + ".bak"))
+					return;
 				DirectoryInfo di = new DirectoryInfo(Folders.Autoresponders);
 				var dirs = di.GetDirectories();
 
