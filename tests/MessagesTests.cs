@@ -231,6 +231,8 @@ namespace Tests
 			}
 			Contacts.TableViewInfo = view;
 			Assert.Equal(2, autoresponder.Contacts.GetContactByEmail("ann@example.com").FollowUp);
+			// Nothing has been sent to her yet.
+			Assert.Equal(DBNull.Value, autoresponder.Contacts.GetContactByEmail("ann@example.com").Fields["LastSent"].Value);
 			autoresponder.DeleteDirectory();
 		}
 

@@ -272,8 +272,8 @@ namespace Responder
 				if(this.Exists( contact.Email )) return;
 				string sql = "INSERT INTO Contacts (email, name, [date], followup, Active) "
 					+ "VALUES ( '" + Common.sql.str(contact.Email) + "','" + Common.sql.str(contact.Name) + 
-					"','" + System.DateTime.Now + "'," + contact.FollowUp + "," + contact.Active + ")";
-				DBTools.Execute( cn, sql );
+					"', ?," + contact.FollowUp + "," + contact.Active + ")";
+				DBTools.Execute( cn, sql, System.DateTime.Now );
 			}
 			catch( Exception ex )
 			{
@@ -299,12 +299,13 @@ namespace Responder
 			try
 			{
 				string cmdText = "UPDATE Contacts SET "
-					+ "Email = '{0}', Name = '{1}', Followup = {2}, Active = {3}, LastSent = \"{4}\" "
-					+ "WHERE Id = {5}";
+					+ "Email = '{0}', Name = '{1}', Followup = {2}, Active = {3}, LastSent = ? "
+					+ "WHERE Id = {4}";
 
-				string sql = String.Format( cmdText, Common.sql.str(contact.Email), Common.sql.str(contact.Name), contact.FollowUp, contact.Active, contact.LastSent, contact.ID );
+				string sql = String.Format( cmdText, Common.sql.str(contact.Email), Common.sql.str(contact.Name), contact.FollowUp, contact.Active, contact.ID );
 				
-				DBTools.Execute( cn, sql );			
+				// The field's own value, so an unsent contact's LastSent stays empty (null).
+				DBTools.Execute( cn, sql, contact.Fields[ "LastSent" ].Value );
 			}
 			catch( Exception ex )
 			{
