@@ -60,7 +60,7 @@ namespace Responder
 			}
 			set
 			{
-				this.lastCampaingID = (int)regKey.GetValue("LastCampaingID");
+				this.lastCampaingID = Convert.ToInt32(regKey.GetValue("LastCampaingID"));
 				lastCampaingID = value;
 				regKey.SetValue("LastCampaingID",this.lastCampaingID);
 			}
@@ -83,7 +83,7 @@ namespace Responder
 			}
 			set
 			{
-				this.lastMessageID = (int)regKey.GetValue("LastMessageID");
+				this.lastMessageID = Convert.ToInt32(regKey.GetValue("LastMessageID"));
 				lastMessageID = value;
 				regKey.SetValue("LastMessageID",this.lastMessageID);
 			}
@@ -127,7 +127,15 @@ namespace Responder
 
 		private void EndGetDomain(IAsyncResult Result)
 		{
-			AutoUrl=Service.EndGetDomain(Result);
+			try
+			{
+				// On failure AutoUrl keeps its default.
+				AutoUrl=Service.EndGetDomain(Result);
+			}
+			catch(Exception ex)
+			{
+				ExMgr.Alert(ex);
+			}
 		}
 		#region Client
 		private void EndCreateAccount(IAsyncResult Result)
