@@ -175,9 +175,10 @@ namespace Responder
 			{
 				message=new AutoresponderMessage(Autoresponder);
 			}
-			// fileName is set to the path the message was read from, so later saves overwrite that
-			// file.
-			message.fileName=fileName;
+			// A message read is given the path it was read from, so later saves overwrite that
+			// file; a new one keeps the path in its own folder.
+			else
+				message.fileName=fileName;
 			return message;
 		}
 		public void LoadMime()

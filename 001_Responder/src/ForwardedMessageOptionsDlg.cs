@@ -405,6 +405,7 @@ namespace Responder
         tempHeaderText = dlg.textBoxText.Text;
         tempHeaderHtml = dlg.checkBoxHtmlSource.Checked;
       }
+      dlg.Dispose();
     }
 
     private void linkLabelFooter_Click(object sender, System.EventArgs e)
@@ -417,6 +418,7 @@ namespace Responder
         tempFootertext = dlg.textBoxText.Text;
         tempFooterHtml = dlg.checkBoxHtmlSource.Checked;
       }
+      dlg.Dispose();
     }
 
     /// <summary>

@@ -115,7 +115,7 @@ namespace Responder
 
 			if(Type==RecipientsSourceType.Query)
 			{
-					if(Fields[SnapshotFileField]!=null)
+					if(Fields[SnapshotFileField]!=null && Fields[SnapshotFileField].Value!=DBNull.Value)
 						return Application.StartupPath+@"\"+Name+@"\"+(string)Fields[SnapshotFileField].Value;
 			}
 			else 
@@ -133,7 +133,7 @@ namespace Responder
 			if(Type==RecipientsSourceType.Query)
 			{
 				if(Fields[SnapshotUrlField]!=null)
-					return (string)Fields[SnapshotUrlField].Value;
+					return Convert.ToString(Fields[SnapshotUrlField].Value);
 			}
 			else 
 				if(Type==RecipientsSourceType.Group)

@@ -315,9 +315,9 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
 			try
 			{	
 				// This unhooks the log writer first, so errors raised while saving below are not
-				// written to the log. If Log is null, this line throws, and the saves below are
-				// skipped.
-				ExMgr.handlerWriteToLog -= new delegateWriteToLog(Log.ThreadSafeAdd);
+				// written to the log. Log is null when the start failed before it was made.
+				if (Log != null)
+					ExMgr.handlerWriteToLog -= new delegateWriteToLog(Log.ThreadSafeAdd);
 				
 				if (Settings != null)
 				{
