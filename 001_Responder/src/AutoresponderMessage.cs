@@ -175,9 +175,10 @@ namespace Responder
 			{
 				message=new AutoresponderMessage(Autoresponder);
 			}
-			// fileName is set to the path the message was read from, so later saves overwrite that
-			// file.
-			message.fileName=fileName;
+			// A message read is given the path it was read from, so later saves overwrite that
+			// file; a new one keeps the path in its own folder.
+			else
+				message.fileName=fileName;
 			return message;
 		}
 		public void LoadMime()
@@ -368,7 +369,8 @@ namespace Responder
 				BaseUrl=document.BaseUrl;
 				if(BaseUrl!=null && BaseUrl.Length > 0)
 				{
-					if(BaseUrl.IndexOf("file:///")==-1)
+					// A local folder takes the file prefix; a URL such as http://... keeps its own.
+					if(BaseUrl.IndexOf("://")==-1)
 					BaseUrl="file:///"+BaseUrl;
 					
 					//Call AddSrcFromServers before AddRelatedBodyParts
