@@ -121,6 +121,54 @@ namespace Tests
 			records.Close();
 		}
 
+		// Export > Text file: Other with "|" typed, then Comma, then Other again; the separator is the typed one again.
+		[Fact]
+		public void TextExportTakesTheOtherSeparatorChosenAgain()
+		{
+			Fill(1);
+			ListsManager manager = new ListsManager { SelectedListName = "Customers" };
+			string preview = null;
+
+			Answer<ContactLists.Export.Text.TextExportWizard>(delegate(ContactLists.Export.Text.TextExportWizard wizard)
+			{
+				Click(wizard, "buttonNext");
+				Find<RadioButton>(wizard, "radioButtonOther").Checked = true;
+				Type(wizard, "textBoxOtherSep", "|");
+				Find<RadioButton>(wizard, "radioButtonComma").Checked = true;
+				Find<RadioButton>(wizard, "radioButtonOther").Checked = true;
+				preview = Find<TextBox>(wizard, "textBoxPreview").Text;
+				wizard.Close();
+			}, delegate { new ContactLists.Export.Text.TextExportWizard().Open(lists["Customers"], manager); });
+
+			Assert.Equal(new[] { "Email|StatusName|SMTPServer|SMTPServerReply|VerificationDate", "user1@example.com||||" }, Lines(preview));
+		}
+
+		// The text format dialog: it opens on the list with its preview, a contact without a name shows an empty name, and
+		// Other chosen again takes the separator typed in it.
+		[Fact]
+		public void TextFormatDialogPreviewsTheChosenFormat()
+		{
+			Fill(1);
+			Common.Data.DBTools.Execute(Lists.cn, "INSERT INTO Addresses (Email, ListName) VALUES (?, ?)", "noname@example.com", "Customers");
+			ListsManager manager = new ListsManager { SelectedListName = "Customers" };
+			string opened = null, preview = null;
+
+			Answer<ContactLists.Export.Text.SaveTextFormatDlg>(delegate(ContactLists.Export.Text.SaveTextFormatDlg dialog)
+			{
+				opened = Find<TextBox>(dialog, "textBoxPreview").Text;
+				Find<CheckBox>(dialog, "checkBoxName").Checked = true;
+				dialog.radioButtonOther.Checked = true;
+				dialog.textBoxOtherSep.Text = "|";
+				dialog.radioButtonComma.Checked = true;
+				dialog.radioButtonOther.Checked = true;
+				preview = Find<TextBox>(dialog, "textBoxPreview").Text;
+				dialog.Close();
+			}, delegate { new ContactLists.Export.Text.SaveTextFormatDlg().Open(null, ItemTypeEnum.All, manager); });
+
+			Assert.Equal(new[] { "Email", "user1@example.com", "noname@example.com" }, Lines(opened));
+			Assert.Equal(new[] { "Email|Name", "user1@example.com|User 1", "noname@example.com|" }, Lines(preview));
+		}
+
 		// Export > Database, a new table of an Access database: the free version stops at its limit, and says so.
 		[Fact]
 		public void DatabaseExportIntoANewTableStopsAtTheFreeLimit()
@@ -134,6 +182,8 @@ namespace Tests
 
 			Assert.Equal("You can't save more emails in the free version", Export(destination, true));
 			Assert.Equal(new[] { StaticLists.TrialEmailsCount + " " + StaticLists.TrialEmailsCount + " Customers" }, Rows("SELECT Count(*), Max(ID), Min(ListName) FROM Exported", file));
+			// A table that is there already: the CREATE TABLE fails, and the builder's connection is closed all the same.
+			Assert.Equal(0, FailedCreate(destination, (builder, fields) => builder.CreateTableAcces("Exported", fields)));
 		}
 
 		// Export > Database, an existing table of a MySQL database: the mapped columns only.
@@ -157,6 +207,7 @@ namespace Tests
 				ADODB.ConnectionClass cn = new ADODB.ConnectionClass();
 				cn.Open(destination.ConnectionString, "", "", -1);
 				Assert.Equal(new[] { "user1@example.com User 1 ", "user2@example.com User 2 " }, Rows("SELECT Address, FullName, Site FROM Subscribers", cn));
+				Assert.Equal(0, FailedCreate(destination, (builder, fields) => builder.CreateTableMySQL("Subscribers", fields)));
 			}
 			finally
 			{
@@ -209,6 +260,24 @@ namespace Tests
 					wizard.Export();
 				}
 			});
+		}
+
+		/// <summary>
+		/// Runs a Builder's CREATE TABLE that must fail on the destination's database; returns its connection's state after.
+		/// </summary>
+		private int FailedCreate(DataSource destination, Action<Builder, ADODB.Fields> create)
+		{
+			ADODB.ConnectionClass cn = new ADODB.ConnectionClass();
+			cn.ConnectionString = destination.ConnectionString;
+			ADODB.Recordset rs = lists["Customers"].GetRecordset();
+			Assert.ThrowsAny<Exception>(() => create(new Builder(cn), rs.Fields));
+			rs.Close();
+			return cn.State;
+		}
+
+		private static string[] Lines(string text)
+		{
+			return text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 		}
 
 		private void Fill(int count)

@@ -46,11 +46,18 @@ namespace ContactLists
 			// TABLE Name (" itself.
 			SQL=SQL.Remove(SQL.Length-2,2);
 			SQL=SQL+")";
-			// The connection must be closed on entry; it is closed again only if Execute succeeds.
+			// The connection must be closed on entry; it is closed again whether or not Execute
+			// succeeds.
 			Conn.Open(Conn.ConnectionString,"","",-1);
-			object o;
-			Conn.Execute(SQL,out o,(int)CommandTypeEnum.adCmdText);
-			Conn.Close(); 
+			try
+			{
+				object o;
+				Conn.Execute(SQL,out o,(int)CommandTypeEnum.adCmdText);
+			}
+			finally
+			{
+				Conn.Close(); 
+			}
 		}
 		public void CreateTableMySQL(string Name,Fields Fields)
 		{
@@ -60,9 +67,15 @@ namespace ContactLists
 			SQL=SQL.Remove(SQL.Length-2,2);
 			SQL=SQL+")";
 			Conn.Open(Conn.ConnectionString,"","",-1);
-			object o;
-			Conn.Execute(SQL,out o,(int)CommandTypeEnum.adCmdText);
-			Conn.Close(); 
+			try
+			{
+				object o;
+				Conn.Execute(SQL,out o,(int)CommandTypeEnum.adCmdText);
+			}
+			finally
+			{
+				Conn.Close(); 
+			}
 		}
 		public void CreateTableMSSQL(string Name,Fields Fields)
 		{
@@ -72,9 +85,15 @@ namespace ContactLists
 			SQL=SQL.Remove(SQL.Length-2,2);
 			SQL=SQL+")";
 			Conn.Open(Conn.ConnectionString,"","",-1);
-			object o;
-			Conn.Execute(SQL,out o,(int)CommandTypeEnum.adCmdText);
-			Conn.Close(); 
+			try
+			{
+				object o;
+				Conn.Execute(SQL,out o,(int)CommandTypeEnum.adCmdText);
+			}
+			finally
+			{
+				Conn.Close(); 
+			}
 		}
 	}
 }

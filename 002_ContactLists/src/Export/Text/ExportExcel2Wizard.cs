@@ -640,6 +640,11 @@ namespace ContactLists.Export.Text
 			{
 				Common.ExMgr.Error(e);
 			}
+			finally
+			{
+				// The file is closed after a read error or a Cancel as well.
+				CloseStringConnection();
+			}
 			// Runs even after an error, so the Finish and View buttons are re-enabled.
 			this.OnExportCompleted();
 

@@ -342,8 +342,8 @@ namespace ContactLists.Export.Text
 			this.ListManager = ListManager;
 			textFormat = new DataConversion.TextFormat();
 
-			// Setting these controls fires their change handlers, which call RefreshPrev; the
-			// caller keeps this safe by creating textFormat and ColArray first.
+			// Setting these controls fires their change handlers, which call RefreshPrev; it
+			// builds no preview until the records below are open.
 			checkBoxHaveQ.Checked = textFormat.HaveTextQualifier;
 			textBoxQual.Text = textFormat.TextQualifier.ToString();
 			checkBoxFirstRowContainFieldName.Checked = textFormat.IncludeFieldName;
@@ -389,6 +389,10 @@ namespace ContactLists.Export.Text
 
 		private void RefreshPrev()
 		{
+			if (records == null) return;
+			// The records are read forward only, so each new preview reads them again.
+			((DataSourceIterator) records).Close();
+			((DataSourceIterator) records).Open(source);
 			ExportToText(saveOpt);
 			textBoxPreview.Text = sw.ToString();
 		}
@@ -464,10 +468,11 @@ namespace ContactLists.Export.Text
 		private void OtherRBtn_CheckedChanged(object sender, System.EventArgs e)
 		{
 			textBoxOtherSep.Enabled = radioButtonOther.Checked;
-			// The separator itself is assigned in OtherSep_TextChanged; this only refreshes when
-			// text already exists.
+			// Typing assigns the separator in OtherSep_TextChanged; choosing Other again takes the
+			// text already there.
 			if (textBoxOtherSep.Text.Length != 0)
 			{
+				if (radioButtonOther.Checked) textFormat.FieldSeparator = textBoxOtherSep.Text[0];
 				RefreshPrev();
 			}
 		}
@@ -619,11 +624,11 @@ namespace ContactLists.Export.Text
 					}
 					if (tf.HaveTextQualifier)
 					{
-						line += tf.TextQualifier + (string) fields[cols[i]].Value + tf.TextQualifier + curSep;
+						line += tf.TextQualifier + Convert.ToString(fields[cols[i]].Value) + tf.TextQualifier + curSep;
 					}
 					else
 					{
-						line += (string) fields[cols[i]].Value + curSep;
+						line += Convert.ToString(fields[cols[i]].Value) + curSep;
 					}
 				}
 				sw.WriteLine(line);

@@ -845,6 +845,11 @@ namespace ContactLists.Export.Text
 			{
 				ExMgr.Error(ex);
 			}
+			finally
+			{
+				// The file is closed after a read error or a Cancel as well.
+				CloseStringConnection();
+			}
 			// Runs after a caught exception as well, so the Finish and View buttons are always
 			// re-enabled.
 			OnExportCompleted();
@@ -885,10 +890,14 @@ namespace ContactLists.Export.Text
 		private void radioButtonOther_CheckedChanged(object sender, System.EventArgs e)
 		{
 			textBoxOtherSep.Enabled=radioButtonOther.Checked;
-			// The separator only changes when the text box is edited; choosing Other with text
-			// already present just refreshes the preview.
+			// Editing the text box changes the separator; choosing Other with text already present
+			// takes that text again.
 			if(textBoxOtherSep.Text.Length!=0)
+			{
+				if(radioButtonOther.Checked)
+					textFormat.FieldSeparator=textBoxOtherSep.Text[0];
 				RefreshPrev();
+			}
 		}
 
 		private void radioButtonComma_CheckedChanged(object sender, System.EventArgs e)
