@@ -272,10 +272,29 @@ namespace Tests
 			list.Update(bob);
 			StaticLists.SendingResults = new Common.SendingResults();
 
+			int open = OpenFiles(Lists.dbfilename);
+
 			list.GetListStatistics();
 
 			Assert.Equal(new int[] { 1, 1, 0, 0 }, list.statescnt);
+			// The statistics' own connection is closed again: the database file is open no more often than before.
+			Assert.Equal(open, OpenFiles(Lists.dbfilename));
 		}
+
+		// How often this process has the file open: the links in /proc/self/fd that name it.
+		static int OpenFiles(string file)
+		{
+			string path = Path.GetFullPath(file.Replace('\\', '/'));
+			byte[] buffer = new byte[4096];
+			return Directory.GetFileSystemEntries("/proc/self/fd").Count(fd =>
+			{
+				int length = readlink(fd, buffer, buffer.Length);
+				return length > 0 && System.Text.Encoding.UTF8.GetString(buffer, 0, length) == path;
+			});
+		}
+
+		[System.Runtime.InteropServices.DllImport("libc")]
+		static extern int readlink(string path, byte[] buffer, int size);
 
 		// Compacting closes the current database and keeps the old file beside it; a database without Recycle gets it.
 		[Fact]

@@ -879,8 +879,10 @@ namespace ContactLists
             // the order each recordset returns them.
             if (L1.GetCleanCount() == L2.GetCleanCount())
             {
-                dRs.MoveFirst();
-                tRs.MoveFirst();
+                // ADO raises an error on MoveFirst over an empty recordset, so two empty lists
+                // skip it and compare equal.
+                if (!dRs.EOF) dRs.MoveFirst();
+                if (!tRs.EOF) tRs.MoveFirst();
                 while (!dRs.EOF && !tRs.EOF)
                 {
                     sql = (string)dRs.Fields["Email"].Value;
@@ -907,11 +909,13 @@ namespace ContactLists
         {
             // There is one slot per sending result; the slots are zeroed before counting.
             statescnt = new int[StaticLists.SendingResults.Count];
+            ADODB.ConnectionClass cn = null;
+            ADODB.RecordsetClass rs = new RecordsetClass();
             try
             {
-                // The statistics query runs on a fresh connection, not the shared one.
-                ADODB.ConnectionClass cn = GetConnection();
-                ADODB.RecordsetClass rs = new RecordsetClass();
+                // The statistics query runs on a fresh connection, not the shared one, closed
+                // with its recordset at the end.
+                cn = GetConnection();
                 string sql;
 
                 sql = "Select StatusCode, Count(*) as CNT from Addresses where (ListName= '" + Common.sql.str(Name) + "') Group by StatusCode";
@@ -928,11 +932,15 @@ namespace ContactLists
                     if (code < statescnt.Length)	statescnt[code] += alelm;
                     rs.MoveNext();
                 }
-                Common.Tools.Close(rs);
             }
             catch (Exception ex)
             {
                 Common.ExMgr.Error(ex);
+            }
+            finally
+            {
+                Common.Tools.Close(rs);
+                Common.Tools.Close(cn);
             }
         }
 
