@@ -94,6 +94,9 @@ namespace ContactLists
 			}
 			catch (Exception ex) 
 			{
+				// A connection the upgrade failed on is closed again, so Status does not call it
+				// opened.
+				Common.Tools.Close(cn);
 				ExMgr.Error(ContactLists.Properties.messages.Can_not_open_main_database, ex);
 				return false;
 			}
@@ -135,6 +138,7 @@ namespace ContactLists
 						File.Move(this.FileName, oldfilename);
 						File.Move(tmpfilename, this.FileName);
 					}
+					Dialogs.Information(ContactLists.Properties.messages.Operation_is_completed);
 				}
 				catch (Exception ex) 
 				{
@@ -151,7 +155,6 @@ namespace ContactLists
 							if (File.Exists(oldfilename)) File.Move(oldfilename, this.FileName);
 							else if (File.Exists(tmpfilename)) File.Move(tmpfilename, this.FileName);
 						}
-						Dialogs.Information(ContactLists.Properties.messages.Operation_is_completed);
 					}
 					catch (Exception ex)
 					{

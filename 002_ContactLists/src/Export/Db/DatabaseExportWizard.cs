@@ -453,7 +453,10 @@ namespace ContactLists.Export.Db
 							progressBox.StatusTS = ContactLists.Properties.messages.Exporting;
 							start = new System.Threading.ThreadStart(this.Export);
 							if( threadIsExecuted )
+							{
 								this.Close();
+								break;
+							}
 							try
 							{
 								// starting...
