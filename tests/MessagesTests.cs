@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Responder;
 using Xunit;
@@ -165,6 +166,59 @@ namespace Tests
 				Assert.False(autoresponder.Contacts.GetContactByEmail("ann@example.com").Active);
 				Assert.True(autoresponder.Contacts.GetContactByEmail("bob@example.com").Active);
 			}
+			autoresponder.DeleteDirectory();
+			File.Delete(file);
+		}
+
+		// The contacts' text import wizard as a user goes through it: the file picked, Other with a comma typed, Semicolon
+		// and Other again, the text qualifier on; the columns are those of the header, a qualified record keeps its last
+		// field, a qualified value over two lines is read, and the contacts are imported with their names.
+		[Fact]
+		public void ContactsAreImportedThroughTheTextImportWizard()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			string file = Path.GetTempFileName();
+			DialogResult result = DialogResult.None;
+			using (Form form = new Form())
+			using (TextImportWizard wizard = new TextImportWizard())
+			{
+				File.WriteAllText(file, "Email,Name,City\r\nann@example.com,Ann,Rome\r\n\"bob@example.com\",\"Bob\",\"Oslo\"\r\ncat@example.com,\"Cat\r\nSmith\",\r\n");
+				Common.StaticCommon.MainForm = form;
+				form.Show();
+				ContactLists.StaticLists.cultureInfo = System.Globalization.CultureInfo.CurrentCulture;
+				Drive(delegate { result = wizard.Open(autoresponder.Contacts); },
+					dialog =>
+					{
+						dialog.Controls.OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+						dialog.Controls.OfType<Button>().First(button => button.Text == "Open").PerformClick();
+					},
+					page =>
+					{
+						wizard.FirstColNameCheck.Checked = true;
+						wizard.RBtnOther.Checked = true;
+						wizard.OtherSep.Text = ",";
+						wizard.RadioBtSemi.Checked = true;
+						wizard.RBtnOther.Checked = true;
+						wizard.HaveQcheck.Checked = true;
+						Click(wizard, "buttonNext");
+						System.Data.DataTable preview = (System.Data.DataTable)Find<DataGrid>(wizard, "dataGrid").DataSource;
+						Assert.Equal("Email|Name|City", string.Join("|", preview.Columns.Cast<System.Data.DataColumn>().Select(column => column.ColumnName)));
+						Assert.Equal("bob@example.com|Bob|Oslo", string.Join("|", preview.Rows[1].ItemArray));
+						Click(wizard, "buttonNext");
+					},
+					page =>
+					{
+						while (!Find<Button>(wizard, "buttonNext").Enabled)
+						{
+							Application.DoEvents();
+						}
+						Click(wizard, "buttonNext");
+					});
+			}
+
+			Assert.Equal(DialogResult.OK, result);
+			Assert.Equal("Bob", autoresponder.Contacts.GetContactByEmail("bob@example.com").Name);
+			Assert.Equal("Cat\r\nSmith", autoresponder.Contacts.GetContactByEmail("cat@example.com").Name);
 			autoresponder.DeleteDirectory();
 			File.Delete(file);
 		}

@@ -922,7 +922,7 @@ namespace Responder
 			{
 				string lastValue = data[data.Length - 1].Trim();
 				if(!lastValue.Equals(""))
-					while(lastValue[0] == format.TextQualifier && lastValue[lastValue.Length - 1] != format.TextQualifier)
+					while(lastValue.Length > 0 && lastValue[0] == format.TextQualifier && lastValue[lastValue.Length - 1] != format.TextQualifier)
 					{
 					nextline = rd.ReadLine();
 						if(nextline == null)
@@ -945,19 +945,16 @@ namespace Responder
 				ArrayList rawData = new ArrayList();
 				if(data.Length > 1)
 				{
-					for(int i = 0; i < data.Length - 1; i++)
+					for(int i = 0; i < data.Length; i++)
 					{
 						string tmp = data[i];
-						// This rejoins pieces that were split on a separator inside a qualified
-						// value. Neighbouring non-empty pieces are glued back with the separator
-						// while the left one does not end with the qualifier and the right one
-						// does not start with it. For example, "x,y" split on ',' into "x and y"
-						// becomes "x,y" again.
-						while(!data[i].Equals("") && !data[i + 1].Equals("") && data[i][data[i].Length-1] != format.TextQualifier && data[i + 1][0] != format.TextQualifier)
+						// This rejoins the pieces of a qualified value that were split on a
+						// separator inside it: while a piece starts with the qualifier and does not
+						// end with it, the next piece is glued back with the separator. For example,
+						// "x,y" split on ',' into "x and y" becomes "x,y" again.
+						while(i < data.Length - 1 && tmp.Trim().Length > 0 && tmp.Trim()[0] == format.TextQualifier && (tmp.Trim().Length == 1 || tmp.Trim()[tmp.Trim().Length - 1] != format.TextQualifier))
 						{
 							tmp += format.FieldSeparator + data[i + 1];
-							if(i + 1 >= data.Length - 1)
-								break;
 							i++;
 						}
 						rawData.Add(tmp);
@@ -1043,10 +1040,13 @@ namespace Responder
 		private void RBtnOther_CheckedChanged(object sender, System.EventArgs e)
 		{
 			OtherSep.Enabled = RBtnOther.Checked;
-			// Choosing Other only refreshes when a character is already typed. The separator
-			// itself is taken in OtherSep_TextChanged.
-			if(OtherSep.Text.Length != 0)
+			// Choosing Other takes the character already typed, if any; one typed later is taken
+			// in OtherSep_TextChanged.
+			if(RBtnOther.Checked && OtherSep.Text.Length != 0)
+			{
+				TextFr.FieldSeparator = OtherSep.Text[0];
 				RefreshPrev();
+			}
 		}
 		private void OtherSep_TextChanged(object sender, System.EventArgs e)
 		{
