@@ -79,6 +79,29 @@ namespace Tests
 			}
 		}
 
+		// The editor's Insert Flash from the disk with no file named warns and keeps the dialog open.
+		[Fact]
+		public void FlashFromTheDiskWithoutAFileIsRefusedWithAWarning()
+		{
+			using (InsertFlashDlg dlg = new InsertFlashDlg())
+			{
+				dlg.Shown += delegate
+				{
+					try
+					{
+						Click(dlg, "OKBtn");
+					}
+					finally
+					{
+						dlg.Close();
+					}
+				};
+				string warning = Answer<InsertFlashDlg>(null, delegate { dlg.ShowDialog(); });
+				Assert.Equal("Invalid file location!", warning);
+				Assert.Null(dlg.FileName);
+			}
+		}
+
 		// A mail in each folder is listed in that folder's tab and shown when selected; a search over all folders finds the
 		// mails that hold the text in the field asked, in any case, and keeps each as it was; a folder's mail received before
 		// the day chosen is cleared.

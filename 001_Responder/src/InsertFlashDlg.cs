@@ -222,10 +222,10 @@ namespace Responder {
 		private void OKBtn_Click(object sender, System.EventArgs e) {
 			// validate file location and type
 			if (DiskradioBtn.Checked) {
-				FileInfo file = new FileInfo ( InsFlashTextBox.Text ) ;
-				if ( InsFlashTextBox.Text != null && InsFlashTextBox.Text.Length != 0 && file.Exists) {
-					// Exact comparison: only a lowercase ".swf" extension passes.
-					if (file.Extension == ".swf") {
+				if ( InsFlashTextBox.Text != null && InsFlashTextBox.Text.Length != 0 && File.Exists(InsFlashTextBox.Text)) {
+					FileInfo file = new FileInfo ( InsFlashTextBox.Text ) ;
+					// The extension passes in any case, as the Browse filter matches it.
+					if (string.Compare(file.Extension, ".swf", true) == 0) {
 						FileName = InsFlashTextBox.Text;
 						IsDisk = true;
 					}
