@@ -102,6 +102,25 @@ namespace Tests
 			}
 		}
 
+		// The recipients wizard with the contacts as the source: its Next ends the wizard with OK.
+		[Fact]
+		public void RecipientsWizardSendsToTheContacts()
+		{
+			using (SendToWizard wizard = new SendToWizard())
+			{
+				DialogResult result = DialogResult.None;
+				wizard.Shown += delegate
+				{
+					Find<RadioButton>(wizard, "radioButtonContacts").Checked = true;
+					Click(wizard, "buttonNext");
+					if (wizard.DialogResult == DialogResult.None)
+						wizard.Close();
+				};
+				Answer<Common.ErrorDlg>(error => error.Close(), delegate { result = wizard.New(); });
+				Assert.Equal(DialogResult.OK, result);
+			}
+		}
+
 		// A mail in each folder is listed in that folder's tab and shown when selected; a search over all folders finds the
 		// mails that hold the text in the field asked, in any case, and keeps each as it was; a folder's mail received before
 		// the day chosen is cleared.

@@ -205,7 +205,7 @@ namespace Responder
 					case ActionType.Next:
 						if( radioButtonContacts.Checked )
 						{
-							Go("List");							
+							DialogResult = DialogResult.OK;
 						}
 						else if(radioButtonAddress.Checked)
 						{
