@@ -361,8 +361,9 @@ namespace Responder
 			// The local counter and the progress bar both start from zero and are incremented
 			// together.
 			int valueTS = this.progressBox.ValueTS = 0;
+			ADODB.RecordsetClass recordsetClass = null;
 			try {
-				ADODB.RecordsetClass recordsetClass = new ADODB.RecordsetClass();
+				recordsetClass = new ADODB.RecordsetClass();
 				// Brackets let table names that contain spaces open as a table. The keyset cursor
 				// makes RecordCount return the real row count for the progress maximum.
 				recordsetClass.Open("[" + this.tableName + "]", this.database.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
@@ -379,18 +380,20 @@ namespace Responder
 						this.progressBox.ValueTS = ++valueTS;
 						recordsetClass.MoveNext();
 					}
-					global::Common.Tools.Close(recordsetClass);
 				}
 			} catch (global::System.Exception ex) {
 				global::Common.ExMgr.Alert(ex);
+			} finally {
+				global::Common.Tools.Close(recordsetClass);
 			}
 			if (this.SubscriptionStatus) {
 				this.progressBox.StatusTS = "Subscribe completed";
 			} else {
 				this.progressBox.StatusTS = "Unsubscribe completed";
 			}
-			// Finish is enabled even after an exception, once the alert has been shown.
-			this.buttonNext.Enabled = true;
+			// Finish is enabled even after an exception, once the alert has been shown, on the
+			// form's thread.
+			base.Invoke(new global::System.Windows.Forms.MethodInvoker(delegate { this.buttonNext.Enabled = true; }));
 		}
 		/// <summary>
 		/// Doubles single quotes so the value stays inside one quoted SQL literal, e.g. O'Neil
@@ -438,13 +441,15 @@ namespace Responder
 					return false;
 				}
 			case global::Responder.SubscriptionFromBox.UnsubscriptionTypeEnum.Campaign:
+				ADODB.RecordsetClass recordsetClass2 = null;
+				ADODB.RecordsetClass recordsetClass3 = null;
 				try {
 					ADODB.RecordsetClass recordsetClass = new ADODB.RecordsetClass();
-					ADODB.RecordsetClass recordsetClass2 = new ADODB.RecordsetClass();
+					recordsetClass2 = new ADODB.RecordsetClass();
 					// Campaigns are matched by name here in code rather than in SQL, so every row
 					// with that name is processed, each against its own RecipientsList.
 					recordsetClass2.Open("SELECT * FROM Campaigns", global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
-					ADODB.RecordsetClass recordsetClass3 = new ADODB.RecordsetClass();
+					recordsetClass3 = new ADODB.RecordsetClass();
 					if (recordsetClass2.EOF) {
 						return false;
 					}
@@ -471,9 +476,11 @@ namespace Responder
 								"'"
 							};
 							recordsetClass3.Open(string.Concat(value), global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
-							// If no matching address exists, MoveFirst throws. The catch then
-							// returns false, and any later matching campaigns are not processed.
-							recordsetClass3.MoveFirst();
+							// With no matching address there is no row to move to, and the next
+							// matching campaign is processed.
+							if (!recordsetClass3.EOF) {
+								recordsetClass3.MoveFirst();
+							}
 							while (!recordsetClass3.EOF) {
 								object[] array3 = new object[5];
 								array3[0] = "INSERT INTO Subscribtion VALUES('";
@@ -495,6 +502,9 @@ namespace Responder
 					return true;
 				} catch (global::System.Exception) {
 					return false;
+				} finally {
+					global::Common.Tools.Close(recordsetClass3);
+					global::Common.Tools.Close(recordsetClass2);
 				}
 			}
 			return false;
