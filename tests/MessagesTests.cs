@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Responder;
 using Xunit;
@@ -95,6 +96,48 @@ namespace Tests
 			}
 		}
 
+		// The editor's Insert Flash from the disk with no file named warns and keeps the dialog open.
+		[Fact]
+		public void FlashFromTheDiskWithoutAFileIsRefusedWithAWarning()
+		{
+			using (InsertFlashDlg dlg = new InsertFlashDlg())
+			{
+				dlg.Shown += delegate
+				{
+					try
+					{
+						Click(dlg, "OKBtn");
+					}
+					finally
+					{
+						dlg.Close();
+					}
+				};
+				string warning = Answer<InsertFlashDlg>(null, delegate { dlg.ShowDialog(); });
+				Assert.Equal("Invalid file location!", warning);
+				Assert.Null(dlg.FileName);
+			}
+		}
+
+		// The recipients wizard with the contacts as the source: its Next ends the wizard with OK.
+		[Fact]
+		public void RecipientsWizardSendsToTheContacts()
+		{
+			using (SendToWizard wizard = new SendToWizard())
+			{
+				DialogResult result = DialogResult.None;
+				wizard.Shown += delegate
+				{
+					Find<RadioButton>(wizard, "radioButtonContacts").Checked = true;
+					Click(wizard, "buttonNext");
+					if (wizard.DialogResult == DialogResult.None)
+						wizard.Close();
+				};
+				Answer<Common.ErrorDlg>(error => error.Close(), delegate { result = wizard.New(); });
+				Assert.Equal(DialogResult.OK, result);
+			}
+		}
+
 		// A mail in each folder is listed in that folder's tab and shown when selected; a search over all folders finds the
 		// mails that hold the text in the field asked, in any case, and keeps each as it was; a folder's mail received before
 		// the day chosen is cleared.
@@ -182,6 +225,59 @@ namespace Tests
 				Assert.False(autoresponder.Contacts.GetContactByEmail("ann@example.com").Active);
 				Assert.True(autoresponder.Contacts.GetContactByEmail("bob@example.com").Active);
 			}
+			autoresponder.DeleteDirectory();
+			File.Delete(file);
+		}
+
+		// The contacts' text import wizard as a user goes through it: the file picked, Other with a comma typed, Semicolon
+		// and Other again, the text qualifier on; the columns are those of the header, a qualified record keeps its last
+		// field, a qualified value over two lines is read, and the contacts are imported with their names.
+		[Fact]
+		public void ContactsAreImportedThroughTheTextImportWizard()
+		{
+			Autoresponder autoresponder = NewAutoresponder();
+			string file = Path.GetTempFileName();
+			DialogResult result = DialogResult.None;
+			using (Form form = new Form())
+			using (TextImportWizard wizard = new TextImportWizard())
+			{
+				File.WriteAllText(file, "Email,Name,City\r\nann@example.com,Ann,Rome\r\n\"bob@example.com\",\"Bob\",\"Oslo\"\r\ncat@example.com,\"Cat\r\nSmith\",\r\n");
+				Common.StaticCommon.MainForm = form;
+				form.Show();
+				ContactLists.StaticLists.cultureInfo = System.Globalization.CultureInfo.CurrentCulture;
+				Drive(delegate { result = wizard.Open(autoresponder.Contacts); },
+					dialog =>
+					{
+						dialog.Controls.OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+						dialog.Controls.OfType<Button>().First(button => button.Text == "Open").PerformClick();
+					},
+					page =>
+					{
+						wizard.FirstColNameCheck.Checked = true;
+						wizard.RBtnOther.Checked = true;
+						wizard.OtherSep.Text = ",";
+						wizard.RadioBtSemi.Checked = true;
+						wizard.RBtnOther.Checked = true;
+						wizard.HaveQcheck.Checked = true;
+						Click(wizard, "buttonNext");
+						System.Data.DataTable preview = (System.Data.DataTable)Find<DataGrid>(wizard, "dataGrid").DataSource;
+						Assert.Equal("Email|Name|City", string.Join("|", preview.Columns.Cast<System.Data.DataColumn>().Select(column => column.ColumnName)));
+						Assert.Equal("bob@example.com|Bob|Oslo", string.Join("|", preview.Rows[1].ItemArray));
+						Click(wizard, "buttonNext");
+					},
+					page =>
+					{
+						while (!Find<Button>(wizard, "buttonNext").Enabled)
+						{
+							Application.DoEvents();
+						}
+						Click(wizard, "buttonNext");
+					});
+			}
+
+			Assert.Equal(DialogResult.OK, result);
+			Assert.Equal("Bob", autoresponder.Contacts.GetContactByEmail("bob@example.com").Name);
+			Assert.Equal("Cat\r\nSmith", autoresponder.Contacts.GetContactByEmail("cat@example.com").Name);
 			autoresponder.DeleteDirectory();
 			File.Delete(file);
 		}
