@@ -230,8 +230,9 @@ namespace Tests
 		}
 
 		// The contacts' text import wizard as a user goes through it: the file picked, Other with a comma typed, Semicolon
-		// and Other again, the text qualifier on; the columns are those of the header, a qualified record keeps its last
-		// field, a qualified value over two lines is read, and the contacts are imported with their names.
+		// and Other again, the text qualifier on, Back from the columns and on again; the columns are those of the header, a
+		// qualified record keeps its last field, a qualified value over two lines is read, and the contacts are imported with
+		// their names.
 		[Fact]
 		public void ContactsAreImportedThroughTheTextImportWizard()
 		{
@@ -259,6 +260,8 @@ namespace Tests
 						wizard.RadioBtSemi.Checked = true;
 						wizard.RBtnOther.Checked = true;
 						wizard.HaveQcheck.Checked = true;
+						Click(wizard, "buttonNext");
+						Click(wizard, "buttonPrev");
 						Click(wizard, "buttonNext");
 						System.Data.DataTable preview = (System.Data.DataTable)Find<DataGrid>(wizard, "dataGrid").DataSource;
 						Assert.Equal("Email|Name|City", string.Join("|", preview.Columns.Cast<System.Data.DataColumn>().Select(column => column.ColumnName)));

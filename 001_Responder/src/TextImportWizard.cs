@@ -529,10 +529,13 @@ namespace Responder
 							labelStep.Text = "File format";
 							labelDescription.Text = "Specify format of the text file";
 							buttonPrev.Enabled = false;
-							// A fresh format is made each time this page is entered, starting with
-							// no header row.
-							TextFr = new TextFormat();
-							TextFr.IncludeFieldName = false;
+							// The format is made when this page is first entered, starting with no
+							// header row; coming back keeps the choices that the controls still show.
+							if(TextFr == null)
+							{
+								TextFr = new TextFormat();
+								TextFr.IncludeFieldName = false;
+							}
 							// On failure the flag makes Open skip ShowDialog and return Cancel.
 							if(!ImportText(false))
 							{
