@@ -139,7 +139,7 @@ namespace ContactLists.Import.Outlook
 								Dialogs.ThreadSafeWarning(this, messages.Please_enter_list_name);
 								return;
 							}
-							if (toBox.NewList && ListsManager.Lists[toBox.ListName] == null)
+							if (toBox.NewList)
 							{
 								list = new List(toBox.ListName, "");
 								ListsManager.Lists.Add(list, false);
