@@ -96,9 +96,9 @@ namespace Responder
 
         public EmailEngine()
         {
-            RunLoadEmailsThreadStart = new ThreadStart(RunLoadEmails2);
-            RunProcessEmailsThreadStart = new ThreadStart(RunProcessEmails2);
-            RunLoadAndProcessThreadStart = new ThreadStart(RunLoadAndProcess2);
+            RunLoadEmailsThreadStart = new ThreadStart(RunLoadEmails);
+            RunProcessEmailsThreadStart = new ThreadStart(RunProcessEmails);
+            RunLoadAndProcessThreadStart = new ThreadStart(RunLoadAndProcess);
             ProgressDlg = new ProgressDlg();
             // Each SMTP result comes back through OnSent, which moves the row from Outgoing to
             // Sent or records the failure.
@@ -179,7 +179,7 @@ namespace Responder
         /// move, and the sends are waited for before the grids are reloaded, so the grids show the
         /// sent and moved rows. The log is saved before the dialog is hidden.
         /// </summary>
-        private void RunLoadAndProcess2()
+        private void RunLoadAndProcess()
         {
             InitLog();
 
@@ -198,7 +198,7 @@ namespace Responder
         /// Loading sets no Processed codes, so there is nothing to move and no SMTP setup is
         /// needed.
         /// </summary>
-        private void RunLoadEmails2()
+        private void RunLoadEmails()
         {
             InitLog();
             Process(processmode.receive);
@@ -208,7 +208,7 @@ namespace Responder
             SafeProgressHide();
         }
 
-        private void RunProcessEmails2()
+        private void RunProcessEmails()
         {
             InitLog();
             Process(processmode.process);
@@ -609,7 +609,7 @@ namespace Responder
         /// </summary>
         private int ProcessEmailInAutoresponder(Autoresponder autoresponder, Email sourceEmail)
         {
-            int EmailProecssed = 0;
+            int processed = 0;
             try
             {
                 Contact contact = null;
@@ -637,7 +637,7 @@ namespace Responder
                     if (autoresponder.OptInConditions.CheckUp(sourceEmail))
                     {
                         //Opt-In message received 
-                        EmailProecssed = 1;
+                        processed = 1;
 
                         #region // add contact
                         contact = new Contact();
@@ -700,7 +700,7 @@ namespace Responder
                             if (autoresponder.OptoutConditions.CheckUp(sourceEmail))
                             {
                                 //Opt-Out message received 
-                                EmailProecssed = 1;
+                                processed = 1;
                                 autoresponder.Contacts.Unsubscribe(email);
 
                                 if (autoresponder.OptOutResponseActions.Forward)
@@ -725,7 +725,7 @@ namespace Responder
                     #region //loop
                     autoresponder.LoopingCount++;
                     autoresponder.TotalLoopingCount++;
-                    EmailProecssed = 2;
+                    processed = 2;
                     #endregion
                 }
                 else if (isBounced)
@@ -733,16 +733,16 @@ namespace Responder
                     #region //bounce
                     autoresponder.BouncedCount++;
                     autoresponder.TotalBouncedCount++;
-                    EmailProecssed = 3;
+                    processed = 3;
                     #endregion
                 }
 
                 // re-send all unprocessed messages
-                if (autoresponder.AdvancedOptions.ForwardAllUnprocessedMessages == true && EmailProecssed == 0)
+                if (autoresponder.AdvancedOptions.ForwardAllUnprocessedMessages == true && processed == 0)
                 {
                     ForwardMessage(sourceEmail, 0, autoresponder.AdvancedOptions.ForwardAllUnprocessedMessagesTo, autoresponder);                    
                     // It is filed in Processed, so it is not forwarded again by the next run.
-                    EmailProecssed = 1;
+                    processed = 1;
                 }
                 
 
@@ -755,7 +755,7 @@ namespace Responder
                 // so the message is tried again next run.
                 return 0;
             }
-            return EmailProecssed;
+            return processed;
         }
 
         /// <summary>
@@ -779,8 +779,7 @@ namespace Responder
                     {
                         Contact contact = autoresponder.Contacts.GetContact(adoDynamicTable);
 
-                        bool Active = contact.Active;
-                        if (Active && contact.FollowUp < autoresponder.Messages.Count)
+                        if (contact.Active && contact.FollowUp < autoresponder.Messages.Count)
                         {
                             AutoresponderMessage autoresponderMessage = autoresponder.Messages[contact.FollowUp];
 
@@ -1049,7 +1048,7 @@ namespace Responder
                 message.Subject = sourceEmail.Subject;
 
                 message.MimeFormatted = true;
-                ((CDO.BodyPart)message).Charset = ((CDO.BodyPart)sourceEmail.Message).Charset;                
+                message.Charset = sourceEmail.Message.Charset;                
                 message.HTMLBody = sourceEmail.Body;
 
                 if (autoresponder.LoopingProtection.XLoop)
