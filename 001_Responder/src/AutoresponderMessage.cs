@@ -84,7 +84,7 @@ namespace Responder
 			schedulerTask=new SchedulerTask();
 			// Takes the next shared track message id and stores it back on m.TrackProxy, so each
 			// message gets a fresh id that is also written into its tracked links below.
-			TrackID=m.TrackProxy.LastMessageID=++m.TrackProxy.LastMessageID;
+			TrackID=++m.TrackProxy.LastMessageID;
 			TrackOpens=m.Settings.TrackEnabled;
 			LoadResources=m.Settings.LoadResourcesIntoMessage;
 			// CreateDirectory assigns ID and the paths, so it must run before TrackLinkCalls and
@@ -167,7 +167,7 @@ namespace Responder
 		}
 		public static AutoresponderMessage Deserialize(Autoresponder Autoresponder,string fileName)
 		{
-			AutoresponderMessage message=null;
+			AutoresponderMessage message;
 			// A null result, such as from a missing or unreadable file, yields a brand new message
 			// with a new ID and its own folder.
 			message=(AutoresponderMessage)BinarySerializer.Deserialize(fileName);
@@ -219,11 +219,10 @@ namespace Responder
 		{
 			m.TrackProxy.DeleteMessageReports(TrackID);
 		}
-		public void SaveHTML2(HtmlEditorDocument htmlEditorDocument)
+		public void SaveHTML(HtmlEditorDocument htmlEditorDocument)
 		{
 			htmlEditorDocument.LoadResources=LoadResources;
-			HTMLBuilder hb=new HTMLBuilder(dirNameHtml,htmlEditorDocument,m.Settings.DeleteScriptFromHtml);
-			hb.SaveSource();
+			new HTMLBuilder(dirNameHtml,htmlEditorDocument,m.Settings.DeleteScriptFromHtml).SaveSource();
 		}
 		
 
@@ -266,15 +265,13 @@ namespace Responder
 
 		public void InitSendMgr()
 		{
-			string connectionString=string.Format(m.cnstringTemplate,this.fileNameAutoresponderDB);
-			
 		}
 		private static DelegateCampaignMessageStateChanged sendingTimeChanged;
 		/// <summary>
 		/// Rebuilds the CDO message from the editor document and the sender, attachment and
 		/// notification settings, and refills FieldCalls; it always returns true.
 		/// </summary>
-		public bool Build(string souceFileName,HtmlEditorDocument document,bool LoadRes)
+		public bool Build(string sourceFileName,HtmlEditorDocument document,bool LoadRes)
 		{
 			// Both attachment lists are cleared first so a rebuild never adds the same files
 			// twice.
@@ -365,8 +362,7 @@ namespace Responder
 
 			if(document.IsHtml)
 			{
-				string BaseUrl;
-				BaseUrl=document.BaseUrl;
+				string BaseUrl=document.BaseUrl;
 				if(BaseUrl!=null && BaseUrl.Length > 0)
 				{
 					// A local folder takes the file prefix; a URL such as http://... keeps its own.
@@ -458,8 +454,7 @@ namespace Responder
 			{
 				if(sm!=null)
 				{
-					bool b=FieldCalls.Contains(sm);
-					if(!b)
+					if(!FieldCalls.Contains(sm))
 						FieldCalls.Add(sm);
 				}
 				sm=matchField.NextMatch();
@@ -511,8 +506,7 @@ namespace Responder
 					sm=sm.Remove(0,4);
 					sm=sm.Remove(sm.Length-2,2);
 					sm=HttpUtility.UrlDecode(sm);
-					bool b=this.TrackLinkCalls.Contains(sm);
-					if(!b)
+					if(!this.TrackLinkCalls.Contains(sm))
 						this.TrackLinkCalls.Add(sm);
 				}
 				sm=matchTrackURL.NextMatch();

@@ -288,7 +288,7 @@ namespace Responder
 					message.AttachmentFileNames.Add(fileName);
 				}
 				if (document.IsHtml)
-					message.SaveHTML2(document);
+					message.SaveHTML(document);
 				message.Build(dirName + "\\" + HTMLBuilder.FileName, document, message.LoadResources);
 				message.FindTrackLinkCall();
 				return true;
