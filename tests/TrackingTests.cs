@@ -53,7 +53,7 @@ namespace Tests
 			next.Init();
 			Assert.NotEqual(0, first.ClientID);
 			Assert.Equal(first.ClientID, next.ClientID);
-			Assert.NotEqual("http://" + m.TrackingDomain, next.Autourl);
+			Assert.NotEqual("http://" + m.TrackingDomain, next.TrackUrl);
 
 			int lastMessageID = next.LastMessageID;
 			AutoresponderMessage message = NewMessage();

@@ -471,7 +471,7 @@ namespace Responder
 		{
 			get
 			{
-				return string.Format("{0}/?client={1}&campaign={2}&message={3}&email=[{4}]",m.TrackProxy.Autourl,m.TrackProxy.ClientID,Autoresponder.TrackID,TrackID,m.EmailFieldsFollowUp[0]);
+				return string.Format("{0}/?client={1}&campaign={2}&message={3}&email=[{4}]",m.TrackProxy.TrackUrl,m.TrackProxy.ClientID,Autoresponder.TrackID,TrackID,m.EmailFieldsFollowUp[0]);
 			}
 		}
 

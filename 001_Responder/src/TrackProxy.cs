@@ -21,7 +21,7 @@ namespace Responder
 		private int lastCampaingID;
 		private int lastMessageID;
 
-		public string Autourl
+		public string TrackUrl
 		{
 			get
 			{
@@ -52,7 +52,7 @@ namespace Responder
 					// later reads succeed.
 					return (int)regKey.GetValue("LastCampaingID");
 				}
-				catch(Exception e)
+				catch(Exception)
 				{
 					regKey.SetValue("LastCampaingID",0);
 					return 0;
@@ -75,7 +75,7 @@ namespace Responder
 				{
 					return (int)regKey.GetValue("LastMessageID");
 				}
-				catch(Exception e)
+				catch(Exception)
 				{
 					regKey.SetValue("LastMessageID",0);
 					return 0;
@@ -174,8 +174,7 @@ namespace Responder
 		{
 			try
 			{
-				AsyncCallback ee=new AsyncCallback(EndGetMessageStatistics);
-				Service.BeginGetMessageStatistics(ClientID,campaingID,messageID,ee,this);
+				Service.BeginGetMessageStatistics(ClientID,campaingID,messageID,new AsyncCallback(EndGetMessageStatistics),this);
 			}
 			catch(Exception ex)
 			{
