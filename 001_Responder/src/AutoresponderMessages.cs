@@ -35,9 +35,9 @@ namespace Responder
 		public int Add(AutoresponderMessage message)
 		{
 			message.Autoresponder=this.Autoresponder;
-			int r=base.Add(message);
+			int index=base.Add(message);
 			this.Autoresponder.Autoresponders.Serialize();
-			return r;
+			return index;
 		}
 		#endregion
 

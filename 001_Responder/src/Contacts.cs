@@ -453,8 +453,7 @@ namespace Responder
 			try
 			{
 				TextImportWizard importer = new TextImportWizard();
-				DialogResult result = importer.Open( this );
-				return result;
+				return importer.Open( this );
 			}
 			catch( Exception ex )
 			{

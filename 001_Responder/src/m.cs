@@ -732,16 +732,14 @@ Common.ExMgr.handlerSendErrorReport = new delegateSendWebBugReport(WebReports.Se
 		/// </summary>
 		public static UISettings Deserialize()
 		{
-			UISettings i = null;
-				
-			i = (UISettings)Common.BinarySerializer.Deserialize(FileNames.UISettings);
+			UISettings settings = (UISettings)Common.BinarySerializer.Deserialize(FileNames.UISettings);
 
-			if (i == null)
+			if (settings == null)
 			{
-				i = new UISettings();
+				settings = new UISettings();
 			}
 
-			return i;
+			return settings;
 		}
 
 		
