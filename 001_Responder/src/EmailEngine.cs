@@ -428,12 +428,12 @@ namespace Responder
                     bool signedIn = pop3engine.Signin();
                     if (signedIn)
                     {
-                        ArrayList uidsToLoad = new ArrayList();
+                        ArrayList messagesToLoad = new ArrayList();
                         foreach (MessageInfo messageInfo in pop3engine.Messages)
                         {
                             if (!IsInDB(autoresponder.cn, messageInfo.SUID))
                             {
-                                uidsToLoad.Add(messageInfo);
+                                messagesToLoad.Add(messageInfo);
                             }
                         }
                         // The maximum counts every message on the server, while the value counts
@@ -443,9 +443,9 @@ namespace Responder
                         SetStatus("connected to " + pop3engine.Messages.Count.ToString());
 
                         string message = null;
-                        for (int k = 0; k < uidsToLoad.Count; k++)
+                        for (int k = 0; k < messagesToLoad.Count; k++)
                         {
-                            MessageInfo messageInfo = (MessageInfo)uidsToLoad[k];
+                            MessageInfo messageInfo = (MessageInfo)messagesToLoad[k];
                             ProgressDlg.ValueTS = autoresponder.LoadedCount;
                             SetStatus("receiving mail");
 
