@@ -8,11 +8,7 @@ using System.Runtime.Serialization.Formatters.Soap;
 using Outlook;
 using WABHelper;
 using Microsoft.Win32;
-using Tools = Common.Tools;
-using Dialogs = Common.Dialogs;
-using TabsHelper = Common.TabsHelper;
-using ExMgr = Common.ExMgr;
-using WABApp = Responder.Autoresponder;
+using Common;
 using ADODB;
 namespace Responder
 {
@@ -21,7 +17,7 @@ namespace Responder
 	/// addresses from one column of a chosen table and changes their subscription status in the
 	/// contact store.
 	/// </summary>
-	public class SubscriptionWizard : global::Common.WizardBase
+	public class SubscriptionWizard : WizardBase
 	{
 		private global::Common.DatabasesBox databasesBox;
 		private global::System.Windows.Forms.Label label1;
@@ -40,15 +36,15 @@ namespace Responder
 		private global::System.Windows.Forms.RadioButton radioButtonSubscribe;
 		private global::Responder.SubscriptionFromBox subscriptionFromBox;
 		private global::System.ComponentModel.Container components = null;
-		public global::Common.Database database;
+		public Database database;
 		private string tableName;
 		private string fieldName;
 		private bool execute;
-		private global::System.Threading.Thread thread;
+		private Thread thread;
 		public SubscriptionWizard()
 		{
 			InitializeComponent();
-			tabsHelper = new global::Common.TabsHelper(this, base.xtraTabControl, panel);
+			tabsHelper = new TabsHelper(this, base.xtraTabControl, panel);
 		}
 		protected override void Dispose(bool disposing)
 		{
@@ -226,33 +222,33 @@ namespace Responder
 				return true;
 			}
 		}
-		public global::System.Windows.Forms.DialogResult Open()
+		public DialogResult Open()
 		{
 			// The wizard always starts on the Database page. Go runs that page's Open action
 			// before the dialog is shown.
 			base.Go("Database");
 			return base.ShowDialog();
 		}
-		protected override void Do(global::Common.WizardBase.ActionType actionType)
+		protected override void Do(WizardBase.ActionType actionType)
 		{
 			int selectedIndex;
-			string text;
-			int num;
+			string databaseName;
+			int column;
 			if (this.tabsHelper.curTabName == "Database") {
 				switch (actionType) {
-				case global::Common.WizardBase.ActionType.Open:
-					this.labelStep.Text = global::Common.DatabasesBox.WizardStepName;
-					this.labelDescription.Text = global::Common.DatabasesBox.WizardStepDescription;
+				case ActionType.Open:
+					this.labelStep.Text = DatabasesBox.WizardStepName;
+					this.labelDescription.Text = DatabasesBox.WizardStepDescription;
 					this.buttonPrev.Enabled = false;
-					this.databasesBox.Open(global::Responder.m.Databases);
+					this.databasesBox.Open(m.Databases);
 					break;
-				case global::Common.WizardBase.ActionType.Next:
+				case ActionType.Next:
 					if (this.databasesBox.listView.SelectedIndices.Count >= 1) {
 						selectedIndex = this.databasesBox.listView.SelectedIndices[0];
 						if (selectedIndex >= 0) {
-							text = this.databasesBox.listView.Items[selectedIndex].Text;
+							databaseName = this.databasesBox.listView.Items[selectedIndex].Text;
 							// The list item text is used as the key into the registered databases.
-							this.database = global::Responder.m.Databases[text];
+							this.database = m.Databases[databaseName];
 							base.Go("Table");
 						}
 					}
@@ -260,77 +256,77 @@ namespace Responder
 				}
 			} else if (this.tabsHelper.curTabName == "Table") {
 				switch (actionType) {
-				case global::Common.WizardBase.ActionType.Open:
-					this.labelStep.Text = global::Common.DatabaseExplorerBox.WizardStepName;
+				case ActionType.Open:
+					this.labelStep.Text = DatabaseExplorerBox.WizardStepName;
 					this.labelDescription.Text = "";
 					this.buttonPrev.Enabled = true;
 					this.databaseExplorerBox.Open(this.database);
 					break;
-				case global::Common.WizardBase.ActionType.Next:
+				case ActionType.Next:
 					this.tableName = this.databaseExplorerBox.tablesBox.SelectedTableName;
 					// Null means no table is selected, so the wizard stays on this page.
 					if (this.tableName == null) {
-						global::Common.Dialogs.ThreadSafeWarning(this, "Please select table");
+						Dialogs.ThreadSafeWarning(this, "Please select table");
 						break;
 					}
 					base.Go("EmailField");
 					break;
-				case global::Common.WizardBase.ActionType.Prev:
+				case ActionType.Prev:
 					base.Go("Database");
 					break;
 				}
 			} else if (this.tabsHelper.curTabName == "EmailField") {
 				switch (actionType) {
-				case global::Common.WizardBase.ActionType.Open:
+				case ActionType.Open:
 					this.labelStep.Text = "Select field";
 					this.labelDescription.Text = "Select field from data table, which contains the list of email addresses.";
 					this.buttonPrev.Enabled = true;
 					this.tableBox.Open(this.database, this.tableName);
 					this.comboBoxFields.Items.Clear();
-					num = 0;
-					while (num < this.tableBox.dt.Columns.Count) {
-						this.comboBoxFields.Items.Add(this.tableBox.dt.Columns[num]);
+					column = 0;
+					while (column < this.tableBox.dt.Columns.Count) {
+						this.comboBoxFields.Items.Add(this.tableBox.dt.Columns[column]);
 						// Preselects a column named exactly Email, if there is one. Otherwise the
 						// user must choose a column before Next is accepted.
-						if (this.comboBoxFields.Items[num].ToString() == "Email") {
-							this.comboBoxFields.SelectedIndex = num;
+						if (this.comboBoxFields.Items[column].ToString() == "Email") {
+							this.comboBoxFields.SelectedIndex = column;
 						}
-						num++;
+						column++;
 					}
 					break;
-				case global::Common.WizardBase.ActionType.Next:
+				case ActionType.Next:
 					if (this.comboBoxFields.SelectedItem == null) {
-						global::Common.Dialogs.ThreadSafeWarning(this, "Please select field, which contains the list of email addresses!");
+						Dialogs.ThreadSafeWarning(this, "Please select field, which contains the list of email addresses!");
 						break;
 					}
 					this.fieldName = this.comboBoxFields.SelectedItem.ToString();
 					base.Go("Unsubscription");
 					break;
-				case global::Common.WizardBase.ActionType.Prev:
+				case ActionType.Prev:
 					base.Go("Table");
 					break;
 				}
 			} else if (this.tabsHelper.curTabName == "Unsubscription") {
 				switch (actionType) {
-				case global::Common.WizardBase.ActionType.Open:
+				case ActionType.Open:
 					this.labelStep.Text = "Select unsubscribtion type";
 					this.labelDescription.Text = "Please set unsubscribtion type of email addresses.";
 					this.buttonPrev.Enabled = true;
 					this.subscriptionFromBox.Open();
 					break;
-				case global::Common.WizardBase.ActionType.Next:
+				case ActionType.Next:
 					base.Go("Progress");
 					break;
-				case global::Common.WizardBase.ActionType.Prev:
+				case ActionType.Prev:
 					base.Go("EmailField");
 					break;
 				}
 			} else if (this.tabsHelper.curTabName == "Progress") {
 				switch (actionType) {
-				case global::Common.WizardBase.ActionType.Open:
+				case ActionType.Open:
 					this.labelStep.Text = "Unsubscription";
 					this.labelDescription.Text = "";
-					this.buttonNext.Text = global::Common.WizardBase.FinishText;
+					this.buttonNext.Text = WizardBase.FinishText;
 					this.buttonNext.Enabled = false;
 					this.buttonPrev.Enabled = false;
 					// Set before the worker starts so that Cancel knows there is a thread to
@@ -339,13 +335,13 @@ namespace Responder
 					// The worker is a background thread, so it does not keep the process alive
 					// after the window closes. Next stays disabled until the worker re-enables it
 					// as Finish.
-					this.thread = new global::System.Threading.Thread(new global::System.Threading.ThreadStart(this.UnsubscribeFunc));
+					this.thread = new Thread(new ThreadStart(this.UnsubscribeFunc));
 					this.thread.Name = "Unsubscribe (subscribe) emails";
 					this.thread.IsBackground = true;
 					this.thread.Start();
 					break;
-				case global::Common.WizardBase.ActionType.Next:
-					base.DialogResult = global::System.Windows.Forms.DialogResult.OK;
+				case ActionType.Next:
+					base.DialogResult = DialogResult.OK;
 					base.Close();
 					break;
 				}
@@ -361,30 +357,30 @@ namespace Responder
 			// The local counter and the progress bar both start from zero and are incremented
 			// together.
 			int valueTS = this.progressBox.ValueTS = 0;
-			ADODB.RecordsetClass recordsetClass = null;
+			ADODB.RecordsetClass table = null;
 			try {
-				recordsetClass = new ADODB.RecordsetClass();
+				table = new ADODB.RecordsetClass();
 				// Brackets let table names that contain spaces open as a table. The keyset cursor
 				// makes RecordCount return the real row count for the progress maximum.
-				recordsetClass.Open("[" + this.tableName + "]", this.database.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
-				// A State of 1 means the recordset is open. An empty table skips the loop, so the
+				table.Open("[" + this.tableName + "]", this.database.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
+				// The recordset must be open. An empty table skips the loop, so the
 				// bar keeps its designer maximum of 100 at value 0 and the status still reports
 				// completion.
-				if (recordsetClass.State == 1 && !recordsetClass.EOF && !recordsetClass.BOF) {
-					this.progressBox.MaximumTS = recordsetClass.RecordCount;
-					while (!recordsetClass.EOF) {
+				if (table.State == (int)ADODB.ObjectStateEnum.adStateOpen && !table.EOF && !table.BOF) {
+					this.progressBox.MaximumTS = table.RecordCount;
+					while (!table.EOF) {
 						// Each row is processed on its own. The result of Unsubscribe is ignored,
 						// so a failed address neither stops the loop nor is reported, and the bar
 						// still advances. A DBNull field becomes an empty address string.
-						this.Unsubscribe(recordsetClass.Fields[this.fieldName].Value.ToString(), this.SubscriptionStatus, this.subscriptionFromBox.UnsubscriptionType, this.subscriptionFromBox.UnsubscriptionValue);
+						this.Unsubscribe(table.Fields[this.fieldName].Value.ToString(), this.SubscriptionStatus, this.subscriptionFromBox.UnsubscriptionType, this.subscriptionFromBox.UnsubscriptionValue);
 						this.progressBox.ValueTS = ++valueTS;
-						recordsetClass.MoveNext();
+						table.MoveNext();
 					}
 				}
-			} catch (global::System.Exception ex) {
-				global::Common.ExMgr.Alert(ex);
+			} catch (Exception ex) {
+				ExMgr.Alert(ex);
 			} finally {
-				global::Common.Tools.Close(recordsetClass);
+				Tools.Close(table);
 			}
 			if (this.SubscriptionStatus) {
 				this.progressBox.StatusTS = "Subscribe completed";
@@ -393,7 +389,7 @@ namespace Responder
 			}
 			// Finish is enabled even after an exception, once the alert has been shown, on the
 			// form's thread.
-			base.Invoke(new global::System.Windows.Forms.MethodInvoker(delegate { this.buttonNext.Enabled = true; }));
+			base.Invoke(new MethodInvoker(delegate { this.buttonNext.Enabled = true; }));
 		}
 		/// <summary>
 		/// Doubles single quotes so the value stays inside one quoted SQL literal, e.g. O'Neil
@@ -403,113 +399,113 @@ namespace Responder
 		{
 			return value.Replace("'", "''");
 		}
-		public bool Unsubscribe(string address, bool status, global::Responder.SubscriptionFromBox.UnsubscriptionTypeEnum unsubscriptionType, string CampaignOrListName)
+		public bool Unsubscribe(string address, bool status, SubscriptionFromBox.UnsubscriptionTypeEnum unsubscriptionType, string campaignOrListName)
 		{
 			switch (unsubscriptionType) {
-			case global::Responder.SubscriptionFromBox.UnsubscriptionTypeEnum.Global:
+			case SubscriptionFromBox.UnsubscriptionTypeEnum.Global:
 				try {
-					ADODB.RecordsetClass recordsetClass = new ADODB.RecordsetClass();
-					object[] array = new object[5];
-					array[0] = "UPDATE Addresses SET SubscriptionStatus = ";
+					ADODB.RecordsetClass rs = new ADODB.RecordsetClass();
+					object[] update = new object[5];
+					update[0] = "UPDATE Addresses SET SubscriptionStatus = ";
 					// A bool concatenates as True or False, so that text is what lands in the
 					// UPDATE statement.
-					array[1] = status;
-					array[2] = " WHERE Email = '";
-					array[3] = EscapeSql(address.Trim());
-					array[4] = "'";
-					recordsetClass.Open(string.Concat(array), global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
+					update[1] = status;
+					update[2] = " WHERE Email = '";
+					update[3] = EscapeSql(address.Trim());
+					update[4] = "'";
+					rs.Open(string.Concat(update), ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
 					return true;
-				} catch (global::System.Exception) {
+				} catch (Exception) {
 					return false;
 				}
-			case global::Responder.SubscriptionFromBox.UnsubscriptionTypeEnum.Lists:
+			case SubscriptionFromBox.UnsubscriptionTypeEnum.Lists:
 				try {
-					ADODB.RecordsetClass recordsetClass = new ADODB.RecordsetClass();
-					string text = "UPDATE Addresses SET SubscriptionStatus = " + status;
-					text = string.Concat(new string[]
+					ADODB.RecordsetClass rs = new ADODB.RecordsetClass();
+					string update = "UPDATE Addresses SET SubscriptionStatus = " + status;
+					update = string.Concat(new string[]
 					{
-						text,
+						update,
 						" WHERE Email = '",
 						EscapeSql(address.Trim()),
 						"' and ListName = '",
-						EscapeSql(CampaignOrListName.Trim()),
+						EscapeSql(campaignOrListName.Trim()),
 						"'"
 					});
-					recordsetClass.Open(text, global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
+					rs.Open(update, ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
 					return true;
-				} catch (global::System.Exception) {
+				} catch (Exception) {
 					return false;
 				}
-			case global::Responder.SubscriptionFromBox.UnsubscriptionTypeEnum.Campaign:
-				ADODB.RecordsetClass recordsetClass2 = null;
-				ADODB.RecordsetClass recordsetClass3 = null;
+			case SubscriptionFromBox.UnsubscriptionTypeEnum.Campaign:
+				ADODB.RecordsetClass campaigns = null;
+				ADODB.RecordsetClass addresses = null;
 				try {
-					ADODB.RecordsetClass recordsetClass = new ADODB.RecordsetClass();
-					recordsetClass2 = new ADODB.RecordsetClass();
+					ADODB.RecordsetClass rs = new ADODB.RecordsetClass();
+					campaigns = new ADODB.RecordsetClass();
 					// Campaigns are matched by name here in code rather than in SQL, so every row
 					// with that name is processed, each against its own RecipientsList.
-					recordsetClass2.Open("SELECT * FROM Campaigns", global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
-					recordsetClass3 = new ADODB.RecordsetClass();
-					if (recordsetClass2.EOF) {
+					campaigns.Open("SELECT * FROM Campaigns", ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
+					addresses = new ADODB.RecordsetClass();
+					if (campaigns.EOF) {
 						return false;
 					}
-					recordsetClass2.MoveFirst();
-					while (!recordsetClass2.EOF) {
+					campaigns.MoveFirst();
+					while (!campaigns.EOF) {
 						// The comparison is an exact, case-sensitive match of the stored value
 						// against the trimmed name. Only the argument is trimmed.
-						if (recordsetClass2.Fields["CampaignName"].Value.Equals(CampaignOrListName.Trim())) {
-							object[] array2 = new object[7];
-							array2[0] = "UPDATE Addresses SET SubscriptionStatus = ";
-							array2[1] = status;
-							array2[2] = " WHERE Email = '";
-							array2[3] = EscapeSql(address.Trim());
-							array2[4] = "' and ListName = '";
-							array2[5] = EscapeSql(recordsetClass2.Fields["RecipientsList"].Value.ToString().Trim());
-							array2[6] = "'";
-							recordsetClass.Open(string.Concat(array2), global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
-							string[] value = new string[]
+						if (campaigns.Fields["CampaignName"].Value.Equals(campaignOrListName.Trim())) {
+							object[] update = new object[7];
+							update[0] = "UPDATE Addresses SET SubscriptionStatus = ";
+							update[1] = status;
+							update[2] = " WHERE Email = '";
+							update[3] = EscapeSql(address.Trim());
+							update[4] = "' and ListName = '";
+							update[5] = EscapeSql(campaigns.Fields["RecipientsList"].Value.ToString().Trim());
+							update[6] = "'";
+							rs.Open(string.Concat(update), ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
+							string[] select = new string[]
 							{
 								"SELECT * FROM Addresses WHERE Email = '",
 								EscapeSql(address.Trim()),
 								"' and ListName = '",
-								EscapeSql(recordsetClass2.Fields["RecipientsList"].Value.ToString().Trim()),
+								EscapeSql(campaigns.Fields["RecipientsList"].Value.ToString().Trim()),
 								"'"
 							};
-							recordsetClass3.Open(string.Concat(value), global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
+							addresses.Open(string.Concat(select), ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
 							// With no matching address there is no row to move to, and the next
 							// matching campaign is processed.
-							if (!recordsetClass3.EOF) {
-								recordsetClass3.MoveFirst();
+							if (!addresses.EOF) {
+								addresses.MoveFirst();
 							}
-							while (!recordsetClass3.EOF) {
-								object[] array3 = new object[5];
-								array3[0] = "INSERT INTO Subscribtion VALUES('";
+							while (!addresses.EOF) {
+								object[] insert = new object[5];
+								insert[0] = "INSERT INTO Subscribtion VALUES('";
 								// One Subscribtion row is inserted per matching address row,
 								// holding the campaign name and that row's ID. ID must
 								// be an integer for the cast.
-								array3[1] = EscapeSql((string)recordsetClass2.Fields["CampaignName"].Value);
-								array3[2] = "',";
-								array3[3] = (int)recordsetClass3.Fields["ID"].Value;
-								array3[4] = ")";
-								recordsetClass.Open(string.Concat(array3), global::ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
-								recordsetClass3.MoveNext();
+								insert[1] = EscapeSql((string)campaigns.Fields["CampaignName"].Value);
+								insert[2] = "',";
+								insert[3] = (int)addresses.Fields["ID"].Value;
+								insert[4] = ")";
+								rs.Open(string.Concat(insert), ContactLists.Lists.cn, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, 0);
+								addresses.MoveNext();
 							}
-							recordsetClass3.Close();
+							addresses.Close();
 						}
-						recordsetClass2.MoveNext();
+						campaigns.MoveNext();
 					}
-					recordsetClass2.Close();
+					campaigns.Close();
 					return true;
-				} catch (global::System.Exception) {
+				} catch (Exception) {
 					return false;
 				} finally {
-					global::Common.Tools.Close(recordsetClass3);
-					global::Common.Tools.Close(recordsetClass2);
+					Tools.Close(addresses);
+					Tools.Close(campaigns);
 				}
 			}
 			return false;
 		}
-		private void buttonCancel_Click(object sender, global::System.EventArgs e)
+		private void buttonCancel_Click(object sender, EventArgs e)
 		{
 			// The execute flag is never cleared when the run finishes, so Cancel after completion
 			// still calls Abort on the finished thread.
