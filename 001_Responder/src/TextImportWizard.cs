@@ -728,11 +728,11 @@ namespace Responder
 			progressBox.StatusTS = "Import completed";
 			// Imported count is the line count minus rejected addresses. For example, 100 lines
 			// with 3 bad emails report 97.
-			int val = progressBox.MaximumTS - import.BadEmailsCount;
+			int imported = progressBox.MaximumTS - import.BadEmailsCount;
 			// Control updates go through Invoke so they run on the form's thread. The progress box
 			// is updated through its TS members instead.
 			this.Invoke(new VoidDelegate(EnableButtonNext));
-			this.Invoke(new VoidStringDelegate(SetInfo), new Object[1]{string.Format("{0} contacts have been imported", val)});
+			this.Invoke(new VoidStringDelegate(SetInfo), new Object[1]{string.Format("{0} contacts have been imported", imported)});
 			Common.Tools.GarbageCollect();
 		}
 		private void EnableButtonNext()
@@ -762,7 +762,7 @@ namespace Responder
 		public bool ImportText(bool all)
 		{
 			string path = this.source.Name;
-			TextFormat format = (TextFormat)TextFr;
+			TextFormat format = TextFr;
 			
 			StreamReader rd = null;
 
@@ -771,8 +771,6 @@ namespace Responder
 				Dialogs.ThreadSafeWarning(this, "Text format is missing");
 				return false;
 			}
-			// The separator array is built from the format's current separator.
-			char[] space = {format.FieldSeparator};
 			try
 			{
 				// The reader detects the encoding from a byte order mark.
@@ -806,13 +804,13 @@ namespace Responder
 				{
 					// Header names are compared before qualifiers are stripped. A repeated name
 					// gets "Field" plus its index, so Email,Email gives Email and Field1.
-					bool flag = false;	//2 field names exists
+					bool duplicate = false;	//2 field names exists
 					for(int j = 0; j < i; j++)
 					{
 						if(data[j].Equals(data[i]))
-							flag = true;
+							duplicate = true;
 					}
-					if(!flag)
+					if(!duplicate)
 						PrevTable.Columns.Add(LeaveCommas(data[i],format.HaveTextQualifier,format.TextQualifier), System.Type.GetType("System.String"));
 					else
 					{
@@ -870,13 +868,10 @@ namespace Responder
 			{
 				return false;
 			}
-			bool flag;
-
 			foreach(string itr in list)	
 				if(itr.Equals(str))
 				{
-					flag = true;
-					return flag;
+					return true;
 				}
 			return false;
 		}
