@@ -77,9 +77,7 @@ namespace Responder
 		public int GetCount()
 		{
 			// Always returns -1, so RecipientsCount is set to -1 when sending starts.
-			int result=-1;
-			
-			return result;
+			return -1;
 		}
 
 		/// <summary>
@@ -167,7 +165,7 @@ namespace Responder
 				else if(Type==RecipientsSourceType.Outlook)
 				{
 					indexOutlook=0;
-					countOutlook=0;
+					listIndexOutlook=0;
 					return true;
 				}
 				else if(Type==RecipientsSourceType.Collection)
@@ -270,13 +268,13 @@ namespace Responder
 						// entry is found or every list has been read.
 						while(true)
 						{
-							if(countOutlook >= ContactLists.StaticLists.OutlookContacts.Count)
+							if(listIndexOutlook >= ContactLists.StaticLists.OutlookContacts.Count)
 								return false;
-							if(indexOutlook < ContactLists.StaticLists.OutlookContacts[countOutlook].Count)
+							if(indexOutlook < ContactLists.StaticLists.OutlookContacts[listIndexOutlook].Count)
 								break;
-							indexOutlook=0;countOutlook++;
+							indexOutlook=0;listIndexOutlook++;
 						}
-						string email=ContactLists.StaticLists.OutlookContacts[countOutlook][indexOutlook].Address;
+						string email=ContactLists.StaticLists.OutlookContacts[listIndexOutlook][indexOutlook].Address;
 						
 						Fields=new MemFields();
 						Fields.Add(new MemField("Email",email));	
@@ -337,7 +335,7 @@ namespace Responder
 		[NonSerialized] ADODB.Recordset rs=null;
 		[NonSerialized] StreamReader sr=null;
 		[NonSerialized] int indexOutlook=0;
-		[NonSerialized] int countOutlook=0;
+		[NonSerialized] int listIndexOutlook=0;
 		[NonSerialized] WABAccess wab=null;
 		[NonSerialized] int indexWAB=0;
 		[NonSerialized] Match match;
