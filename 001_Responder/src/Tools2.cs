@@ -11,8 +11,6 @@ namespace Responder
 		//**************************************************************************************************
 		static public CDO.Message ConfigureForwardMessage(CDO.Message message, ForwardedMessageOptions forwardedMessageOptions)
 		{
-			// Never returned; the passed-in message is changed in place and returned.
-			CDO.Message result = new CDO.Message();
 			try
 			{
 				// Each of From, ReplyTo, To and Subject is replaced only when its Override flag is
