@@ -27,7 +27,7 @@ namespace Responder
 
 		public void Add( AppliedRule item )
 		{
-			base.Add((object)item);
+			base.Add(item);
 		}
 	}
 

@@ -176,7 +176,7 @@ namespace Responder
 					labelDescription.Text = "";
                     // The Message page is first and has no Prev case, so the button is disabled.
                     buttonPrev.Enabled = false;
-					buttonNext.Text = Responder.MessageWizard.NextText;
+					buttonNext.Text = NextText;
 					emailEditorBox.Open(message, true);
 					break;
 				case ActionType.Next:

@@ -92,9 +92,9 @@ namespace Responder
 
 		private void buttonUnsubscribe_Click(object sender, System.EventArgs e)
 		{
-			UnsubscribeDlg x=new UnsubscribeDlg();
+			UnsubscribeDlg dlg=new UnsubscribeDlg();
 			// Uses the same link string, so OK acts on the same addresses shown here.
-			x.Open(MessageID,"Unsubscribe");
+			dlg.Open(MessageID,"Unsubscribe");
 		}
 	}
 }
