@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using MyAdo = ADODB;
 
 namespace ContactLists
 {
@@ -16,7 +15,7 @@ namespace ContactLists
         private System.IO.StreamReader streamReader;
         private Excel._Application excelApplication;
         private Excel.Workbook excelWorkbook;
-        private MyAdo.Recordset rs;
+        private ADODB.Recordset rs;
         private WABHelper.WABAccess wab;
         private System.Globalization.CultureInfo CultInfo;
 
@@ -72,8 +71,7 @@ namespace ContactLists
                     {
                         excelWorksheet = 
                             (Excel.Worksheet)excelSheets.get_Item(i);
-                        string s = excelWorksheet.Name;
-                        if ( s.Equals(sheetName) ) break;
+                        if ( excelWorksheet.Name.Equals(sheetName) ) break;
                     }
                     enumerator = new Enumerator(dataSource, excelWorksheet);
                     break;
