@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Common;
 using DevExpress.XtraBars;
-using Ns1 = ContactLists.Properties;
+using ContactLists.Properties;
 
 namespace ContactLists
 {
@@ -271,7 +271,7 @@ namespace ContactLists
             field = comboBoxFields.SelectedItem.ToString();
             if (text.Length == 0)
             {
-                Common.Dialogs.ThreadSafeWarning(this, Ns1.messages.Please_specify_text_to_search);
+                Common.Dialogs.ThreadSafeWarning(this, messages.Please_specify_text_to_search);
                 return;
             }
 
