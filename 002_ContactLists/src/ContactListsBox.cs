@@ -7,8 +7,6 @@ using System.Data;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 
-using StaticLists = ContactLists.StaticLists;
-
 #endregion
 
 namespace ContactLists
