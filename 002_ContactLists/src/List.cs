@@ -573,15 +573,12 @@ namespace ContactLists
 		{
 			if (Parent == null) return 0;
 
-			int count = 0;
 			// Criteria is inserted as SQL text in its own parentheses and joined with AND to the
 			// list-name filter.
 			string query = Criteria != null && Criteria.Length != 0 ? "select count(Email) from Addresses where (ListName = '" + Common.sql.str(Name) +
 				"') and (" + Criteria + ")" :
 				"select count(Email) from Addresses where (ListName = '" + Common.sql.str(Name) + "')";
-			count = Common.Data.DBTools.GetCount(Lists.cn, query);
-
-			return count;
+			return Common.Data.DBTools.GetCount(Lists.cn, query);
 		}
 
 		public void Rename(string newName, string newDesc)
@@ -638,7 +635,6 @@ namespace ContactLists
 					for (int i = 0; i < dr.Fields.Count; ++i)
 					{
 						string name = dr.Fields[i].Name;
-						object value = dr.Fields[i].Value;
 						// Only columns the Recipient already defines are copied; other columns in
 						// the row are ignored.
 						if (recipient.Fields[name] != null)
@@ -700,10 +696,10 @@ namespace ContactLists
 				cmdInsert.Parameters["StatusName"].Value = recipient.Fields["StatusName"].Value;
 				cmdInsert.Parameters["StatusDescription"].Value = recipient.Fields["StatusDescription"].Value;
 
-				object param1 = new Object();
-				object param2 = System.Reflection.Missing.Value;
+				object recordsAffected;
+				object parameters = System.Reflection.Missing.Value;
 
-				cmdInsert.Execute(out param1, ref param2, (int)ExecuteOptionEnum.adExecuteNoRecords);
+				cmdInsert.Execute(out recordsAffected, ref parameters, (int)ExecuteOptionEnum.adExecuteNoRecords);
 
 				// Count goes up only when the insert succeeds, but the change event below fires on
 				// both success and failure.
@@ -753,10 +749,10 @@ namespace ContactLists
 				cmdUpdate.Parameters["Mobile"].Value = recipient.Fields["Mobile"].Value;
 				cmdUpdate.Parameters["Industry"].Value = recipient.Fields["Industry"].Value;
 
-				object param1 = new Object();
-				object param2 = System.Reflection.Missing.Value;
+				object recordsAffected;
+				object parameters = System.Reflection.Missing.Value;
 
-				cmdUpdate.Execute(out param1, ref param2, (int) ExecuteOptionEnum.adExecuteNoRecords);
+				cmdUpdate.Execute(out recordsAffected, ref parameters, (int)ExecuteOptionEnum.adExecuteNoRecords);
 			}
 			catch (Exception ex)
 			{
@@ -836,7 +832,7 @@ namespace ContactLists
             {
                 string
                     query = "UPDATE Addresses SET ListName = 'Recycle' WHERE ListName='" + Common.sql.str(Name) + "'";
-                Lists.cn.Execute(query, out recordsAffected, 1);
+                Lists.cn.Execute(query, out recordsAffected, (int)CommandTypeEnum.adCmdText);
                 // Recycle's count grows by this list's Count as held in memory, so it is only as
                 // exact as that cached value.
                 Parent.Recycle.Count += this.Count;
@@ -846,7 +842,7 @@ namespace ContactLists
             else
             {
                 string query = "DELETE FROM Addresses WHERE ListName='" + Common.sql.str(Name) + "'";
-                Lists.cn.Execute(query, out recordsAffected, 1);
+                Lists.cn.Execute(query, out recordsAffected, (int)CommandTypeEnum.adCmdText);
                 Count = 0;
             }
             needRefresh = true;
@@ -919,7 +915,7 @@ namespace ContactLists
                 string sql;
 
                 sql = "Select StatusCode, Count(*) as CNT from Addresses where (ListName= '" + Common.sql.str(Name) + "') Group by StatusCode";
-                rs.Open(sql, cn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockOptimistic, 1);
+                rs.Open(sql, cn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockOptimistic, (int)CommandTypeEnum.adCmdText);
                 for (int i = 0; i < statescnt.Length; i++) statescnt[i] = 0;
                 while (!rs.EOF)
                 {
@@ -927,9 +923,9 @@ namespace ContactLists
                     // A NULL StatusCode is counted under code 0.
                     if (rs.Fields["StatusCode"].Value != DBNull.Value)
                         code = Convert.ToInt32(rs.Fields["StatusCode"].Value);
-                    int alelm = Convert.ToInt32(rs.Fields["CNT"].Value);
+                    int count = Convert.ToInt32(rs.Fields["CNT"].Value);
                     // Codes beyond the number of sending results are not counted.
-                    if (code < statescnt.Length)	statescnt[code] += alelm;
+                    if (code < statescnt.Length)	statescnt[code] += count;
                     rs.MoveNext();
                 }
             }
