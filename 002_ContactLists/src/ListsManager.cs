@@ -195,8 +195,7 @@ namespace ContactLists
 			try
 			{
 				Import.Text.TextImportWizard tw = new Import.Text.TextImportWizard();
-				DialogResult dr = tw.Open(this);
-				return dr;
+				return tw.Open(this);
 			}
 			catch(Exception E)
 			{
@@ -210,8 +209,7 @@ namespace ContactLists
 			try
 			{
 				Import.Text.AnyFileImportWizard tw = new Import.Text.AnyFileImportWizard();
-				DialogResult dr = tw.Open(this);
-				return dr;
+				return tw.Open(this);
 			}
 			catch(Exception E)
 			{
@@ -225,8 +223,7 @@ namespace ContactLists
 			try
 			{
 				Import.WAB.WABImportWizard wiw = new Import.WAB.WABImportWizard();
-				DialogResult dr = wiw.Open(this);
-				return dr;
+				return wiw.Open(this);
 			}
 			catch(Exception E)
 			{
@@ -240,8 +237,7 @@ namespace ContactLists
 			try
 			{
 				Import.DB.DatabaseImportWizard diw = new Import.DB.DatabaseImportWizard();
-				DialogResult dr = diw.Open(this);
-				return dr;
+				return diw.Open(this);
 			}
 			catch(Exception E)
 			{
@@ -255,8 +251,7 @@ namespace ContactLists
 			try
 			{
 				ExcelImportWizard exw = new ExcelImportWizard();
-				DialogResult dr = exw.Open(this);
-				return dr;
+				return exw.Open(this);
 			}
 			catch(Exception E)
 			{
@@ -270,8 +265,7 @@ namespace ContactLists
 			try
 			{
 				Import.Outlook.ImportOutlookWizard wiw = new Import.Outlook.ImportOutlookWizard();
-				DialogResult dr = wiw.Open(this);
-				return dr;
+				return wiw.Open(this);
 			}
 			catch(Exception E)
 			{
@@ -725,7 +719,7 @@ namespace ContactLists
 		/// there is none. A right click also dispatches to the menu for the root "contact lists"
 		/// node or for one of its child lists; the match ignores case.
 		/// </summary>
-		public void treeView_MouseUp(object conrol, MouseEventArgs e)
+		public void treeView_MouseUp(object sender, MouseEventArgs e)
 		{
 			treeView.SelectedNode = treeView.GetNodeAt(new System.Drawing.Point(e.X,e.Y));
 			if(e.Button == MouseButtons.Right)
