@@ -119,7 +119,7 @@ namespace ContactLists
 				string tmpfilename = this.Path + "\\" + this.Name + "_compacted.mdb";
 				string oldfilename = this.Path + "\\" + this.Name + "_old.mdb";
 
-				string sourcecnstring = String.Format(ContactsDatabase.cnstringTemplate, tmpfilename);
+				string compactedcnstring = String.Format(ContactsDatabase.cnstringTemplate, tmpfilename);
 				try
 				{
 					JRO.JetEngineClass jet = new JRO.JetEngineClass();
@@ -127,9 +127,9 @@ namespace ContactLists
 					// first.
 					if (File.Exists(tmpfilename)) File.Delete(tmpfilename);
 
-					// The first argument is the live file and the second, held in sourcecnstring,
+					// The first argument is the live file and the second, held in compactedcnstring,
 					// is the compacted copy.
-					jet.CompactDatabase(String.Format(ContactsDatabase.cnstringTemplate, this.FileName), sourcecnstring);
+					jet.CompactDatabase(String.Format(ContactsDatabase.cnstringTemplate, this.FileName), compactedcnstring);
 					if (File.Exists(tmpfilename)) 
 					{
 						// On success the original is kept as "_old", replacing any earlier one,
@@ -307,7 +307,7 @@ namespace ContactLists
 				this.Current = db;
 			}
 			// Whenever the register is not empty, a current database is always set.
-			if (Current == null) Current = (ContactsDatabase) this[0];
+			if (Current == null) Current = this[0];
 		}
 		public void CheckContactsDatabases()
 		{
@@ -331,7 +331,7 @@ namespace ContactLists
 			}
 			if (!bCurrentReady && Count>0) 
 			{
-				this.Current = (ContactsDatabase) this[0];
+				this.Current = this[0];
 				Serialize();
 			}
 		}
