@@ -322,21 +322,21 @@ namespace ContactLists
         {
             try
             {
-                bool needRefresh = false;
+                bool found = false;
                 for (int i = 0; i < List.TableViewInfo.Count; i++)
                 {
                     if (List.TableViewInfo[i].Caption == e.Item.Caption)
                     {
                         list.orderBy = List.TableViewInfo[i].Name;
                         list.needRefresh = true;
-                        needRefresh = true;
+                        found = true;
                         break;
                     }
                 }
                 // A caption that matches no column, such as the leading "None" entry, clears the
                 // ordering. Matching is by caption, so two columns with the same caption always
                 // sort by the first one.
-                if (!needRefresh)
+                if (!found)
                 {
                     list.orderBy = "";
                     list.needRefresh = true;
@@ -453,15 +453,15 @@ namespace ContactLists
         /// </summary>
         private Recipient[] GetSelectedRecipients()
         {
-            System.Collections.ArrayList recipientIDs = this.emailListBox.GetSelectedItems();
-            if (recipientIDs == null || recipientIDs.Count == 0)
+            System.Collections.ArrayList selectedItems = this.emailListBox.GetSelectedItems();
+            if (selectedItems == null || selectedItems.Count == 0)
                 return null;
-            Recipient[] recipients = new Recipient[recipientIDs.Count];
-            for (int i = 0; i < recipientIDs.Count; i++)
+            Recipient[] recipients = new Recipient[selectedItems.Count];
+            for (int i = 0; i < selectedItems.Count; i++)
             {
-                MemFields mf = (MemFields)recipientIDs[i];
-                if (mf == null || mf["ID"] == null) continue;
-                int id = Convert.ToInt32(mf["ID"].Value);
+                MemFields fields = (MemFields)selectedItems[i];
+                if (fields == null || fields["ID"] == null) continue;
+                int id = Convert.ToInt32(fields["ID"].Value);
                 recipients[i] = List.GetRecipientByID(id);
             }
             return recipients;
