@@ -981,8 +981,7 @@ namespace ContactLists
 		{
 			try
 			{
-				List list = null;
-                list = StaticLists.ListManager.MoveList();
+				List list = StaticLists.ListManager.MoveList();
 
 				if (list != null)
 				{

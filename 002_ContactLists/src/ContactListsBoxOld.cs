@@ -1010,8 +1010,7 @@ namespace ContactLists
 		{
             try
             {
-                List newList = null;
-                newList = StaticLists.ListManager.MoveList();
+                List newList = StaticLists.ListManager.MoveList();
                 if (null != newList)
                 {
                     // Update only refreshes the rows. The database menu is not reloaded here.
