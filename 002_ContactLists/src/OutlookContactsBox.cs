@@ -104,10 +104,8 @@ namespace ContactLists
 		/// </summary>
 		private System.Windows.Forms.ListViewItem GetItem()
 		{
-			System.Windows.Forms.ListViewItem lvi = null;
 			string[] s = {name, email};
-			lvi = new System.Windows.Forms.ListViewItem(s);
-			return lvi;
+			return new System.Windows.Forms.ListViewItem(s);
 		}
 
 		#region binding
