@@ -123,7 +123,6 @@ namespace ContactLists
 		public void Bind(TableViewInfo tableViewInfo)
 		{
 			this.tableViewInfo = tableViewInfo;
-			this.tableViewInfo = tableViewInfo;
 			// Adds one checkbox per column, in the current order of tableViewInfo, so list index i
 			// always matches column i; the move and OK handlers depend on this.
 			for (int i = 0; i < tableViewInfo.Count; i++)
@@ -174,10 +173,10 @@ namespace ContactLists
 			// Items does not carry its check state to the new position.
 			checkedItem1 = checkedListBox.GetItemChecked(index);
 			checkedItem2 = checkedListBox.GetItemChecked(index+1);
-			object item2 = checkedListBox.Items[index+1];
+			object item = checkedListBox.Items[index+1];
 
 			checkedListBox.Items[index+1] = checkedListBox.Items[index];
-			checkedListBox.Items[index] = item2;
+			checkedListBox.Items[index] = item;
 			checkedListBox.SetItemChecked(index+1, checkedItem1);
 			checkedListBox.SetItemChecked(index, checkedItem2);
 
@@ -207,10 +206,10 @@ namespace ContactLists
 			// to index-1.
 			checkedItem1 = checkedListBox.GetItemChecked(index);
 			checkedItem2 = checkedListBox.GetItemChecked(index-1);
-			object item2 = checkedListBox.Items[index-1];
+			object item = checkedListBox.Items[index-1];
 
 			checkedListBox.Items[index-1] = checkedListBox.Items[index];
-			checkedListBox.Items[index] = item2;
+			checkedListBox.Items[index] = item;
 			checkedListBox.SetItemChecked(index-1, checkedItem1);
 			checkedListBox.SetItemChecked(index, checkedItem2);
 

@@ -136,7 +136,6 @@ namespace ContactLists
 			this.tableViewInfo = tableViewInfo;
 			checkedListBox.Items.Clear();
 
-			this.tableViewInfo = tableViewInfo;
 			// Items are added in tableViewInfo order, so checklist index i always maps to
 			// tableViewInfo[i]; Save and both move buttons rely on this.
 			for(int i = 0; i < tableViewInfo.Count; i ++)
