@@ -567,8 +567,8 @@ namespace ContactLists
 
 			try
 			{
-				object i = null;
-				cn.Execute(sql, out i, -1);
+				object recordsAffected;
+				cn.Execute(sql, out recordsAffected, -1);
 			}
 			catch(Exception Ex)
 			{
