@@ -7,8 +7,6 @@ using System.Data;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 
-using StaticLists = ContactLists.StaticLists;
-
 #endregion
 
 namespace ContactLists
@@ -983,8 +981,7 @@ namespace ContactLists
 		{
 			try
 			{
-				List list = null;
-                list = StaticLists.ListManager.MoveList();
+				List list = StaticLists.ListManager.MoveList();
 
 				if (list != null)
 				{
