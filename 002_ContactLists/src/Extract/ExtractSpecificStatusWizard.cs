@@ -200,14 +200,14 @@ namespace ContactLists.Extract
 			{
 				switch( actionType )
 				{
-					case WizardBase.ActionType.FirstPageActivated:
+					case WizardBase.ActionType.Open:
 						labelStep.Text = messages.Specify_destination;
 						labelDescription.Text = messages.Select_existing_list_or_enter_name_of_a_new_one;
 						buttonPrev.Enabled = false;
 						buttonNext.Text = messages.Next;
 						break;
 
-					case WizardBase.ActionType.NextBtn:
+					case WizardBase.ActionType.Next:
 						if( comboBoxStatus.SelectedItem == null )
 						{
 							Dialogs.ThreadSafeError( this, messages.The_status_must_be_selected_ );
@@ -265,7 +265,7 @@ namespace ContactLists.Extract
 			{
 				switch( actionType )
 				{
-					case WizardBase.ActionType.FirstPageActivated:
+					case WizardBase.ActionType.Open:
 						labelStep.Text = messages.Progress;
 						labelDescription.Text = "";
 						try
@@ -291,12 +291,12 @@ namespace ContactLists.Extract
 
 						break;
 
-					case WizardBase.ActionType.NextBtn:
+					case WizardBase.ActionType.Next:
 						DialogResult = DialogResult.OK;
 						Close();
 						break;
 
-					case WizardBase.ActionType.PrevBtn:
+					case WizardBase.ActionType.Prev:
 						Go( "Extract" );
 						break;
 

@@ -255,7 +255,7 @@ namespace ContactLists.Export.Excel
                     case "CreateSheet":
                         switch (actionType)
                         {
-                            case ActionType.First:
+                            case ActionType.Prev:
                                 break;
                             case ActionType.Show:
                                 labelStep.Text = "Specify sheet name";
@@ -309,7 +309,7 @@ namespace ContactLists.Export.Excel
                                 DialogResult = DialogResult.OK;
                                 Close();
                                 break;
-                            case ActionType.First:
+                            case ActionType.Prev:
                                 this.Go("Import");
                                 break;
                         }

@@ -493,9 +493,9 @@ namespace ContactLists.Export.Text
 				{
 					switch (actionType)
 					{
-						case ActionType.Back:
+						case ActionType.Prev:
 							break;
-						case ActionType.Enter:
+						case ActionType.Open:
 							labelStep.Text=ContactLists.Properties.messages.Select_Exported_Fields;
 							labelDescription.Text="";
 							buttonPrev.Enabled=false;
@@ -531,7 +531,7 @@ namespace ContactLists.Export.Text
 				{
 					switch (actionType)
 					{
-						case ActionType.Enter:
+						case ActionType.Open:
 							labelStep.Text=messages.Specify_text_format_and_statuses_to_be_exported;
 							labelDescription.Text="";
 							buttonPrev.Enabled=true;
@@ -580,7 +580,7 @@ namespace ContactLists.Export.Text
 								Close();
 							}
 							break;
-						case ActionType.Back:
+						case ActionType.Prev:
 							Go("SelectFields");
 							break;
 					}
@@ -590,7 +590,7 @@ namespace ContactLists.Export.Text
 				{
 					switch (actionType)
 					{
-						case ActionType.Enter:
+						case ActionType.Open:
 							labelStep.Text=messages.Exporting;
 							labelDescription.Text="";
 
@@ -623,7 +623,7 @@ namespace ContactLists.Export.Text
 							DialogResult=DialogResult.OK;
 							Close();
 							break;
-						case ActionType.Back:
+						case ActionType.Prev:
 							Go("TextFormat");
 							break;
 					}

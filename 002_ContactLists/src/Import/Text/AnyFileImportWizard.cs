@@ -184,7 +184,7 @@ namespace ContactLists.Import.Text
                     {
                     switch (actionType)
                         {
-                        case ActionType.GoInit:
+                        case ActionType.Open:
                             {
                             labelStep.Text = ToBox.WizardStepName;
                             labelDescription.Text = ToBox.WizardStepDescription;
@@ -193,7 +193,7 @@ namespace ContactLists.Import.Text
                             toBox.Open(ListsManager.Lists, ListManager.SelectedListName);
                             break;
                             }
-                        case ActionType.GetValue:
+                        case ActionType.Next:
                             {
                             // An empty list name stops the step here, so list stays unset and the
                             // wizard does not advance to Progress.
@@ -227,7 +227,7 @@ namespace ContactLists.Import.Text
                     {
                     switch (actionType)
                         {
-                        case ActionType.GoInit:
+                        case ActionType.Open:
                             {
                             labelStep.Text = messages.Importing;
                             labelDescription.Text = messages.Only_valid_email_addresses_will_be_imported;
@@ -267,7 +267,7 @@ namespace ContactLists.Import.Text
                                 }
                             break;
                             }
-                        case ActionType.CloseForm:
+                        case ActionType.Next:
                             {
                             // cleanCount is cleared on Finish, after the worker has enabled the
                             // button, so it only happens once the import has completed.
@@ -276,7 +276,7 @@ namespace ContactLists.Import.Text
                             Close();
                             break;
                             }
-                        case ActionType.GoBack:
+                        case ActionType.Prev:
                             {
                             Go("ImportFormat");
                             break;

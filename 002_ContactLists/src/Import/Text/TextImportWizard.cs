@@ -396,7 +396,7 @@ namespace ContactLists.Import.Text
 				{
 					switch (actionType)
 					{
-						case ActionType.BeforeNavigate:
+						case ActionType.Open:
 							labelStep.Text = messages.File_format;
 							labelDescription.Text = messages.Specify_format_of_the_text_file;
 							buttonPrev.Enabled = false;
@@ -425,7 +425,7 @@ namespace ContactLists.Import.Text
 								buttonNext.Enabled = false;
 							}
 							break;
-						case ActionType.AfterNavigate:
+						case ActionType.Next:
 							source.txtFormat = Format;
 							Go("SelectList");
 							break;
@@ -436,14 +436,14 @@ namespace ContactLists.Import.Text
 				{
 					switch (actionType)
 					{
-						case ActionType.BeforeNavigate:
+						case ActionType.Open:
 							labelStep.Text = ToBox.WizardStepName;
 							labelDescription.Text = ToBox.WizardStepDescription;
 							buttonPrev.Enabled = true;
 							toBox.Open(ListsManager.Lists, ListManager.SelectedListName);
 
 							break;
-						case ActionType.AfterNavigate:
+						case ActionType.Next:
 							// Navigation is blocked by returning before Go, so the user stays on
 							// this step.
 							if (toBox.ListName.Length == 0)
@@ -467,7 +467,7 @@ namespace ContactLists.Import.Text
 							ListManager.SelectedList = list;
 							Go("ImportFormat");
 							break;
-						case ActionType.BackNavigate:
+						case ActionType.Prev:
 							Go("TextFormat");
 							break;
 					}
@@ -477,7 +477,7 @@ namespace ContactLists.Import.Text
 				{
 					switch (actionType)
 					{
-						case ActionType.BeforeNavigate:
+						case ActionType.Open:
 							labelStep.Text = messages.Select_fields;
 							labelDescription.Text = messages.Please_specify_fields_containing_Email__Name_and_other_data_of_the_recipients;
 							buttonPrev.Enabled = true;
@@ -490,7 +490,7 @@ namespace ContactLists.Import.Text
 								allFields.Add(tablePreview.Columns[i].ColumnName);
 							mappingBox.Open(fieldMappings, allFields);
 							break;
-						case ActionType.AfterNavigate:
+						case ActionType.Next:
 							// Cleared first so that going back and forth does not pile up stale
 							// column mappings.
 							source.ColumnsMapping.Clear();
@@ -506,7 +506,7 @@ namespace ContactLists.Import.Text
 									source.ColumnsMapping.Add(field.Name, field.TableField);
 							Go("Progress");
 							break;
-						case ActionType.BackNavigate:
+						case ActionType.Prev:
 							Go("SelectList");
 							break;
 					}
@@ -516,7 +516,7 @@ namespace ContactLists.Import.Text
 				{
 					switch (actionType)
 					{
-						case ActionType.BeforeNavigate:
+						case ActionType.Open:
 
                             IfIsThreadStared = false;
                             Log = new StringBuilder();
@@ -541,12 +541,12 @@ namespace ContactLists.Import.Text
                                 IfIsThreadStared = true;
                             }
 							break;
-						case ActionType.AfterNavigate:
+						case ActionType.Next:
 							list.cleanCount = false;
 							DialogResult = DialogResult.OK;
 							Close();
 							break;
-						case ActionType.BackNavigate:
+						case ActionType.Prev:
 							Go("ImportFormat");
 							break;
 					}

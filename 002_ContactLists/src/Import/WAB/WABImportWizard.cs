@@ -174,14 +174,14 @@ namespace ContactLists.Import.WAB
 				{
 					switch( actionType)
 					{
-						case ActionType.Init:
+						case ActionType.Open:
 							CurrentRadio.Checked = true;
 							CurrentRadio_CheckedChanged(CurrentRadio, EventArgs.Empty);
 							labelStep.Text=ContactLists.Properties.messages.Select_An_Address_book;
 							labelDescription.Text="";
 							buttonPrev.Enabled=false;
 							break;
-						case ActionType.ToNext:
+						case ActionType.Next:
 							// The path is copied into the data source only when leaving this step,
 							// so the import uses whatever the text box held at that moment.
 							source.Name = textBoxFileName.Text;
@@ -193,13 +193,13 @@ namespace ContactLists.Import.WAB
 				{
 					switch( actionType)
 					{
-						case ActionType.Init:
+						case ActionType.Open:
 							labelStep.Text = ContactLists.ToBox.WizardStepName;
 							labelDescription.Text = ContactLists.ToBox.WizardStepDescription;
 							buttonPrev.Enabled=true;
 							toBox.Open(ListsManager.Lists, ListManager.SelectedListName);
 							break;
-						case ActionType.ToNext:
+						case ActionType.Next:
 							// With no list name, the wizard stays on this step.
 							if(toBox.ListName.Length==0)
 							{
@@ -224,7 +224,7 @@ namespace ContactLists.Import.WAB
 							ListManager.SelectedList = list;
 							Go( "Progress");
 							break;
-						case ActionType.ToPrev:
+						case ActionType.Prev:
 							Go("ImportWAB");
 							break;
 					}
@@ -233,7 +233,7 @@ namespace ContactLists.Import.WAB
 				{
 					switch( actionType)
 					{
-						case ActionType.Init:
+						case ActionType.Open:
 							// The flag is cleared each time this step initialises, so every entry
 							// to the Progress step builds a new Importer and starts it exactly
 							// once.
@@ -255,14 +255,14 @@ namespace ContactLists.Import.WAB
 								IfIsThreadStared = true;
 							}
 							break;
-						case ActionType.ToNext:
+						case ActionType.Next:
 							// Next on this step becomes Finish once the import completes; it
 							// closes the wizard with OK.
 							list.cleanCount=false;
 							this.DialogResult= DialogResult.OK;
 							this.Close();
 							break;
-						case ActionType.ToPrev:
+						case ActionType.Prev:
 							Go("SelectList");
 							break;
 					}
