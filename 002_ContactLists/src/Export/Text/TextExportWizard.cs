@@ -58,8 +58,8 @@ namespace ContactLists.Export.Text
 		private DevExpress.XtraTab.XtraTabPage xtraTabPage3;
 		private System.Windows.Forms.Button buttonView;
 		private ProgressBox progressBox;
-		private StringWriter s1;
-		private StreamWriter s2;
+		private StringWriter previewWriter;
+		private StreamWriter fileWriter;
 
 		public TextExportWizard()
 		{
@@ -648,7 +648,7 @@ namespace ContactLists.Export.Text
 			{
 				try
 				{
-					s2 = new StreamWriter(FileName,false);
+					fileWriter = new StreamWriter(FileName,false);
 				}
 				catch(Exception exc)
 				{
@@ -661,7 +661,7 @@ namespace ContactLists.Export.Text
 			}
 			else
 			{
-				s1 = new StringWriter();
+				previewWriter = new StringWriter();
 			}
 	
 			this.records=new DataSourceIterator();
@@ -717,9 +717,9 @@ namespace ContactLists.Export.Text
 						str+=q+Columns[i]+q+sep;		
 				}
 				if(limit>0)
-					s1.WriteLine(str);
+					previewWriter.WriteLine(str);
 				else
-					s2.WriteLine(str);
+					fileWriter.WriteLine(str);
 			}
 			// Rows are written in the order the query returns them; only rows whose status passes
 			// the check boxes are written, but every row read counts toward progress and the trial
@@ -733,8 +733,7 @@ namespace ContactLists.Export.Text
 				{
 					try
 					{
-						object statusObj=item["StatusCode"].Value;
-						status=Convert.ToInt32(statusObj);
+						status=Convert.ToInt32(item["StatusCode"].Value);
 					}
 					catch
 					{
@@ -769,9 +768,9 @@ namespace ContactLists.Export.Text
 							str+=Convert.ToString(item[Columns[i]].Value)+rowSep;
 					}
 					if(limit>0)
-						s1.WriteLine(str);
+						previewWriter.WriteLine(str);
 					else
-						s2.WriteLine(str);
+						fileWriter.WriteLine(str);
 				}
                 // Progress and the trial limit apply only to the file export, never to the
                 // preview.
@@ -793,21 +792,21 @@ namespace ContactLists.Export.Text
                 }
 			}
 			
-			// Both writers are closed here; for the preview, s1 still holds its text after Close,
+			// Both writers are closed here; for the preview, previewWriter still holds its text after Close,
 			// so ToString on the return value works.
 			CloseStringConnection();
-			return s1;
+			return previewWriter;
 		}
 
         private void CloseStringConnection()
         {
-            if (s1 != null)
+            if (previewWriter != null)
             {
-                s1.Close();
+                previewWriter.Close();
             }
-            if (s2 != null)
+            if (fileWriter != null)
             {
-                s2.Close();
+                fileWriter.Close();
             }
         }
 
