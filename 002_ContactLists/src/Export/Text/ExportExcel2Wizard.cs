@@ -46,8 +46,8 @@ namespace ContactLists.Export.Text
 		private DevExpress.XtraEditors.SimpleButton buttonView;
 		private string selectText=string.Empty;
 		private string[] Columns;
-		private StringWriter s1;
-		private StreamWriter s2 ;
+		private StringWriter previewWriter;
+		private StreamWriter fileWriter ;
 		Common.TableViewInfo tableViewInfo = List.ExportTableViewInfo.Clone();
 		#endregion
 
@@ -470,7 +470,7 @@ namespace ContactLists.Export.Text
 			{
 				try
 				{
-					s2 = new StreamWriter(FileName, false);
+					fileWriter = new StreamWriter(FileName, false);
 					
 				}
 				catch (System.Exception e)
@@ -481,7 +481,7 @@ namespace ContactLists.Export.Text
 			}
 			else
 			{
-				s1 = new StringWriter();
+				previewWriter = new StringWriter();
 			}
 
 			records = new DataSourceIterator();
@@ -509,33 +509,32 @@ namespace ContactLists.Export.Text
 			}
 			else sep = textFormatEx.FieldSeparator.ToString();
 
-			string s, b;
-			b = "";
+			string line, qualifier;
+			qualifier = "";
 			if(textFormatEx.HaveTextQualifier)
-				b = textFormatEx.TextQualifier.ToString();
+				qualifier = textFormatEx.TextQualifier.ToString();
 
 			//Заголовок таблицы	
 			if(textFormatEx.IncludeFieldName == true)
 			{
-				s = "";
+				line = "";
 				for(int i=0; i<Columns.Length; i++)
 				{
 					if(i == Columns.Length-1)
 					{
-						s += (b + this.Columns[i] + b);
+						line += (qualifier + this.Columns[i] + qualifier);
 					}
 					else
 					{
-						s += (b + this.Columns[i] + b + sep);
+						line += (qualifier + this.Columns[i] + qualifier + sep);
 					}
 				}
-				if (limit > 0)s1.WriteLine(s);
-				else s2.WriteLine(s);
+				if (limit > 0)previewWriter.WriteLine(line);
+				else fileWriter.WriteLine(line);
 			}
 
 			//Записи таблицы
 			int status;
-			object o;
 
 			foreach(Interfaces.iFields row in records)
 			{
@@ -545,8 +544,7 @@ namespace ContactLists.Export.Text
 				{
 					try
 					{
-						o = row["StatusCode"].Value;
-						status = Convert.ToInt32(o);
+						status = Convert.ToInt32(row["StatusCode"].Value);
 					}
 					catch
 					{
@@ -564,21 +562,21 @@ namespace ContactLists.Export.Text
 					(bad && status > 1) ||
 					(unverified && status == 0))
 				{
-					s = "";
+					line = "";
 					string sepCur=sep;
 					for(int i=0; i<Columns.Length; i++)
 					{
 						// The last column gets no trailing separator.
 						if(i == Columns.Length-1) sepCur="";
 						if(textFormatEx.HaveTextQualifier)
-							s += (textFormatEx.TextQualifier + 
+							line += (textFormatEx.TextQualifier + 
 								Convert.ToString(row[Columns[i]].Value) + 
 								textFormatEx.TextQualifier + sepCur);
 						else
-							s += (Convert.ToString(row[Columns[i]].Value) + sepCur);
+							line += (Convert.ToString(row[Columns[i]].Value) + sepCur);
 					}
-					if (limit > 0)s1.WriteLine(s);
-					else s2.WriteLine(s);
+					if (limit > 0)previewWriter.WriteLine(line);
+					else fileWriter.WriteLine(line);
 				}
 
 				// Progress and the trial limit count every row read, including rows filtered out
@@ -601,14 +599,14 @@ namespace ContactLists.Export.Text
 			}
 
 			CloseStringConnection();
-			return s1;
+			return previewWriter;
 		}
 		private void CloseStringConnection()
 		{
-			if(s1!=null)
-				s1.Close();
-			if(s2!=null)
-				s2.Close();
+			if(previewWriter!=null)
+				previewWriter.Close();
+			if(fileWriter!=null)
+				fileWriter.Close();
 		}
 
 		/// <summary>
