@@ -578,10 +578,10 @@ namespace ContactLists.Import.Text
             int maxRecords = 0;
             using (StreamReader sr = new StreamReader(source.Name))
             {
-                string s;
-                while ((s = sr.ReadLine()) != null)
+                string line;
+                while ((line = sr.ReadLine()) != null)
                 {
-                    if (s.Length > 0)
+                    if (line.Length > 0)
                         maxRecords++;
                 }
                 sr.Close();
@@ -652,7 +652,6 @@ namespace ContactLists.Import.Text
 				return false;
 			}
 			StreamReader reader;
-			char FieldSeparator = format.FieldSeparator;
 			try
 			{
 				reader = new StreamReader(filename, true);
@@ -663,14 +662,14 @@ namespace ContactLists.Import.Text
 				return false;
 			}
 
-			string[] txt = GetRaw(format, ref reader);
-			if (txt == null)
+			string[] data = GetRaw(format, ref reader);
+			if (data == null)
 			{
                 reader.Close();
                 Dialogs.ThreadSafeWarning(this, messages.File_is_empty_or_invalid_file_format_);
 				return false;
 			}
-			int columnCount = txt.GetLength(0);
+			int columnCount = data.GetLength(0);
 			format.ColumnsCount = columnCount;
 
 			tablePreview = new DataTable("Table");
@@ -681,18 +680,18 @@ namespace ContactLists.Import.Text
 			{
 				for (int i = 0; i < columnCount; i++)
 				{
-					bool drop = false;
+					bool duplicate = false;
 					for (int j = 0; j < i; j++)
-						if (txt[j].Equals(txt[i]))
-							drop = true;
-                    if (!drop)
-                        tablePreview.Columns.Add(LeaveCommas(txt[i], format.HaveTextQualifier, format.TextQualifier), Type.GetType("System.String"));
+						if (data[j].Equals(data[i]))
+							duplicate = true;
+                    if (!duplicate)
+                        tablePreview.Columns.Add(LeaveCommas(data[i], format.HaveTextQualifier, format.TextQualifier), Type.GetType("System.String"));
                     else
                         tablePreview.Columns.Add("Field" + i, Type.GetType("System.String"));
 				}
 				// The header record is used up here, so the first data row is read from the next
 				// record.
-				txt = GetRaw(format, ref reader);
+				data = GetRaw(format, ref reader);
 			}
 			else
 			{
@@ -701,7 +700,7 @@ namespace ContactLists.Import.Text
 			}
 			// A file that has a header but no data rows counts as a failure here, and the caller
 			// then leaves the old preview in place.
-			if (txt == null)
+			if (data == null)
 			{
 				reader.Close();
 				return false;
@@ -709,23 +708,23 @@ namespace ContactLists.Import.Text
 			DataRow row = tablePreview.NewRow();
 			for (int i = 0; i < columnCount; i++)
 			{
-				if (i < txt.Length)
-					row[i] = LeaveCommas(txt[i], format.HaveTextQualifier, format.TextQualifier);
+				if (i < data.Length)
+					row[i] = LeaveCommas(data[i], format.HaveTextQualifier, format.TextQualifier);
 			}
 			tablePreview.Rows.Add(row);
 			int cnt = 0;
-			txt = GetRaw(format, ref reader);
-			while ((cnt <= 24 || all) && txt != null)
+			data = GetRaw(format, ref reader);
+			while ((cnt <= 24 || all) && data != null)
 			{
 				cnt++;
 				row = tablePreview.NewRow();
 				for (int i = 0; i < columnCount; i++)
 				{
-					if (i < txt.Length)
-						row[i] = LeaveCommas(txt[i], format.HaveTextQualifier, format.TextQualifier);
+					if (i < data.Length)
+						row[i] = LeaveCommas(data[i], format.HaveTextQualifier, format.TextQualifier);
 				}
 				tablePreview.Rows.Add(row);
-				txt = GetRaw(format, ref reader);
+				data = GetRaw(format, ref reader);
 			}
 			reader.Close();
 			return true;
@@ -784,24 +783,24 @@ namespace ContactLists.Import.Text
             // not on character positions.
             if (format.FixedWidth)
             {
-                string indent = "";
+                string splitBy = "";
                 for (int i = 0; i < format.Width; i++)
                 {
-                    indent += " ";
+                    splitBy += " ";
                 }
-                data = SplitString(indent, line);
+                data = SplitString(splitBy, line);
 
             }
             else data = line.Split(fieldSeparator);
             if (format.HaveTextQualifier)
             {
-                string value = data[data.Length - 1].Trim();
-                if (value.Length > 0)
+                string lastValue = data[data.Length - 1].Trim();
+                if (lastValue.Length > 0)
                 {
                     // Continuation lines are appended without a line break, so a quoted multi-line
                     // value is joined into one line. If the file ends inside the quote, the partly
                     // split data is returned as is.
-                    while (value.Length > 0 && value[0] == format.TextQualifier && (value[value.Length - 1] != format.TextQualifier))
+                    while (lastValue.Length > 0 && lastValue[0] == format.TextQualifier && (lastValue[lastValue.Length - 1] != format.TextQualifier))
                     {
                         to_add = rd.ReadLine();
                         if (to_add == null)
@@ -809,16 +808,16 @@ namespace ContactLists.Import.Text
                         line = line + to_add;
                         if (format.FixedWidth)
                         {
-                            string indent = "";
+                            string splitBy = "";
                             for (int i = 0; i < format.Width; i++)
                             {
-                                indent += " ";
+                                splitBy += " ";
                             }
-                            data = SplitString(indent, line);
+                            data = SplitString(splitBy, line);
                         }
                         else
                             data = line.Split(fieldSeparator);
-                        value = data[data.Length - 1].Trim();
+                        lastValue = data[data.Length - 1].Trim();
                     }
                 }
                 ArrayList tempList = new ArrayList();
@@ -849,9 +848,9 @@ namespace ContactLists.Import.Text
         private string[] SplitString(string Delimiter, string input)
         {
             Regex Reg = new Regex(Delimiter);
-            string[] disasseb = Reg.Split(input);
+            string[] parts = Reg.Split(input);
             ArrayList temp = new ArrayList();
-            foreach (string str in disasseb)
+            foreach (string str in parts)
             {
                 if (str != Delimiter)
                 {
@@ -863,7 +862,7 @@ namespace ContactLists.Import.Text
 
         private string LeaveCommas(string str, bool HaveTextQualifier, char TextQualifier)
         {
-            string buf = "";
+            string buf;
             if (HaveTextQualifier)
             {
                 // Strips the qualifier only when the trimmed value both starts with it and has its
