@@ -47,7 +47,7 @@ namespace ContactLists.Import.Text
         public System.Collections.IEnumerator GetEnumerator()
         {            
             // A second foreach continues from where the first left off unless Reset is called.
-            return (System.Collections.IEnumerator)this;
+            return this;
         }
 
 
@@ -99,7 +99,7 @@ namespace ContactLists.Import.Text
 		public void Load()
 		{
 			// Read all file and store lines in private ArrayList
-			string linha="";
+			string linha;
             // Reads to the end of the file. Empty lines are dropped because GetItemRaw returns
             // null for them.
             while ((linha = GetLine(ref readF)) != null)
@@ -152,7 +152,7 @@ namespace ContactLists.Import.Text
             }
             else
             {
-               elements = (string[])(line.Split(campoSeparador));
+               elements = line.Split(campoSeparador);
             }
 
             //Proveriguacao de qualificador de texto
@@ -181,7 +181,7 @@ namespace ContactLists.Import.Text
                             }
                             else
                             {
-                                elements = (string[])(line.Split(campoSeparador));
+                                elements = line.Split(campoSeparador);
                             }
                             endValue = elements[elements.Length - 1].Trim();
                         
