@@ -20,11 +20,11 @@ namespace Import
         /// Shared by GetAddressLists and GetSelected. Each GetAddressLists call appends to it, so a
         /// second call adds every list again.
         /// </summary>
-        AddressLists item;
+        AddressLists lists;
 
 		public ImportAddresses()
 		{
-            item = new AddressLists();
+            lists = new AddressLists();
 		}
 
         // Get the Address Entries
@@ -32,7 +32,7 @@ namespace Import
         {
             //Point to Outlook application
             Outlook.Application app;
-            // Starts Outlook, copies every address list into item and then quits Outlook. If
+            // Starts Outlook, copies every address list into lists and then quits Outlook. If
             // Outlook cannot start or the lists cannot be read, Error is raised and null is
             // returned.
             string m;
@@ -65,7 +65,7 @@ namespace Import
             Outlook.AddressEntries adrEnts = null;
             Outlook.AddressEntry adrEnt = null;
 
-            AddressEntries item2 = null;
+            AddressEntries entries = null;
 
             // Outlook collections are 1-based, so indexes run from 1 to Count inclusive.
             for (int i = 1; i <= adrLists.Count; i++)
@@ -101,22 +101,22 @@ namespace Import
                     return null;
                 }
                 //Input address lists
-				item2 = new AddressEntries();
-                item2.Name = adrList.Name;
+				entries = new AddressEntries();
+                entries.Name = adrList.Name;
 
                 //Get address entry(j)
                 for (int j = 1; j <= adrEnts.Count; j++)
                 {
-					AddressEntry item3 = new AddressEntry();
+					AddressEntry entry = new AddressEntry();
 
                     adrEnt = adrEnts.Item(j);
                     // Only entries whose Type is "smtp", compared case-insensitively, are kept
                     // directly.
                     if (adrEnt.Type.ToLower() == "smtp")
                     {
-                        item3.Name = adrEnt.Name;
-                        item3.Address = adrEnt.Address;
-                        item2.Add(item3);
+                        entry.Name = adrEnt.Name;
+                        entry.Address = adrEnt.Address;
+                        entries.Add(entry);
                     }
                     else
                     {
@@ -127,14 +127,14 @@ namespace Import
 						{
 							for (int x=1;x<=adrEnt.Members.Count;x++)
 							{
-								Outlook.AddressEntry o = adrEnt.Members.Item (x);
+								Outlook.AddressEntry member = adrEnt.Members.Item (x);
 								// Each member with an Internet address is kept as an entry of its own.
-								if (o.Type.ToLower ()=="smtp")
+								if (member.Type.ToLower ()=="smtp")
 								{
-									item3 = new AddressEntry();
-									item3.Name = o.Name;
-									item3.Address = o.Address;
-									item2.Add(item3);
+									entry = new AddressEntry();
+									entry.Name = member.Name;
+									entry.Address = member.Address;
+									entries.Add(entry);
 								}
 							}
 						}
@@ -142,7 +142,7 @@ namespace Import
                 }
 
                 // Added even when none of its entries qualified, so empty lists reach the caller.
-                item.Add(item2);
+                lists.Add(entries);
             }
 
             //Clean reference
@@ -161,44 +161,44 @@ namespace Import
             Common.Tools.GarbageCollect();
 
             //Send back
-            return item;
+            return lists;
         }
 
 		// Get the Selected Address Entries
 		public AddressLists GetSelected()
 		{
 			// Removes unchecked entries, then removes lists left with no checked entry. Works in
-			// place on item and returns the same instance.
-			AddressEntry ade;
-			AddressEntries item1 = item.First;
+			// place on lists and returns the same instance.
+			AddressEntry entry;
+			AddressEntries list = lists.First;
 
-			while (item1 != null)
+			while (list != null)
 			{
-				bool wr = true;
-				ade = item1.First;
-				while (ade != null)
+				bool empty = true;
+				entry = list.First;
+				while (entry != null)
 				{
-					if (ade.Check == false)
+					if (entry.Check == false)
 					{
-						item1.Remove(ade);
+						list.Remove(entry);
 					}
 					else
 					{
-						wr = false;
+						empty = false;
 					}
 					// Next after Remove yields the element that moved into the removed slot.
 					// Example: entries [a,b,c] with the cursor on a (0); removing a sets the
 					// cursor to -1, and Next returns b at index 0.
-					ade = item1.Next;
+					entry = list.Next;
 				}
-				if (wr == true)
+				if (empty == true)
 				{
-					item.Remove(item1);
+					lists.Remove(list);
 				}
 
-				item1 = item.Next;
+				list = lists.Next;
 			}
-			return item;
+			return lists;
 		}
 
 		// Classes used in the processing the items
@@ -207,7 +207,7 @@ namespace Import
 			// Implement the IEnumerable interface.
 			System.Collections.IEnumerator IEnumerable.GetEnumerator()
 			{
-				return (System.Collections.IEnumerator)items.GetEnumerator();
+				return items.GetEnumerator();
 			}
 
 			/// <summary>
@@ -327,7 +327,7 @@ namespace Import
 			//Implement the IEnumerable interface
 			System.Collections.IEnumerator IEnumerable.GetEnumerator()
 			{
-				return (System.Collections.IEnumerator)items.GetEnumerator();
+				return items.GetEnumerator();
 			}
 
 			ArrayList items;
