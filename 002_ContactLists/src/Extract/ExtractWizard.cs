@@ -326,7 +326,6 @@ namespace ContactLists.Extract {
 					try {
 						
 						CurrentEmail = ((string)rs.Fields["Email"].Value).ToLower();
-						string CurrentDate = Convert.ToString(rs.Fields["SubscriptionDate"].Value).ToLower();
 						
 						if (PrevEmail == CurrentEmail) {
 							rs.Fields["ListName"].Value  = ResultList.Name;
