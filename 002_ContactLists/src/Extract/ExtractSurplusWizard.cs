@@ -286,7 +286,7 @@ namespace ContactLists.Extract {
                 string Email;
                 while (!rs.EOF) {
                     try {
-                        Email = ((object)rs.Fields["Email"].Value).ToString();
+                        Email = rs.Fields["Email"].Value.ToString();
                         Domen = Email.Substring(Email.IndexOf("@") + 1).ToLower();
                         if (!Domens.ContainsKey(Domen)) {
                             Domens.Add(Domen, 1);
