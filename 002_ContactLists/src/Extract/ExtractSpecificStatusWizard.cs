@@ -323,7 +323,7 @@ namespace ContactLists.Extract
 				// Single quotes in the list name are doubled so a name such as O'Neil stays inside
 				// the SQL string literal.
 				string strSQL = "select * from Addresses where (ListName = '" + SourceList.Name.Replace( "'", "''" ) + "')";
-				rs.Open( strSQL, cn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockOptimistic, 1 );
+				rs.Open( strSQL, cn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockOptimistic, (int)CommandTypeEnum.adCmdText );
 				while( !rs.EOF )
 				{
 					try
