@@ -286,15 +286,15 @@ namespace ContactLists.Import.WAB
 
 			try
 			{
-				Microsoft.Win32.RegistryKey adminKey = Microsoft.Win32.Registry.CurrentUser;
+				Microsoft.Win32.RegistryKey userKey = Microsoft.Win32.Registry.CurrentUser;
 				Microsoft.Win32.RegistryKey subKey = 
-					adminKey.OpenSubKey(@"Software\Microsoft\WAB\WAB4\Wab File Name");
+					userKey.OpenSubKey(@"Software\Microsoft\WAB\WAB4\Wab File Name");
 
 				// The current user's book path is taken from the registry key's default value. It
 				// is shown whether the radio was checked or unchecked.
 				WABFileName = (string)subKey.GetValue("");
 
-				adminKey.Close();
+				userKey.Close();
 				subKey.Close();
 			}
 			catch(Exception exc)
