@@ -265,6 +265,8 @@ namespace Responder
 
 		public void InitSendMgr()
 		{
+			string connectionString=string.Format(m.cnstringTemplate,this.fileNameAutoresponderDB);
+			
 		}
 		private static DelegateCampaignMessageStateChanged sendingTimeChanged;
 		/// <summary>
