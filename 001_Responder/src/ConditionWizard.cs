@@ -229,7 +229,7 @@ namespace Responder
       {
         switch (actionType)
         {
-          case ActionType.INIT:
+          case ActionType.Open:
             labelStep.Text = "Select codition";
             labelDescription.Text = "Select condition from list and enter additional data";
             // Null sender and args are acceptable because the handler reads only the radio button
@@ -237,7 +237,7 @@ namespace Responder
             radioButton_Click(null, null);
             break;
 
-          case ActionType.FORWARD:
+          case ActionType.Next:
             // Every field is stored as a Contains match, including From and To, so an address
             // value matches by containment rather than equality.
             Condition.Type = ConditionType.Contains;

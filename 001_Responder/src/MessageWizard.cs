@@ -171,7 +171,7 @@ namespace Responder
 			if(tabsHelper.curTabName == "Message")
 				switch( actionType )
 				{
-				case ActionType.New:
+				case ActionType.Open:
 					labelStep.Text = "Customize the follow-up message";
 					labelDescription.Text = "";
                     // The Message page is first and has no Prev case, so the button is disabled.
@@ -189,7 +189,7 @@ namespace Responder
 			else if(tabsHelper.curTabName == "Sheduler")
 				switch( actionType )
 				{
-					case ActionType.New:
+					case ActionType.Open:
 						labelStep.Text = "Specific time interval";
 						labelDescription.Text = "Enter the time interval since the last follow-up message was sent to this lead.";
                         buttonPrev.Enabled = true;

@@ -196,7 +196,7 @@ namespace Responder
 				if( tabsHelper.curTabName == "Type" ) // general page
 					switch( actionType )
 					{
-					case ActionType.New:
+					case ActionType.Open:
 						labelStep.Text = "Select Recipients Source";
 						labelDescription.Text = "Select where your recipients were stored";
                         buttonPrev.Enabled = false;
@@ -217,7 +217,7 @@ namespace Responder
 				else if( tabsHelper.curTabName == "SingleAddress" ) 
 					switch( actionType )
 					{
-					case ActionType.New:
+					case ActionType.Open:
 						labelStep.Text = "Enter email address";
 						labelDescription.Text = "";
 						buttonPrev.Enabled = true;

@@ -288,7 +288,7 @@ namespace ContactLists
 			{
 				switch(actionType)
 				{
-					case ActionType.Show:
+					case ActionType.Open:
 						labelStep.Text = ContactLists.Properties.messages.Specify_Action__Email_Addresses_Source_and_Scope;
 						labelDescription.Text = "";
 						buttonPrev.Enabled = false;
@@ -297,7 +297,7 @@ namespace ContactLists
 						subscriptionScopeBox.Open();
 
 						break;
-					case ActionType.Do:
+					case ActionType.Next:
 					{
                         if (radioButtonSubscribe.Checked)
                             data.Action = SubscriptionAction.Subscribe;
@@ -335,13 +335,13 @@ namespace ContactLists
 			{
 				switch(actionType)
 				{
-					case ActionType.Show:
+					case ActionType.Open:
 						labelStep.Text = ContactLists.Properties.messages.Select_Text_File;
                         labelDescription.Text = ContactLists.Properties.messages.Select_text_file_containing_email_addresses_you_d_like_to_Subscibe_Unsubscribe;
 						buttonNext.Text = ContactLists.Properties.messages.Next;
 						buttonPrev.Enabled = true;
 						break;
-					case ActionType.Do:
+					case ActionType.Next:
 					{
 						// A missing file keeps the wizard on this tab, because returning here
 						// skips Go("Progress").
@@ -358,7 +358,7 @@ namespace ContactLists
 
 						break;
 					}
-					case ActionType.Back:
+					case ActionType.Prev:
 						Go("Start");
 
 						break;
@@ -371,7 +371,7 @@ namespace ContactLists
 			{
 				switch(actionType)
 				{
-					case ActionType.Show:
+					case ActionType.Open:
 						labelStep.Text = ContactLists.Properties.messages.Specify_Email_Addresses;
                         labelDescription.Text = ContactLists.Properties.messages.Specify_email_addresses_you_d_like_to_Subscibe_Unsubscribe;
 						buttonNext.Text = ContactLists.Properties.messages.Next;
@@ -380,7 +380,7 @@ namespace ContactLists
 						textBoxList.Select();
 
 						break;
-					case ActionType.Do:
+					case ActionType.Next:
 					{
 						// Typed text is lower-cased before searching, while file contents are
 						// searched as read, so addresses from a file keep their case in the WHERE
@@ -392,7 +392,7 @@ namespace ContactLists
 
 						break;
 					}
-					case ActionType.Back:
+					case ActionType.Prev:
 						Go("Start");
 
 						break;
@@ -405,7 +405,7 @@ namespace ContactLists
 			{
 				switch(actionType)
 				{
-					case ActionType.Show:
+					case ActionType.Open:
 						labelStep.Text = ContactLists.Properties.messages.Progress;
 						labelDescription.Text = "";
 
@@ -434,11 +434,11 @@ namespace ContactLists
 						}
 
 						break;
-					case ActionType.Do:
+					case ActionType.Next:
 						this.DialogResult = DialogResult.OK;
 						Close();
 						break;
-					case ActionType.Back:
+					case ActionType.Prev:
 						Go("Extract");
 						
 						break;

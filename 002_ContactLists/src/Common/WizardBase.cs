@@ -14,15 +14,9 @@ namespace Common
 	{
 		/// <summary>
 		/// The three steps Do is called with: a page was entered (Go), Next was pressed, Back was
-		/// pressed. The wizards name them in their own words; every name below is one of the three.
+		/// pressed.
 		/// </summary>
-		public enum ActionType
-		{
-			Open, Next, Prev,
-			New = Open, INIT = Open, Enter = Open, Show = Open, FirstPageActivated = Open, GoInit = Open, BeforeNavigate = Open, Init = Open,
-			FORWARD = Next, Do = Next, NextBtn = Next, GetValue = Next, CloseForm = Next, AfterNavigate = Next, ToNext = Next,
-			Back = Prev, PrevBtn = Prev, GoBack = Prev, BackNavigate = Prev, ToPrev = Prev
-		}
+		public enum ActionType { Open, Next, Prev }
 
 		public const string NextText = "Next >";
 		public const string FinishText = "Finish";

@@ -10,10 +10,10 @@ namespace Common
 	public class WizardBaseOld : DevExpress.XtraEditors.XtraForm
 	{
 		/// <summary>
-		/// The steps Do is called with: a page was entered (None, Show), Next was pressed, Back was
-		/// pressed (Prev, First).
+		/// The steps Do is called with: a page was entered (None), Next was pressed, Back was
+		/// pressed (Prev).
 		/// </summary>
-		public enum ActionType { None, Next, Prev, Show = None, First = Prev }
+		public enum ActionType { None, Next, Prev }
 
 		public const string FinishText = "Finish";
 

@@ -257,7 +257,7 @@ namespace ContactLists.Export.Excel
                         {
                             case ActionType.Prev:
                                 break;
-                            case ActionType.Show:
+                            case ActionType.None:
                                 labelStep.Text = "Specify sheet name";
                                 labelDescription.Text = "";
                                 this.buttonPrev.Enabled = true;
@@ -282,7 +282,7 @@ namespace ContactLists.Export.Excel
                     case "Progress":
                         switch (actionType)
                         {
-                            case ActionType.Show:
+                            case ActionType.None:
                                 labelStep.Text = "Exporting";
                                 labelDescription.Text = "";
                                 progressBox.labelStatus.Text = "Exporting";
